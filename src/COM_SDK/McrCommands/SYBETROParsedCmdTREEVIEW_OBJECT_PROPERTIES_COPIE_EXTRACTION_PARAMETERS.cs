@@ -1,0 +1,735 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Resources;
+using MsclEngine;
+using MsclEngine.COM;
+
+namespace SyvoZo.COM_SDK.McrCommands
+{
+    public class SYBETROParsedCmdTREEVIEW_OBJECT_PROPERTIES_COPIE_EXTRACTION_PARAMETERS : BuildtimeCommand
+    {
+        protected override void InitInternal()
+        {
+            Resources = new CommandResources()
+            {
+                { CultureInfo.InvariantCulture, "menuLoc", @"Pelrebex-3d macros\Edit\Copy Extractionparameter from Objects"},
+                { CultureInfo.InvariantCulture, "desc", "Copies the extraction parameters of selected objects"},
+                { CultureInfo.InvariantCulture, "paramDesc0", "Copy from object"},
+                { CultureInfo.InvariantCulture, "paramDesc1", "Copy to objects"},
+
+                { new CultureInfo("de"), "menuLoc", @"Pelrebex-3d Makros\Bearbeiten\Kopiere Extraktionsparameter von Objekten"},
+                { new CultureInfo("de"), "desc", "Kopiert die Extraktionsparameter von ausgewählten Objekten"},
+                { new CultureInfo("de"), "paramDesc0", "Kopiere vom Objekt"},
+                { new CultureInfo("de"), "paramDesc1", "Kopiere zu Objekten"},
+            };
+
+            CommandInfo = new CComCmdInfo("SYBETRO MCR TREEVIEW OBJECT PROPERTIES COPY EXTRACTION PARAMETERS", Resources.Description);
+            CommandInfo.CreateParam(Resources.GetParamDescription(0), IMPluginLib.EParameterDirection.IN, IMPluginLib.EParameterType.STRING).StringDefaultValue = "";
+            CommandInfo.CreateParam(Resources.GetParamDescription(1), IMPluginLib.EParameterDirection.IN, IMPluginLib.EParameterType.STRING_ARR).StringDefaultValue = "";
+            CommandInfo.MenuLocationSet(MsclEngine.Mscl.CmdMenuPrefix + Resources.MenuLocation);
+        }
+
+        protected override Command PrepareMacroContent(IList<MsclArg> args)
+        {
+            _macroContent = @"
+############################### History ##################################
+#
+# V1 / 19.11.2018 - Makro erstellt. Release
+# V2 / 31.03.2020 - Makro erweitert. Ausrichtegruppen, Vergleichspuntke, Schnitte und Schieber hinzu
+#
+###################### END DISCLAIMER / HISTROY ##########################
+############################# SYBETRO Header ##################################
+# <MsclCommandInfo>
+#     <Name>TREEVIEW OBJECT PROPERTIES COPY EXTRACTION PARAMETERS</Name>
+#     <MenuLocation>Pelrebex-3d macros\Edit\Copy Extractionparameter from Objects</MenuLocation>
+#     <MenuLocation_de>Pelrebex-3d Makros\Bearbeiten\Kopiere Extraktionsparameter von Objekten</MenuLocation_de>
+#     <Description>Copies the extraction parameters of selected objects</Description>
+#     <Description_de>Kopiert die Extraktionsparameter von ausgewählten Objekten</Description_de>
+#     <Arguments>
+#           <Arg desc=""Copy from object"" desc_de=""Kopiere vom Objekt"" default_value="""" dir=""IN"" type=""STRING""/>
+#           <Arg desc=""Copy to objects"" desc_de=""Kopiere zu Objekten"" default_value="""" dir=""IN"" type=""STRING_ARR""/>
+#     </Arguments>
+# </MsclCommandInfo>
+##############################################################################
+MACRO COMMAND ECHO ( ""Off"" )
+
+#Localisation
+DECLARE language
+CONFIG LANGUAGE GET ( language )
+
+#Basics
+DECLARE NumberObjectName 0
+DECLARE measureMethod
+DECLARE ObjectName
+DECLARE TypesSelectedObject
+DECLARE Error ""No Error""
+DECLARE NumberDataAlignGroup
+DECLARE CounterA 1
+DECLARE DeviationSign
+DECLARE ToleranceLimits
+DECLARE UseDeviationSign
+DECLARE UseToleranceLimits
+
+
+#Variables for all features
+DECLARE FitType
+DECLARE MaxPosition
+DECLARE MaxAngular
+DECLARE MaxPositionDev
+DECLARE UseRadiConstr
+DECLARE RadiConstr
+DECLARE UseCentConstr
+DECLARE CentConstr
+DECLARE UseLargeDev
+DECLARE LargeDevDist
+DECLARE SubSamStep
+DECLARE valueSubSam
+DECLARE MaxDist
+DECLARE UseMaxAngle
+DECLARE MaxAngle
+DECLARE ExtractionGroup
+DECLARE DataAlignGroup 0
+DECLARE DataAlign 0
+DECLARE DataAlign2
+DECLARE DataObjects
+DECLARE SpecificDataObjects
+DECLARE largeDev
+DECLARE OverwriteMeas
+DECLARE UseRejOutl
+DECLARE RejOutlMeth
+DECLARE RejOutlPercent
+DECLARE RejOutlStandDev
+DECLARE UseConstrainingPlane
+DECLARE ConstrainingPlane
+##Variables for surface based##
+DECLARE Boundry_exc
+DECLARE ConstrPlan
+DECLARE subTraingle
+##Variables for curve based##
+DECLARE cm_Method
+DECLARE cm_Constraining
+DECLARE cm_Constraining_Specific
+DECLARE cm_FitZone
+DECLARE cm_FitZoneCenteredMaxDist
+DECLARE cm_constrPlane_methode
+DECLARE cm_constrPlane_PlaneExisting
+DECLARE cm_FitZoneOffset_planeHeights
+DECLARE cm_FitZoneOffset_planeTang
+DECLARE cm_FitZoneOffset_planeWidth
+DECLARE cm_FitZoneOffset_Heights
+DECLARE cm_FitZoneOffset_OffPlane
+DECLARE cm_FitZoneOffset_Width
+#Variables for all cross-sections
+DECLARE csMaxPointToPlaneDist
+DECLARE csPointCloudSamplingStep
+DECLARE csPointCloudUseSmoothing
+DECLARE csSmoothingLevel
+DECLARE csUseGapFilling
+DECLARE csGapFillingMaxDistance
+DECLARE csGapFillingSamplingStepMode
+DECLARE csGapFillingSamplingStepCustom
+DECLARE csOffset
+DECLARE csOffsetDeviation
+DECLARE csVerticesBeyondNominal
+DECLARE csMeasuredVertexMatch
+DECLARE csExtractMeasurementMethod
+DECLARE csMaxDataToRefDist
+DECLARE csMaxDataToRefAngle
+DECLARE csUseMaxDataToRefAngle
+DECLARE csMaxDevToPlaneAngle
+DECLARE csUseMaxDevToPlaneAngle
+DECLARE csPointCloudUseSmoothingLevel
+#Variables for all comparison points
+DECLARE cpMeasuredExtractionType
+DECLARE cpMeasuredNominalSurface
+DECLARE cpDeviationOffset
+DECLARE cpOffset
+DECLARE cpUseOffset
+DECLARE cpOffsetNumber
+DECLARE cpIterativeMeasurement
+DECLARE cpAlongSurfaceNormal
+DECLARE cpAlongEdgeVector
+DECLARE cpNominalEdge
+DECLARE cp3dDistanceSign
+#Variables for all calipers
+DECLARE gc_NomUseMaxAngle
+DECLARE gc_NomExtractionType
+DECLARE gc_TipDirection
+DECLARE gc_TipSizeRadius
+DECLARE gc_FirstTipSize
+DECLARE gc_SecondTipSize
+DECLARE gc_NomRetractionDistance
+DECLARE gc_ExtractionType
+DECLARE gc_FitDepth
+DECLARE gc_RejectOutliners
+DECLARE gc_RetractionDistance
+DECLARE UseMaxAngleNominal
+DECLARE MaxAngleNominal
+
+
+##Select the objects which extract parameter supposed to be copied##
+TREEVIEW OBJECT SELECT NONE
+IF $" + args[0].MsclVal.Name + @"
+    TREEVIEW OBJECT SELECT ( $" + args[0].MsclVal.Name + @" )
+ELSE
+    IF $language == ""German""
+        MACRO GUIDING_INSTRUCTIONS ( ""On"", ""Bitte ein Objekt markieren, um dessen Extraktionsparameter zu kopieren."",""Erlaubt sind: Merkmale,Schnitte,Vergleichspunkte oder Schieber"" ,, ""On"" )
+    ELSE
+        MACRO GUIDING_INSTRUCTIONS ( ""On"", ""Please select one Object to copy extraction parameters."",""Permitted: Features, Crossections, Comparison points or Caliper"" ,, ""On"" )
+    ENDIF
+    MACRO GUIDING_INSTRUCTIONS ( ""Off"" )
+ENDIF
+
+# Check select Object - Feature, Crosssction, Comparison Point and Caliper is allowed
+TREEVIEW OBJECT PROPERTIES NAME GET ( ObjectName )
+MACRO GET_ERROR_STATUS ( Error )
+IF $Error == ""Error""
+    IF $language == ""German""
+        MACRO PAUSE ( ""Falsche Auswahl!"", ""Bitte nur ein Objekt auswählen und Makro neu starten."" )
+    ELSE
+        MACRO PAUSE ( ""Wrong selection!"", ""Please select only one Object in Treeview and restart macro."" )
+    ENDIF
+    MACRO COMMAND ECHO ( ""On"" )
+    MACRO END ( ""No Error"" )
+ENDIF
+SET NumberObjectName SIZE ( ObjectName )
+
+DECLARE type
+TREEVIEW OBJECT PROPERTIES TYPES GET ( TypesSelectedObject[1],TypesSelectedObject[2],TypesSelectedObject[3] )
+IF $TypesSelectedObject[1] == ""Feature""
+    TREEVIEW FEATURE PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    IF $language == ""German""
+        SET type ""Merkmale""
+    ELSE
+        SET type ""Feature""
+    ENDIF
+ELSEIF $TypesSelectedObject[1] == ""Comparison Point""
+    IF $TypesSelectedObject[2] == ""Surface""   
+        TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    ELSEIF $TypesSelectedObject[2] == ""Trim""   
+        TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    ELSEIF $TypesSelectedObject[2] == ""Hemmed Edge""  
+        TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    ELSE
+        SET measureMethod ""Extract""
+    ENDIF
+    IF $language == ""German""
+        SET type ""Vergleichspunkte""
+    ELSE
+        SET type ""Comparison Point""
+    ENDIF
+    
+ELSEIF $TypesSelectedObject[1] == ""Cross-Section""
+    TREEVIEW CROSS_SECTION PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    IF $language == ""German""
+        SET type ""Schnitte""
+    ELSE
+        SET type ""Cross-Section""
+    ENDIF
+    
+ELSEIF $TypesSelectedObject[2] == ""Caliper""
+    TREEVIEW GAUGE CALIPER PROPERTIES MEASUREMENT_METHOD GET ( measureMethod )
+    IF $language == ""German""
+        SET type ""Schieber""
+    ELSE
+        SET type ""Caliper""
+    ENDIF
+ELSE
+    IF $language == ""German""
+        MACRO PAUSE ( ""Falsche Auswahl."",""Das ausgewählte Objekt ist nicht unterstützt. ${_NEWLINE}Erlaubt sind: Merkmale,Schnitte,Vergleichspunkte oder Schieber"" )
+    ELSE
+        MACRO PAUSE ( ""Wrong selection."",""The selected object is not allowed. ${_NEWLINE}Permitted: Features, Cross-Sections, Comparison Points or Caliper"" )
+    ENDIF
+    MACRO COMMAND ECHO ( ""On"" )
+    MACRO END ( ""No Error"" )
+ENDIF
+
+#read the properties of the master feature measurement method. only ""extract"" is valid
+IF $measureMethod == ""Extract""
+ELSE
+    IF $language == ""German""
+        MACRO PAUSE ( ""Keine Informationen!"", ""Das ausgewählte Objekt wurde nicht extrahiert.${_NEWLINE}Macro wird beendet."" )
+    ELSE
+        MACRO PAUSE ( ""No information!"", ""The selected Object is not extracted.${_NEWLINE}Macro will be stopped."" )
+    ENDIF
+    MACRO COMMAND ECHO ( ""On"" )
+    MACRO END ( ""No Error"" )
+ENDIF
+
+# If valid selection of Object get Alignment Group for active Alignment
+TREEVIEW DATA_ALIGNMENT ALIGNMENT_GROUP NAME ALL GET ( DataAlignGroup )
+TREEVIEW DATA_ALIGNMENT ALIGNMENT_GROUP COUNT GET ( NumberDataAlignGroup )
+
+IF $TypesSelectedObject == ""Feature""
+    ## All features
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED FIT_TYPE GET ( FitType  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_POSITIONAL_DEV GET ( MaxPosition )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_ANGULAR_DEV GET (  MaxAngular )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_POSITIONAL_DEV GET ( MaxPositionDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_RADIAL_CONSTRAINT GET ( UseRadiConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED RADIAL_CONSTRAINT GET ( RadiConstr  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_CENTER_CONSTRAINT GET ( UseCentConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED CENTER_CONSTRAINT GET ( CentConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_LARGE_DEVIATION GET ( UseLargeDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED LARGE_DEVIATION DISTANCE GET (  LargeDevDist )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_SUBSAMPLING GET ( SubSamStep )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED SUBSAMPLING STEP GET ( valueSubSam )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MAX_DISTANCE GET (  MaxDist )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_MAX_ANGLE GET ( UseMaxAngle )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MAX_ANGLE GET (  MaxAngle )
+    TREEVIEW FEATURE PROPERTIES EXTRACT EXTRACTION_GROUP GET ( ,ExtractionGroup )
+    IF $ExtractionGroup
+    ELSE
+        IF $NumberDataAlignGroup == 1
+            TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_ALIGNMENT GET ( $DataAlignGroup, DataAlign )
+        ELSEIF $NumberDataAlignGroup > 1
+            WHILE $CounterA <= $NumberDataAlignGroup
+                TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_ALIGNMENT GET ( $DataAlignGroup[$CounterA], DataAlign[$CounterA] )
+                ++ CounterA
+            ENDWHILE
+            SET CounterA 1
+        ELSE
+            IF $language == ""German""
+                MACRO PAUSE ( ""Kein Datenobjekt"", ""Das ausgewählte Objekt besitzt keine gemessene Datenpunkte.${_NEWLINE}Macro wird beendet."" )
+            ELSE
+                MACRO PAUSE ( ""No Dataobject"", ""The selected Object has no measured Datapoints.${_NEWLINE}Macro will be stopped."" )
+            ENDIF
+            MACRO COMMAND ECHO ( ""On"" )
+            MACRO END ( ""No Error"" )
+        ENDIF
+    ENDIF
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_OBJECTS GET (  DataObjects )
+    IF $DataObjects == ""Specific""
+        TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC GET ( SpecificDataObjects, )
+    ENDIF
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_LARGE_DEVIATION GET ( largeDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED OVERWRITE_MEASURED GET ( OverwriteMeas )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS GET ( UseRejOutl  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS METHOD GET ( RejOutlMeth )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS PERCENTAGE GET ( RejOutlPercent )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS STANDARD_DEVIATION_FACTOR GET( RejOutlStandDev )
+    ##surface based
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED BOUNDARY_EXCLUSION_DISTANCE GET ( Boundry_exc  )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE GET (  ConstrPlan )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED SUBDIVIDE_TRIANGLES GET (  subTraingle )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_CONSTRAINING_PLANE GET ( UseConstrainingPlane, )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE GET ( ConstrainingPlane, )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED METHOD GET ( cm_Method )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE EXTRACT DATA_OBJECTS GET ( cm_Constraining )
+    IF $cm_Constraining == ""Specific""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE EXTRACT DATA_OBJECTS SPECIFIC GET ( cm_Constraining_Specific, )
+    ENDIF
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE METHOD GET (  cm_constrPlane_methode )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE USE_EXISTING NAME GET ( cm_constrPlane_PlaneExisting )
+    IF $cm_Method == ""Standard""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE TYPE GET ( cm_FitZone  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE CENTERED MAX_DISTANCE GET ( cm_FitZoneCenteredMaxDist  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE HEIGHT GET ( cm_FitZoneOffset_planeHeights  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE TANGENT_OFFSET GET (  cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE WIDTH GET ( cm_FitZoneOffset_planeWidth  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET HEIGHT GET ( cm_FitZoneOffset_Heights  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET OFFSET_TO_PLANE GET (  cm_FitZoneOffset_OffPlane )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET WIDTH GET ( cm_FitZoneOffset_Width  )
+    ELSEIF $cm_Method == ""Trimmed""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE HEIGHT GET ( cm_FitZoneOffset_planeHeights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE TANGENT_OFFSET GET ( cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE WIDTH GET ( cm_FitZoneOffset_planeWidth )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE MAX_DISTANCE GET ( cm_FitZoneCenteredMaxDist )
+    ELSEIF $cm_Method == ""Oblique""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE HEIGHT GET ( cm_FitZoneOffset_planeHeights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE TANGENT_OFFSET GET ( cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE WIDTH GET ( cm_FitZoneOffset_planeWidth )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE HEIGHT GET ( cm_FitZoneOffset_Heights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE OFFSET_TO_PLANE GET ( cm_FitZoneOffset_OffPlane )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE WIDTH GET ( cm_FitZoneOffset_Width )
+    ENDIF
+    
+ELSEIF $TypesSelectedObject == ""Cross-Section""
+    #Cross-Sections
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED METHOD GET ( csExtractMeasurementMethod, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DATA_TO_REF_DIST GET ( csMaxDataToRefDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED USE_MAX_DATA_TO_REF_ANGLE GET ( csMaxDataToRefAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DATA_TO_REF_ANGLE GET ( csUseMaxDataToRefAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED USE_MAX_DEV_TO_PLANE_ANGLE GET ( csMaxDevToPlaneAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DEV_TO_PLANE_ANGLE GET ( csUseMaxDevToPlaneAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_OBJECTS GET ( DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC GET ( SpecificDataObjects, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS GET (DataAlign)
+    If $DataAlign == ""Specific""
+        IF $NumberDataAlignGroup == 1
+            TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS GET ( $DataAlignGroup, DataAlign2 )
+        ELSEIF $NumberDataAlignGroup > 1
+            WHILE $CounterA <= $NumberDataAlignGroup
+                TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS SPECIFIC GET ( $DataAlignGroup[$CounterA], DataAlign2[$CounterA] )
+                ++ CounterA
+            ENDWHILE
+            SET CounterA 1
+        ELSE
+            IF $language == ""German""
+                MACRO PAUSE ( ""Kein Datenobjekt"", ""Das ausgewählte Objekt besitzt keine gemessene Datenpunkte.${_NEWLINE}Macro wird beendet."" )
+            ELSE
+                MACRO PAUSE ( ""No Dataobject"", ""The selected Object has no measured Datapoints.${_NEWLINE}Macro will be stopped."" )
+            ENDIF
+            MACRO COMMAND ECHO ( ""On"" )
+            MACRO END ( ""No Error"" )
+        ENDIF
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED POINT_CLOUD MAX_POINT_TO_PLANE_DIST GET ( csMaxPointToPlaneDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SAMPLING_STEP GET ( csPointCloudSamplingStep, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD USE_SMOOTHING GET ( csPointCloudUseSmoothing, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SMOOTHING_LEVEL ( csPointCloudUseSmoothingLevel, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_GAP_FILLING GET ( csPointCloudUseSmoothing, )
+    IF $csPointCloudUseSmoothing == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SMOOTHING_LEVEL GET ( csSmoothingLevel, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_GAP_FILLING GET ( csUseGapFilling, )
+    IF $csUseGapFilling == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING MAX_DISTANCE GET ( csGapFillingMaxDistance, ) 
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING SAMPLING_STEP MODE GET ( csGapFillingSamplingStepMode, )
+    IF $csGapFillingSamplingStepMode == ""Custom""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING SAMPLING_STEP CUSTOM GET ( csGapFillingSamplingStepCustom, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MAX_DISTANCE GET ( MaxDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_OFFSET GET ( csOffset, )
+    IF $csOffset == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES DEVIATION OFFSET GET ( csOffsetDeviation, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MEASURED_VERTICES_BEYOND_NOMINAL_COMPONENT GET ( csVerticesBeyondNominal, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MEASURED_VERTEX_MATCH GET ( csMeasuredVertexMatch, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_DEVIATION_SIGN GET ( UseDeviationSign, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION DEVIATION_SIGN GET ( DeviationSign )    
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_TOLERANCE_LIMITS GET ( UseToleranceLimits, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION TOLERANCE_LIMITS GET ( ToleranceLimits )    
+    # Reading if is CP
+ELSEIF $TypesSelectedObject[1] == ""Comparison Point""
+    # Basics & Surface
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED DATA_OBJECTS GET ( DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC GET ( SpecificDataObjects, )
+    ENDIF       
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_DISTANCE GET ( MaxDist, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE GET ( cpMeasuredExtractionType, )
+    IF $cpMeasuredExtractionType == ""Highest Point""
+        TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED NOMINAL_SURFACE GET ( cpMeasuredNominalSurface, )
+    ENDIF
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_OFFSET GET ( csOffset, )
+    IF $csOffset == ""On""
+        TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION OFFSET GET ( csOffsetDeviation, )
+    ENDIF
+    TREEVIEW COMPARISON_POINT PROPERTIES USE_OFFSET GET ( cpUseOffset, )
+    IF $cpUseOffset == ""On""
+        TREEVIEW COMPARISON_POINT PROPERTIES OFFSET GET ( cpOffset )
+        IF $cpOffset == ""Absolute""
+            TREEVIEW COMPARISON_POINT PROPERTIES OFFSET ABSOLUTE GET ( cpOffsetNumber[1],cpOffsetNumber[2] ,cpOffsetNumber[3] , )
+        ELSE
+            TREEVIEW COMPARISON_POINT PROPERTIES OFFSET RELATIVE GET ( cpOffsetNumber, )
+            TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED ITERATIVE_MEASUREMENT GET ( cpIterativeMeasurement, )
+        ENDIF
+    ENDIF
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_SURFACE_ANGLE GET ( UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_SURFACE_ANGLE GET ( MaxAngle, )
+    
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED USE_MAX_COMPARISON_POINT_TO_NOMINAL_SURFACE_ANGLE GET ( UseMaxAngleNominal, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_COMPARISON_POINT_TO_NOMINAL_SURFACE_ANGLE GET ( MaxAngleNominal, )    
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_DEVIATION_SIGN GET ( UseDeviationSign, )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION DEVIATION_SIGN GET ( DeviationSign )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_TOLERANCE_LIMITS GET ( UseToleranceLimits, )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION TOLERANCE_LIMITS GET ( ToleranceLimits )
+    # Trim
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ALONG_SURFACE_NORMAL GET ( cpAlongSurfaceNormal, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ALONG_EDGE_VECTOR GET ( cpAlongEdgeVector, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED NOMINAL_EDGE GET ( cpNominalEdge, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED 3D_DISTANCE_SIGN GET ( cp3dDistanceSign, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_EDGE_ANGLE GET ( UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_EDGE_ANGLE GET ( MaxAngle, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED USE_MAX_COMPARISON_POINT_TO_REFERENCE_ANGLE GET ( UseMaxAngleNominal, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED MAX_COMPARISON_POINT_TO_REFERENCE_ANGLE GET ( MaxAngleNominal, )
+    # Hemmed Edge
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE GET ( cpMeasuredExtractionType, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED 3D_DISTANCE_SIGN GET ( cp3dDistanceSign, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_SURFACE_ANGLE GET ( UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_SURFACE_ANGLE GET ( MaxAngle, )
+    # CrossSection
+    TREEVIEW COMPARISON_POINT CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_REFERENCE_ANGLE GET ( $UseMaxAngle )
+    TREEVIEW COMPARISON_POINT CROSS_SECTION PROPERTIES EXTRACT MEASURED MAX_DATA_TO_REFERENCE_ANGLE GET ( MaxAngle, )
+ELSEIF $TypesSelectedObject[2] == ""Caliper""
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL USE_MAX_ANGLE GET ( gc_NomUseMaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL EXTRACTION_TYPE GET ( gc_NomExtractionType, )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_DIRECTION FIRST_TIP GET ( gc_TipDirection[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_DIRECTION SECOND_TIP GET ( gc_TipDirection[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP RADIUS GET ( gc_TipSizeRadius[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP RADIUS GET ( gc_TipSizeRadius[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP WIDTH GET ( gc_FirstTipSize[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP HEIGHT GET ( gc_FirstTipSize[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP WIDTH GET ( gc_SecondTipSize[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP HEIGHT GET ( gc_SecondTipSize[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL RETRACTION_DISTANCE GET ( gc_NomRetractionDistance, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL MAX_ANGLE GET ( MaxAngleNominal, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED DATA_OBJECTS GET ( DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC GET ( SpecificDataObjects, )
+    ENDIF
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED RETRACTION_DISTANCE GET ( gc_RetractionDistance, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED USE_MAX_ANGLE GET ( UseMaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED MAX_ANGLE GET ( MaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE GET ( gc_ExtractionType, )
+    IF $gc_ExtractionType == ""Standard""
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD FIT_DEPTH GET ( gc_FitDepth, )
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD REJECT_OUTLIERS GET ( gc_RejectOutliners, )
+    ENDIF
+ENDIF
+#####################################################################
+# start writing
+TREEVIEW OBJECT SELECT NONE
+
+##Select the objects to paste
+IF $" + args[1].MsclVal.Name + @"
+    TREEVIEW OBJECT SELECT ( $" + args[1].MsclVal.Name + @" )
+ELSE
+    IF $language == ""German""
+        MACRO GUIDING_INSTRUCTIONS ( ""On"", ""Bitte ein oder mehrere ${type} in der Baumansicht auswählen."",""Die kopierten Parameter werden, soweit möglich, eingefügt."",, ""On"" )
+    ELSE
+        MACRO GUIDING_INSTRUCTIONS ( ""On"", ""Please select one ore more ${type} in the tree view."", ""The copied parameters will be inserted if possible."", , ""On"" )
+    ENDIF
+    MACRO GUIDING_INSTRUCTIONS ( ""Off"" )
+ENDIF
+
+WINDOW REFRESH ( ""Off"", ""Off"", ""Off"" )
+
+#for features
+IF $TypesSelectedObject == ""Feature""
+    
+    TREEVIEW FEATURE PROPERTIES MEASUREMENT_METHOD ( $measureMethod  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED FIT_TYPE ( $FitType  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_POSITIONAL_DEV ( $MaxPosition )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_ANGULAR_DEV ( $MaxAngular )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MIN_MAX MAX_POSITIONAL_DEV ( $MaxPositionDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_RADIAL_CONSTRAINT ( $UseRadiConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED RADIAL_CONSTRAINT ( $RadiConstr  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_CENTER_CONSTRAINT ( $UseCentConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED CENTER_CONSTRAINT ( $CentConstr )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_LARGE_DEVIATION ( $UseLargeDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED LARGE_DEVIATION DISTANCE (  $LargeDevDist )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_SUBSAMPLING ( $SubSamStep )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED SUBSAMPLING STEP ( $valueSubSam )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MAX_DISTANCE (  $MaxDist )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_MAX_ANGLE ( $UseMaxAngle )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED MAX_ANGLE (  $MaxAngle )
+    IF $ExtractionGroup
+        TREEVIEW FEATURE PROPERTIES EXTRACT EXTRACTION_GROUP ADD_TO_GROUP ( $ExtractionGroup, )
+    ELSE
+        TREEVIEW FEATURE PROPERTIES EXTRACT EXTRACTION_GROUP REMOVE_FROM_GROUP ( )
+        IF $NumberDataAlignGroup == 1
+            TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_ALIGNMENT ( $DataAlignGroup, $DataAlign )
+        ELSEIF $NumberDataAlignGroup > 1
+            WHILE $CounterA <= $NumberDataAlignGroup
+                TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_ALIGNMENT ( $DataAlignGroup[$CounterA], $DataAlign[$CounterA] )
+                ++ CounterA
+            ENDWHILE
+            Set CounterA 1
+        ELSE
+        ENDIF
+    ENDIF
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_OBJECTS (  $DataObjects[1] )
+    IF $DataObjects[1] == ""Specific""
+        TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC( $SpecificDataObjects )
+    ENDIF
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_LARGE_DEVIATION ( $largeDev )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED OVERWRITE_MEASURED ( $OverwriteMeas )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS ( $UseRejOutl  )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS METHOD ( $RejOutlMeth )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS PERCENTAGE ( $RejOutlPercent )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED REJECT_OUTLIERS STANDARD_DEVIATION_FACTOR ( $RejOutlStandDev )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED BOUNDARY_EXCLUSION_DISTANCE ( $Boundry_exc  )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE (  $ConstrPlan )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED SUBDIVIDE_TRIANGLES (  $subTraingle )
+    TREEVIEW FEATURE PROPERTIES EXTRACT MEASURED USE_CONSTRAINING_PLANE ( $UseConstrainingPlane, )
+    TREEVIEW FEATURE SURFACE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE ( $ConstrainingPlane, )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED METHOD ( $cm_Method )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE EXTRACT DATA_OBJECTS ( $cm_Constraining )
+    IF $cm_Constraining == ""Specific""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE EXTRACT DATA_OBJECTS SPECIFIC ( $cm_Constraining_Specific, )
+    ENDIF
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE METHOD (  $cm_constrPlane_methode )
+    TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED CONSTRAINING_PLANE USE_EXISTING NAME ( $cm_constrPlane_PlaneExisting )
+    IF $cm_Method == ""Standard""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE TYPE ( $cm_FitZone  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE CENTERED MAX_DISTANCE ( $cm_FitZoneCenteredMaxDist  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE HEIGHT ( $cm_FitZoneOffset_planeHeights  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE TANGENT_OFFSET (  $cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET CONSTRAINING_PLANE WIDTH ( $cm_FitZoneOffset_planeWidth  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET HEIGHT  ( $cm_FitZoneOffset_Heights  )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET OFFSET_TO_PLANE  (  $cm_FitZoneOffset_OffPlane )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED STANDARD FIT_ZONE OFFSET WIDTH  ( $cm_FitZoneOffset_Width  )
+    ELSEIF $cm_Method == ""Trimmed""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE HEIGHT  ( $cm_FitZoneOffset_planeHeights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE TANGENT_OFFSET  ( $cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE CONSTRAINING_PLANE WIDTH  ( $cm_FitZoneOffset_planeWidth )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED TRIMMED FIT_ZONE MAX_DISTANCE  ( $cm_FitZoneCenteredMaxDist )
+    ELSEIF $cm_Method == ""Oblique""
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE HEIGHT  ( $cm_FitZoneOffset_planeHeights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE TANGENT_OFFSET  ( $cm_FitZoneOffset_planeTang )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE CONSTRAINING_PLANE WIDTH  ( $cm_FitZoneOffset_planeWidth )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE HEIGHT ( $cm_FitZoneOffset_Heights )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE OFFSET_TO_PLANE  ( $cm_FitZoneOffset_OffPlane )
+        TREEVIEW FEATURE CURVE_BASED PROPERTIES EXTRACT MEASURED OBLIQUE FIT_ZONE WIDTH  ( $cm_FitZoneOffset_Width )
+    ENDIF
+    
+    #for Cross-Sections
+ELSEIF $TypesSelectedObject == ""Cross-Section""
+    
+    TREEVIEW CROSS_SECTION PROPERTIES MEASUREMENT_METHOD ( $measureMethod, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED METHOD ( $csExtractMeasurementMethod, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DATA_TO_REF_DIST ( $csMaxDataToRefDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED USE_MAX_DATA_TO_REF_ANGLE ( $csMaxDataToRefAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DATA_TO_REF_ANGLE ( $csUseMaxDataToRefAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED USE_MAX_DEV_TO_PLANE_ANGLE ( $csMaxDevToPlaneAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED COMPENSATED MAX_DEV_TO_PLANE_ANGLE ( $csUseMaxDevToPlaneAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_OBJECTS( $DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC ( $SpecificDataObjects, )
+    ENDIF
+    IF $DataAlign == ""Specific""
+        IF $NumberDataAlignGroup == 1
+            TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS ( $DataAlignGroup, $DataAlign2 )
+        ELSEIF $NumberDataAlignGroup > 1
+            WHILE $CounterA <= $NumberDataAlignGroup
+                TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS ( $DataAlignGroup[$CounterA], $DataAlign2[$CounterA] )
+                ++ CounterA
+            ENDWHILE
+            SET CounterA 1
+        ELSE
+            IF $language == ""German""
+                MACRO PAUSE ( ""Kein Datenobjekt"", ""Das ausgewählte Objekt besitzt keine gemessene Datenpunkte.${_NEWLINE}Macro wird beendet."" )
+            ELSE
+                MACRO PAUSE ( ""No Dataobject"", ""The selected Object has no measured Datapoints.${_NEWLINE}Macro will be stopped."" )
+            ENDIF
+            MACRO COMMAND ECHO ( ""On"" )
+            MACRO END ( ""No Error"" )
+        ENDIF
+    ELSE
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED DATA_ALIGNMENTS ( $DataAlign, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED POINT_CLOUD MAX_POINT_TO_PLANE_DIST ( $csMaxPointToPlaneDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SAMPLING_STEP ( $csPointCloudSamplingStep, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD USE_SMOOTHING ( $csPointCloudUseSmoothing, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SMOOTHING_LEVEL ( $csPointCloudUseSmoothingLevel, )
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_GAP_FILLING ( $csPointCloudUseSmoothing, )
+    IF $csPointCloudUseSmoothing == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD SMOOTHING_LEVEL ( $csSmoothingLevel, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_GAP_FILLING ( $csUseGapFilling, )
+    IF $csUseGapFilling == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING MAX_DISTANCE( $csGapFillingMaxDistance, ) 
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING SAMPLING_STEP MODE ( $csGapFillingSamplingStepMode, )
+    IF $csGapFillingSamplingStepMode == ""Custom""
+        TREEVIEW CROSS_SECTION PROPERTIES EXTRACT MEASURED GAP_FILLING SAMPLING_STEP CUSTOM ( $csGapFillingSamplingStepCustom, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MAX_DISTANCE ( $MaxDist, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_OFFSET ( $csOffset, )
+    IF $csOffset == ""On""
+        TREEVIEW CROSS_SECTION PROPERTIES DEVIATION OFFSET ( $csOffsetDeviation, )
+    ENDIF
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MEASURED_VERTICES_BEYOND_NOMINAL_COMPONENT ( $csVerticesBeyondNominal, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MEASURED_VERTEX_MATCH ( $csMeasuredVertexMatch, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_MAX_ANGLE ( $UseMaxAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION MAX_ANGLE ( $MaxAngle, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_DEVIATION_SIGN ( $UseDeviationSign, )
+    TREEVIEW CROSS_SECTION PROPERTIES DEVIATION USE_TOLERANCE_LIMITS ( $UseToleranceLimits, )
+    ##########################################
+    # for ComparisionPoints
+ELSEIF $TypesSelectedObject[1] == ""Comparison Point""
+    
+    # Basics & Surface
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD ( $measureMethod )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED DATA_OBJECTS ( $DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC ( $SpecificDataObjects, )
+    ENDIF       
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_DISTANCE ( $MaxDist, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ( $cpMeasuredExtractionType, )
+    IF $cpMeasuredExtractionType == ""Highest Point""
+        TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED NOMINAL_SURFACE ( $cpMeasuredNominalSurface, )
+    ENDIF
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_OFFSET ( $csOffset, )
+    IF $csOffset == ""On""
+        TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION OFFSET ( $csOffsetDeviation, )
+    ENDIF
+    TREEVIEW COMPARISON_POINT PROPERTIES USE_OFFSET ( $cpUseOffset, )
+    IF $cpUseOffset == ""On""
+        TREEVIEW COMPARISON_POINT PROPERTIES OFFSET ( $cpOffset )
+        IF $cpOffset == ""Absolute""
+            TREEVIEW COMPARISON_POINT PROPERTIES OFFSET ABSOLUTE ( $cpOffsetNumber[1],$cpOffsetNumber[2] ,$cpOffsetNumber[3] , )
+        ELSE
+            TREEVIEW COMPARISON_POINT PROPERTIES OFFSET RELATIVE ( $cpOffsetNumber, )
+            TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED ITERATIVE_MEASUREMENT ( $cpIterativeMeasurement, )
+        ENDIF
+    ENDIF
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_SURFACE_ANGLE ( $UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_SURFACE_ANGLE ( $MaxAngle, )
+    
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED USE_MAX_COMPARISON_POINT_TO_NOMINAL_SURFACE_ANGLE ( $UseMaxAngleNominal, )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES EXTRACT MEASURED MAX_COMPARISON_POINT_TO_NOMINAL_SURFACE_ANGLE ( $MaxAngleNominal, )    
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_DEVIATION_SIGN ( $UseDeviationSign, )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION DEVIATION_SIGN ( $DeviationSign )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION USE_TOLERANCE_LIMITS ($UseToleranceLimits, )
+    TREEVIEW COMPARISON_POINT PROPERTIES DEVIATION TOLERANCE_LIMITS ( $ToleranceLimits )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD ( $measureMethod )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ALONG_SURFACE_NORMAL ( $cpAlongSurfaceNormal, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ALONG_EDGE_VECTOR ( $cpAlongEdgeVector, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED NOMINAL_EDGE ( $cpNominalEdge, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED 3D_DISTANCE_SIGN ( $cp3dDistanceSign, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_EDGE_ANGLE ( $UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_EDGE_ANGLE ( $MaxAngle, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED USE_MAX_COMPARISON_POINT_TO_REFERENCE_ANGLE ( $UseMaxAngleNominal, )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EXTRACT MEASURED MAX_COMPARISON_POINT_TO_REFERENCE_ANGLE ( $MaxAngleNominal, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD ( $measureMethod )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ( $cpMeasuredExtractionType, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED 3D_DISTANCE_SIGN ( $cp3dDistanceSign, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_NOMINAL_SURFACE_ANGLE ( $UseMaxAngle, )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EXTRACT MEASURED MAX_DATA_TO_NOMINAL_SURFACE_ANGLE ( $MaxAngle, )
+    TREEVIEW COMPARISON_POINT CROSS_SECTION PROPERTIES EXTRACT MEASURED USE_MAX_DATA_TO_REFERENCE_ANGLE ( $UseMaxAngle )
+    TREEVIEW COMPARISON_POINT CROSS_SECTION PROPERTIES EXTRACT MEASURED MAX_DATA_TO_REFERENCE_ANGLE ( $MaxAngle, )
+    
+    # for Caliper
+ELSEIF $TypesSelectedObject[2] == ""Caliper""
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL USE_MAX_ANGLE ( $gc_NomUseMaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL EXTRACTION_TYPE ( $gc_NomExtractionType, )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_DIRECTION FIRST_TIP ( $gc_TipDirection[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_DIRECTION SECOND_TIP ( $gc_TipDirection[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP RADIUS ( $gc_TipSizeRadius[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP RADIUS ( $gc_TipSizeRadius[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP WIDTH ( $gc_FirstTipSize[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE FIRST_TIP HEIGHT ( $gc_FirstTipSize[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP WIDTH ( $gc_SecondTipSize[1], )
+    TREEVIEW GAUGE CALIPER PROPERTIES TIP_SIZE SECOND_TIP HEIGHT ( $gc_SecondTipSize[2], )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL RETRACTION_DISTANCE ( $gc_NomRetractionDistance, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT NOMINAL MAX_ANGLE ( $MaxAngleNominal, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED DATA_OBJECTS ( $DataObjects, )
+    IF $DataObjects == ""Specific""
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED DATA_OBJECTS SPECIFIC ( $SpecificDataObjects, )
+    ENDIF
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED RETRACTION_DISTANCE ( $gc_RetractionDistance, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED USE_MAX_ANGLE ( $UseMaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED MAX_ANGLE ( $MaxAngle, )
+    TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED EXTRACTION_TYPE ( $gc_ExtractionType, )
+    IF $gc_ExtractionType == ""Standard""
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD FIT_DEPTH ( $gc_FitDepth, )
+        TREEVIEW GAUGE CALIPER PROPERTIES EXTRACT MEASURED STANDARD POINT_CLOUD REJECT_OUTLIERS ( $gc_RejectOutliners, )
+    ENDIF
+    
+    TREEVIEW OBJECT SELECT NONE
+ENDIF
+MACRO COMMAND ECHO ( ""On"" )
+WINDOW REFRESH ( ""On"", ""On"", ""On"" )
+";
+            return Command.Custom(_macroContent, false);
+        }
+    }
+}

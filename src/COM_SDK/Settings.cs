@@ -1,0 +1,70 @@
+using MsclEngine;
+
+using D3D.Tools;
+using SyvoZo.Tools;
+using D3D.PW;
+using D3D.Properties;
+
+namespace SyvoZo.COM_SDK
+{
+	public static class Settings
+	{
+		public static CPolyWorksBase PolyWorksBase;
+
+		/// <summary>
+		/// The project name is fetched from the host on first read and cached until Reset, which
+		/// D3DCmd calls before every command.
+		/// </summary>
+		public static readonly ResettableLazy<string> ProjectName = new ResettableLazy<string>(
+			() =>
+			{
+				MString pName;
+				((CommandBase)Command.ProjectPropertiesNameGet(out pName)).Execute(CommandBase.ExecutionOptions.NoOutput | CommandBase.ExecutionOptions.Silent);
+				return pName.Value;
+			});
+
+		/// <summary>
+		/// Cached like ProjectName and reset before every command, so a project switch between
+		/// commands is picked up.
+		/// </summary>
+		public static readonly ResettableLazy<string> ProjectFilesDir = new ResettableLazy<string>(
+			() => 
+			{
+				MString pName;
+				((CommandBase)Command.ProjectPropertiesWorkspace_FilenameGet(out pName)).Execute(CommandBase.ExecutionOptions.NoOutput | CommandBase.ExecutionOptions.Silent);
+				return pName.Value;
+			});
+
+		public static string UserDataDir
+		{
+			get
+			{
+				return D3DTools.GetPathWithoutExtension((string)ProjectFilesDir) + @"_Files\user-data\";
+			}
+		}
+
+		private static CPWAlign m_PwAlign;
+		public static CPWAlign PwAlign
+		{
+			get
+			{
+				// Created on first use and then reused for the process lifetime.
+				if (m_PwAlign == null)
+				{
+					m_PwAlign = new CPWAlign();
+				}
+
+				return m_PwAlign;
+			}
+		}
+
+		private static CpwInspect m_PwInspect;
+		public static CpwInspect PwInspect
+		{
+			get
+			{
+				return m_PwInspect ?? (m_PwInspect = new CpwInspect());
+			}
+		}
+	}
+}

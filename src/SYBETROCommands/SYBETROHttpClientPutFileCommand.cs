@@ -1,0 +1,29 @@
+using System.Net.Http;
+using SyvoZo.COM_SDK.SYBETROCmdV2;
+using IMPluginLib;
+using MsclEngine.COM;
+using File = System.IO.File;
+
+namespace SyvoZo.SYBETROCommands
+{
+    public class SYBETROHttpClientPutFileCommand : SYBETROHttpClientCommand
+    {
+        protected StringParam FilePath = new StringParam("File path to post");
+
+        public SYBETROHttpClientPutFileCommand() : base("SYBETRO HTTP_CLIENT PUT FILE", "Send a PUT request to the specified Uri - post file (Method is running in background)")
+        {
+            this.AddParameters(Uri, FilePath);
+        }
+
+        protected override ECommandReturnCodes OnExecute(SYBETROHttpClient client)
+        {
+            return Process(client, () =>
+            {
+                // The file is read inside the background delegate, so a missing file surfaces as a
+                // faulted request, not as an error from this command.
+                var content = new ByteArrayContent(File.ReadAllBytes(FilePath));
+                return client.PutAsync(Uri, content);
+            });
+        }
+    }
+}
