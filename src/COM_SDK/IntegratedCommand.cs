@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 
-using D3D;
-using D3D.Tools;
-using SyvoZo.Tools;
+using SYBETRO;
+using SYBETRO.Tools;
 
 using IMPluginLib;
 using MsclEngine;
@@ -18,7 +17,7 @@ namespace SyvoZo.COM_SDK
 	/// </summary>
 	public abstract class IntegratedCommand : CComCmd
 	{
-		private static readonly D3D.Tools.LoggingSystem.DLog.Logger Log = D3D.Tools.LoggingSystem.DLog.LogManager.GetCurrentClassLogger();
+		private static readonly SYBETRO.Tools.LoggingSystem.DLog.Logger Log = SYBETRO.Tools.LoggingSystem.DLog.LogManager.GetCurrentClassLogger();
 
 		/// <summary>
 		/// The path to the documentation files (inside D3D installation directory).
@@ -41,14 +40,14 @@ namespace SyvoZo.COM_SDK
 		{
 			get
 			{
-				return Base.Init.D3D.RuntimeMacrosDir;
+				return Base.Init.SYBETRO.RuntimeMacrosDir;
 			}
 		}
 
 		/// <summary>
 		/// Macro xml header schema.
 		/// </summary>
-		public static string XsdPath => Base.Init.D3D.AllUsersDir + "MacroHeaderSchema.xsd";
+		public static string XsdPath => Base.Init.SYBETRO.AllUsersDir + "MacroHeaderSchema.xsd";
 
 		/// <summary>
 		/// Allows access to the list of all resources (currently .msc macros) added to this command.

@@ -5,11 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using SYBETRO;
-using SYBETRO.Configuration;
-using SYBETRO.Forms;
-using SYBETRO.MAHR;
+// PENDING using SYBETRO.Forms;
+// PENDING using SYBETRO.MAHR;
 using SYBETRO.MsclMacros;
-using SYBETRO.MsclMacros.Configuration;
 using SYBETRO.Properties;
 using SYBETRO.PW;
 using SYBETRO.Tools;
@@ -66,17 +64,17 @@ namespace SyvoZo.COM_SDK
                 // Show Tips
                 if (Settings.Default.ShowTips && SYBETROConfig.Default.General.ShowTipsMode < (int)SYBETROConfig.ShowTipsMode.CloseAll)
                 {
-                    TipsForm.NewInstance.ShowTipsDelayed();
+                    // PENDING TipsForm.NewInstance.ShowTipsDelayed();
                 }
 
                 // init remote server and macro
-                Base.InitRemoteMacro();
-                Base.InitIppDmeServer();
-                Base.InitAutoStartMacroDelayed();
+                // PENDING Base.InitRemoteMacro();
+                // PENDING Base.InitIppDmeServer();
+                // PENDING Base.InitAutoStartMacroDelayed();
                 // The toolbar is only set up for the inspector host.
                 if (PluginMode == EPluginMode.INSPECTOR)
                 {
-                    Base.InitToolbarDelayed();
+                    // PENDING Base.InitToolbarDelayed();
                 }
             }
             catch (Exception ex)
@@ -112,7 +110,7 @@ namespace SyvoZo.COM_SDK
                 // reports 0; exceptions instead show a message box and still return 1.
                 if (!InitPlugin(host))
                 {
-                    Marshal.ReleaseComObject(host);
+                    if (Marshal.IsComObject(host)) Marshal.ReleaseComObject(host);
                     return 0;
                 }
             }
@@ -202,7 +200,7 @@ namespace SyvoZo.COM_SDK
                 }
                 // The project is released once its command centre is created; the command centre
                 // is kept in the wrapper.
-                Marshal.ReleaseComObject(project);
+                if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
             }
             else if (host is IMEdit imEdit)
             {
@@ -213,7 +211,7 @@ namespace SyvoZo.COM_SDK
                     SndCenter = new EditSoundCenter((IMEditLib.IIMSoundCenter)imEdit);
                     pluginCommandCenter = new MsclEngine.EditCommandCenter(commandCenter);
                 }
-                Marshal.ReleaseComObject(project);
+                if (Marshal.IsComObject(project)) Marshal.ReleaseComObject(project);
             }
 
             if (PluginMode == EPluginMode.NOT_SUPPORTED)
@@ -250,7 +248,7 @@ namespace SyvoZo.COM_SDK
             ClearCommands();
 
             // Cleanup Mahr disconnecting
-            MahrManager.Cleanup();
+            // PENDING MahrManager.Cleanup();
 
             return 1;
         }

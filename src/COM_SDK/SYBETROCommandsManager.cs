@@ -3,24 +3,15 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using SYBETRO;
-using SYBETRO.Forms.Import;
-using SYBETRO.IO.Cad;
-using SYBETRO.MAHR;
+// PENDING using SYBETRO.MAHR;
 using SYBETRO.MsclMacros;
-using SYBETRO.MsclMacros.Configuration;
 using SYBETRO.PW;
 using SYBETRO.Tools;
 using SYBETRO.Tools.LoggingSystem;
 using SYBETRO.Tools.LoggingSystem.DLog;
-using SYBETRO.Tools.LoggingSystem.Entities;
-using SYBETRO.Workspace.Settings.Tolerance;
-using SyvoZo.COM_SDK.ExportCommands;
-using SyvoZo.SYBETROCommands;
-using SyvoZo.SYBETROCommands.IntegratedMacro;
-using SyvoZo.SYBETROCommands.McrRuntimeCommand;
-using SyvoZo.Sequence;
+// PENDING using SyvoZo.SYBETROCommands;
+// PENDING using SyvoZo.Sequence;
 using MsclEngine.COM;
-using SyvoZo.SYBETROCommands.Utilities;
 using MsclEngine;
 
 namespace SyvoZo.COM_SDK
@@ -68,125 +59,125 @@ namespace SyvoZo.COM_SDK
         private void InitCommonCommands()
         {
             // Register all command here
-            _commands.Add(new CmdSYBETROSupport());
-            _commands.Add(new CmdSYBETROConfigSetValue());
-            _commands.Add(new CmdSYBETROConfigGetValue());
-            _commands.Add(new CmdSYBETROErrStatusGet());
-            _commands.Add(new CmdSYBETROErrStatusClear());
-            _commands.Add(new CmdSYBETROErrStatusCollectMessages());
-            _commands.Add(new CmdSYBETROErrStatusGetMessages());
-            _commands.Add(new CmdSYBETROErrStatusGetMessagesAll());
-            _commands.Add(new CmdSYBETROMessageError());
-            _commands.Add(new CmdSYBETROMessageWarn());
-            _commands.Add(new CmdSYBETROMessageInfo());
-            _commands.Add(new CmdSYBETROMessageObjectError());
-            _commands.Add(new CmdSYBETROMessageDisable());
-            _commands.Add(new CmdSYBETROSysUserGet());
-            _commands.Add(new CmdSYBETROSetLogPath());
-            _commands.Add(new CmdSYBETROPlaySound());
-            _commands.Add(new CmdSYBETROSendMail());
+            // PENDING _commands.Add(new CmdSYBETROSupport());
+            // PENDING _commands.Add(new CmdSYBETROConfigSetValue());
+            // PENDING _commands.Add(new CmdSYBETROConfigGetValue());
+            // PENDING _commands.Add(new CmdSYBETROErrStatusGet());
+            // PENDING _commands.Add(new CmdSYBETROErrStatusClear());
+            // PENDING _commands.Add(new CmdSYBETROErrStatusCollectMessages());
+            // PENDING _commands.Add(new CmdSYBETROErrStatusGetMessages());
+            // PENDING _commands.Add(new CmdSYBETROErrStatusGetMessagesAll());
+            // PENDING _commands.Add(new CmdSYBETROMessageError());
+            // PENDING _commands.Add(new CmdSYBETROMessageWarn());
+            // PENDING _commands.Add(new CmdSYBETROMessageInfo());
+            // PENDING _commands.Add(new CmdSYBETROMessageObjectError());
+            // PENDING _commands.Add(new CmdSYBETROMessageDisable());
+            // PENDING _commands.Add(new CmdSYBETROSysUserGet());
+            // PENDING _commands.Add(new CmdSYBETROSetLogPath());
+            // PENDING _commands.Add(new CmdSYBETROPlaySound());
+            // PENDING _commands.Add(new CmdSYBETROSendMail());
             _commands.Add(new CmdSYBETROCommandExec());
-            _commands.Add(new CmdSYBETROCommandExec2());
-            SYBETROStringCommands.InitCommands(_commands);
-            _commands.Add(new CmdSYBETROSerialPortConfigure());
-            _commands.Add(new CmdSYBETROSerialPortOpen());
-            _commands.Add(new CmdSYBETROSerialPortClose());
-            _commands.Add(new CmdSYBETROSerialPortWrite());
-            _commands.Add(new CmdSYBETROSerialPortReadTo());
-            _commands.Add(new CmdSYBETROSerialPortReadExisting());
-            _commands.Add(new CmdSYBETROSerialPortRegisterEvent());
-            _commands.Add(new CmdSYBETROSerialPortUnRegisterEvent());
-            _commands.Add(new CmdSYBETROTcpIpClientConfigure());
-            _commands.Add(new CmdSYBETROTcpIpClientReceiveEndles());
-            _commands.Add(new CmdSYBETROTcpIpClientReceiveInt());
-            _commands.Add(new CmdSYBETROTcpIpClientReceiveString());
-            _commands.Add(new CmdSYBETROTcpIpClientSend());
-            _commands.Add(new CmdSYBETROTcpIpClientSendInt());
-            _commands.Add(new CmdSYBETROTcpIpClientConnect());
-            _commands.Add(new CmdSYBETROTcpIpClientDisconnect());
-            _commands.Add(new CmdSYBETROTcpIpServerConfigure());
-            _commands.Add(new CmdSYBETROTcpIpServerSend());
-            _commands.Add(new CmdSYBETROTcpIpServerSendInt());
-            _commands.Add(new CmdSYBETROTcpIpServerReceiveInt());
-            _commands.Add(new CmdSYBETROTcpIpServerReceiveString());
-            _commands.Add(new CmdSYBETROTcpIpServerShutdown());
-            _commands.Add(new CmdSYBETROTcpIpServerListenAccept());
-            _commands.Add(new CmdSYBETROTcpIpClientExecMcr());
-            _commands.Add(new CmdSYBETROShowLastCommands());
-            _commands.Add(new CmdSYBETROToleranceWrite());
-            _commands.Add(new CmdSYBETROGetRuntimeDir());
-            _commands.Add(new CmdSYBETROProgressStart());
-            _commands.Add(new CmdSYBETROProgressUpdate());
-            _commands.Add(new CmdSYBETROProgressEnd());
-            _commands.Add(new CmdSYBETROSharedVariableGet());
-            _commands.Add(new CmdSYBETROSharedVariableSet());
-            _commands.Add(new CmdSYBETROTimer());
-            _commands.Add(new CmdSYBETROInputQuestion());
-            _commands.Add(new CmdSYBETROToleranceSelector());
-            SYBETROHttpClientCommands.InitCommands(_commands);
-            SYBETROXmlCommands.InitCommands(_commands);
-            SYBETROJsonCommands.InitCommands(_commands);
+            // PENDING _commands.Add(new CmdSYBETROCommandExec2());
+            // PENDING SYBETROStringCommands.InitCommands(_commands);
+            // PENDING _commands.Add(new CmdSYBETROSerialPortConfigure());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortOpen());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortClose());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortWrite());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortReadTo());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortReadExisting());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortRegisterEvent());
+            // PENDING _commands.Add(new CmdSYBETROSerialPortUnRegisterEvent());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientConfigure());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientReceiveEndles());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientReceiveInt());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientReceiveString());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientSend());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientSendInt());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientConnect());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientDisconnect());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerConfigure());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerSend());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerSendInt());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerReceiveInt());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerReceiveString());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerShutdown());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpServerListenAccept());
+            // PENDING _commands.Add(new CmdSYBETROTcpIpClientExecMcr());
+            // PENDING _commands.Add(new CmdSYBETROShowLastCommands());
+            // PENDING _commands.Add(new CmdSYBETROToleranceWrite());
+            // PENDING _commands.Add(new CmdSYBETROGetRuntimeDir());
+            // PENDING _commands.Add(new CmdSYBETROProgressStart());
+            // PENDING _commands.Add(new CmdSYBETROProgressUpdate());
+            // PENDING _commands.Add(new CmdSYBETROProgressEnd());
+            // PENDING _commands.Add(new CmdSYBETROSharedVariableGet());
+            // PENDING _commands.Add(new CmdSYBETROSharedVariableSet());
+            // PENDING _commands.Add(new CmdSYBETROTimer());
+            // PENDING _commands.Add(new CmdSYBETROInputQuestion());
+            // PENDING _commands.Add(new CmdSYBETROToleranceSelector());
+            // PENDING SYBETROHttpClientCommands.InitCommands(_commands);
+            // PENDING SYBETROXmlCommands.InitCommands(_commands);
+            // PENDING SYBETROJsonCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROGuidNew());
-            _commands.Add(new CmdSYBETROWebBrowser());
+            // PENDING _commands.Add(new CmdSYBETROWebBrowser());
         }
 
         private void InitInspectorCommands()
         {
             // Add inspector commands
-            _commands.Add(new CmdSYBETROImport());
-            _commands.Add(new CmdD3DRPSAlign());
-            _commands.Add(new CmdSYBETROExtractMeas());
-            _commands.Add(new CmdSYBETROExport());
-            _commands.Add(new CmdSYBETROConfig());
-            _commands.Add(new CmdSYBETROSelDatFromRef());
-            _commands.Add(new CmdSYBETROSelDatFromRefRange());
-            _commands.Add(new CmdSYBETROSelMask());
-            _commands.Add(new CmdSYBETROSelPlgBndFromRef());
-            _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
-            _commands.Add(new CmdSYBETROLoadUserConfig());
-            _commands.Add(new CmdSYBETROCompareNomMeas());
-            _commands.Add(new CmdSYBETROCheckNamingConvention());
-            _commands.Add(new CmdSYBETROShowWhatsNew());
-            _commands.Add(new CmdSYBETROLibrary());
+            // PENDING _commands.Add(new CmdSYBETROImport());
+            // PENDING _commands.Add(new CmdD3DRPSAlign());
+            // PENDING _commands.Add(new CmdSYBETROExtractMeas());
+            // PENDING _commands.Add(new CmdSYBETROExport());
+            // PENDING _commands.Add(new CmdSYBETROConfig());
+            // PENDING _commands.Add(new CmdSYBETROSelDatFromRef());
+            // PENDING _commands.Add(new CmdSYBETROSelDatFromRefRange());
+            // PENDING _commands.Add(new CmdSYBETROSelMask());
+            // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromRef());
+            // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
+            // PENDING _commands.Add(new CmdSYBETROLoadUserConfig());
+            // PENDING _commands.Add(new CmdSYBETROCompareNomMeas());
+            // PENDING _commands.Add(new CmdSYBETROCheckNamingConvention());
+            // PENDING _commands.Add(new CmdSYBETROShowWhatsNew());
+            // PENDING _commands.Add(new CmdSYBETROLibrary());
             // The constructor receives true only when the host is not the Ralsaro variant.
-            _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
-            MahrCommands.InitCommands(_commands);
-            _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
-            _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
-            _commands.Add(new CmdSYBETROExportQdas());
+            // PENDING _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
+            // PENDING MahrCommands.InitCommands(_commands);
+            // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
+            // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
+            // PENDING _commands.Add(new CmdSYBETROExportQdas());
             // JT import and export are only registered when the base layer enables JT.
             if (CPolyWorksBase.EnableJt)
             {
-                _commands.Add(new CmdSYBETROExportJt());
-                _commands.Add(new CmdSYBETROImportJt());
+                // PENDING _commands.Add(new CmdSYBETROExportJt());
+                // PENDING _commands.Add(new CmdSYBETROImportJt());
             }
 
-            _commands.Add(new CmdSYBETROIxvivanContourBestFit());
-            _commands.Add(new CmdSYBETROIxvivanExportLin());
-            _commands.Add(new CmdSYBETROIxvivanCadCheck());
-            _commands.Add(new CmdSYBETROIxvivanCsvCheck());
-            _commands.Add(new CmdSYBETROValviviaPMPAutomation());
-            _commands.Add(new CmdSYBETROEnablePmpMeasure());
-            _commands.Add(new CmdSYBETROImportService());
-            _commands.Add(new CmdSYBETROImportInspectionService());
-            _commands.Add(new CmdSYBETROImportTelvidexService());
-            _commands.Add(new CmdSYBETROExportPiWeb());
-            _commands.Add(new CmdSYBETROLoadConfig());
+            // PENDING _commands.Add(new CmdSYBETROIxvivanContourBestFit());
+            // PENDING _commands.Add(new CmdSYBETROIxvivanExportLin());
+            // PENDING _commands.Add(new CmdSYBETROIxvivanCadCheck());
+            // PENDING _commands.Add(new CmdSYBETROIxvivanCsvCheck());
+            // PENDING _commands.Add(new CmdSYBETROValviviaPMPAutomation());
+            // PENDING _commands.Add(new CmdSYBETROEnablePmpMeasure());
+            // PENDING _commands.Add(new CmdSYBETROImportService());
+            // PENDING _commands.Add(new CmdSYBETROImportInspectionService());
+            // PENDING _commands.Add(new CmdSYBETROImportTelvidexService());
+            // PENDING _commands.Add(new CmdSYBETROExportPiWeb());
+            // PENDING _commands.Add(new CmdSYBETROLoadConfig());
 
             Stopwatch sw = Stopwatch.StartNew();
             // AddNotNull skips null entries, so a sequence without a host command adds nothing
             // here.
-            _commands.AddNotNull(IntegratedCommands.BuildAndRuntimeCommands);
-            _commands.AddNotNull(SequenceManager.SequenceCommands.Select(e => e.HostCommmand));
+            // PENDING _commands.AddNotNull(IntegratedCommands.BuildAndRuntimeCommands);
+            // PENDING _commands.AddNotNull(SequenceManager.SequenceCommands.Select(e => e.HostCommmand));
             // Delegates rather than copies, so later readers see the lists as they are at call
             // time, including dispatchers appended in PostInit.
-            Base.GetBuildAndRunTimeCommands = () => IntegratedCommands.BuildAndRuntimeCommands;
-            Base.GetSequenceCommands = () => SequenceManager.SequenceCommands;
+            // PENDING Base.GetBuildAndRunTimeCommands = () => IntegratedCommands.BuildAndRuntimeCommands;
+            // PENDING Base.GetSequenceCommands = () => SequenceManager.SequenceCommands;
             sw.Stop();
             Log.Debug($"Loading Integrated commands time: {sw.Elapsed}");
 
             // init search command with available commands
-            MahrManager.GetAllCommands = () => LoadedCommands;
+            // PENDING MahrManager.GetAllCommands = () => LoadedCommands;
         }
 
         private void PostInit()
@@ -204,28 +195,28 @@ namespace SyvoZo.COM_SDK
             }
 
             // Remove commands overridden by RuntimeCommands
-            foreach (CComCmd runtimeCommand in _commands.FindAll(cmd => cmd is McrCommands.RuntimeCommand))
-            {
+            // PENDING foreach (CComCmd runtimeCommand in _commands.FindAll(cmd => cmd is McrCommands.RuntimeCommand))
+            // PENDING {
                 // A runtime command replaces any non-runtime command of the same name, compared
                 // case-insensitively; the runtime command itself always stays, and only the first
                 // match is removed per runtime command.
-                CComCmd c = _commands.FirstOrDefault(m => m.CmdNameGet().Equals(runtimeCommand.CmdNameGet(), StringComparison.InvariantCultureIgnoreCase)
-                                                          && !(m is McrCommands.RuntimeCommand));
-                if (c != null)
-                {
-                    _commands.Remove(c);
-                }
-            }
+                // PENDING CComCmd c = _commands.FirstOrDefault(m => m.CmdNameGet().Equals(runtimeCommand.CmdNameGet(), StringComparison.InvariantCultureIgnoreCase)
+                                                          // PENDING && !(m is McrCommands.RuntimeCommand));
+                // PENDING if (c != null)
+                // PENDING {
+                    // PENDING _commands.Remove(c);
+                // PENDING }
+            // PENDING }
 
             // Runs after Init so that Loaded is meaningful; only loaded integrated commands
             // flagged as sequences get a dispatcher.
-            foreach (IntegratedCommand integratedCommand in IntegratedCommands.BuildAndRuntimeCommands)
-            {
-                if (integratedCommand.Loaded && integratedCommand.CommandInfo.IsSequence)
-                {
-                    SequenceManager.SequenceCommands.Add(new SequenceDispatcher(integratedCommand));
-                }
-            }
+            // PENDING foreach (IntegratedCommand integratedCommand in IntegratedCommands.BuildAndRuntimeCommands)
+            // PENDING {
+                // PENDING if (integratedCommand.Loaded && integratedCommand.CommandInfo.IsSequence)
+                // PENDING {
+                    // PENDING SequenceManager.SequenceCommands.Add(new SequenceDispatcher(integratedCommand));
+                // PENDING }
+            // PENDING }
 
             // Renaming happens after the override and duplicate checks on names would otherwise
             // compare prefixed and unprefixed names inconsistently; here only the displayed name

@@ -31,7 +31,7 @@ namespace SyvoZo.COM_SDK
 	/// <summary>
 	/// Base class for all D3D commands.
 	/// </summary>
-	public abstract class D3DCmd : CComCmd
+	public abstract class SYBETROCmd : CComCmd
 	{
 		/// <summary>
 		/// Executes the preprocessing needed before command execution.

@@ -6,22 +6,21 @@ using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
 
-using D3D.Tools;
-using SyvoZo.Tools;
+using SYBETRO.Tools;
 
 namespace SyvoZo.COM_SDK
 {
 	/// <summary>
 	/// Base class for a new way of creating D3D plug-in commands for PolyWorks.
 	/// </summary>
-	public abstract class D3DCmdV2 : CComCmd
+	public abstract class SYBETROCmdV2 : CComCmd
     {
         string _name;
         string _desc;
 
         protected List<IParam> Parameters = new List<IParam>();
 
-        protected D3DCmdV2(string name, [Localizable(true)] string desc, string menu = null) 
+        protected SYBETROCmdV2(string name, [Localizable(true)] string desc, string menu = null) 
             : base()
         {
             _name = name;
@@ -257,7 +256,7 @@ namespace SyvoZo.COM_SDK
             public EnumParam(string description, EParameterDirection direction)
                 : base(description, direction, EParameterType.edStr)
             {
-                PossibleValues = D3DTools.ToPossibleValuesString<T>();
+                PossibleValues = SYBETROTools.ToPossibleValuesString<T>();
             }
 
             public EnumParam(string description, EParameterDirection direction, T defaultValue)

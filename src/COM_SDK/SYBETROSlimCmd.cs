@@ -4,19 +4,18 @@ using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
 
-using SyvoZo.Tools;
 
 namespace SyvoZo.COM_SDK
 {
 	/// <summary>
 	/// Base class for a new way of creating D3D plug-in commands for PolyWorks.
 	/// </summary>
-	public abstract class D3DSlimCmd : CComCmd
+	public abstract class SYBETROSlimCmd : CComCmd
     {
         string _name;
         string _desc;
 
-        protected D3DSlimCmd(string name, [Localizable(true)] string desc) : base()
+        protected SYBETROSlimCmd(string name, [Localizable(true)] string desc) : base()
         {
             _name = name;
             _desc = desc;

@@ -1,0 +1,47 @@
+using System.IO;
+using System.Xml.Serialization;
+
+namespace SYBETRO.Properties
+{
+    /// <summary>
+    /// The plug-in's user settings, kept as XML (UserSettings.xml) in the user data folder; a missing
+    /// file or key gives the defaults. Same use as an ApplicationSettingsBase (<c>Settings.Default.X</c>,
+    /// <c>Save()</c>), whose Mono implementation saves settings that were never set as empty values.
+    /// </summary>
+    [XmlRoot("UserSettings")]
+    public sealed class Settings
+    {
+        private static readonly object Sync = new object();
+        private static Settings _default;
+
+        public static Settings Default
+        {
+            get
+            {
+                lock (Sync)
+                {
+                    return _default ?? (_default = XmlFile.Read<Settings>(FilePath));
+                }
+            }
+        }
+
+        /// <summary>"de" or "en", taken from the PolyWorks language at load.</summary>
+        public string Language { get; set; } = "en";
+
+        /// <summary>Show the tips window at load.</summary>
+        public bool ShowTips { get; set; } = true;
+
+        /// <summary>The plug-in version that ran last.</summary>
+        public string Version { get; set; } = "";
+
+        private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "UserSettings.xml");
+
+        public void Save()
+        {
+            lock (Sync)
+            {
+                XmlFile.Write(FilePath, this);
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Globalization;
+
+namespace SYBETRO.Tools.Math
+{
+    /// <summary>
+    /// A point or direction in 3D space.
+    /// </summary>
+    public class Vec3D
+    {
+        public double x;
+        public double y;
+        public double z;
+
+        public Vec3D(double x, double y, double z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        /// <summary>
+        /// Parses the three components as invariant-culture numbers, e.g. "1.5", "-2", "3e-4".
+        /// </summary>
+        public Vec3D(string x, string y, string z)
+            : this(Parse(x), Parse(y), Parse(z))
+        {
+        }
+
+        private static double Parse(string s)
+        {
+            return double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,276 @@
+// Stand-in for PolyWorks' macro (MSCL) interpreter, not the real program: runs one line at a time —
+// DECLARE, calls of the loaded plug-in's commands, MACRO ECHO and a few host queries. Every other
+// line only counts as success. No control flow (IF, WHILE ...) is interpreted.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using IMPluginLib;
+
+namespace PolyWorks
+{
+    internal sealed class LineExecutor
+    {
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        static readonly string[] ReturnCodeNames = { "ECRC_OK", "ECRC_GENERAL_EXECUTION_ERROR", "ECRC_CANCEL", "ECRC_INPUTERROR" };
+
+        /// <summary>Host commands answered from the host's own state, by name (add more here).</summary>
+        static readonly Dictionary<string, Action<Host, List<Arg>>> HostCommands =
+            new Dictionary<string, Action<Host, List<Arg>>>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["MACRO ECHO"] = (host, args) => host.Print(string.Join(", ", args.SelectMany(a => a.Values))),
+                ["CONFIG LANGUAGE GET"] = Answer(p => p.Language),
+                ["PROJECT PROPERTIES NAME GET"] = Answer(p => p.Name),
+                ["PROJECT PROPERTIES WORKSPACE_FILENAME GET"] = Answer(p => p.WorkspaceFileName),
+                ["PROJECT UPDATE AUTO_UPDATE GET"] = Answer(p => p.AutoUpdate),
+                ["PROJECT UPDATE AUTO_UPDATE"] = (host, args) =>
+                {
+                    if (args.Count > 0 && args[0].Values.Count > 0)
+                        host.Project.AutoUpdate = args[0].Values[0];
+                },
+            };
+
+        readonly Host host;
+
+        public LineExecutor(Host host) => this.host = host;
+
+        public static string[] Lines(string text) => (text ?? "").Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+
+        /// <summary>Upper case, single spaces: the form command names are looked up in.</summary>
+        public static string Normalize(string name) =>
+            string.Join(" ", (name ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).ToUpperInvariant();
+
+        public void Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line[0] == '#')
+                return;
+            if (line.StartsWith("DECLARE", StringComparison.OrdinalIgnoreCase) && (line.Length == 7 || char.IsWhiteSpace(line[7])))
+            {
+                Declare(line.Substring(7));
+                return;
+            }
+
+            int open = line.IndexOf('(');
+            string head = Normalize(open < 0 ? line : line.Substring(0, open));
+            string argText = open < 0 ? "" : line.Substring(open + 1);
+            int close = argText.LastIndexOf(')');
+            if (close >= 0)
+                argText = argText.Substring(0, close);
+
+            var cmd = host.FindCommand(head);
+            if (cmd != null)
+                Call(cmd, ParseArgs(argText));
+            else if (HostCommands.TryGetValue(head, out var answer))
+                answer(host, ParseArgs(argText));
+            // anything else was only received: success
+        }
+
+        static Action<Host, List<Arg>> Answer(Func<Project, string> get) => (host, args) =>
+        {
+            if (args.Count == 0 || args[0].Name == null)
+                return;
+            string value = get(host.Project);
+            host.SetVariable(args[0].Name, new[] { value });
+            host.Print($"  {args[0].Name} = {value}");
+        };
+
+        void Declare(string rest)
+        {
+            rest = rest.Trim();
+            int space = rest.IndexOfAny(new[] { ' ', '\t' });
+            string name = space < 0 ? rest : rest.Substring(0, space);
+            if (name.Length == 0)
+                return;
+            var values = new List<string>();
+            foreach (var token in Tokens(space < 0 ? "" : rest.Substring(space)))
+                values.AddRange(token.StartsWith("$") ? host.Variable(token) ?? new string[0] : new[] { token.Trim('"') });
+            host.SetVariable(name, values);
+        }
+
+        /// <summary>Values of a DECLARE: "strings" (kept with their quotes here), numbers, $vars, a { list }; commas optional.</summary>
+        static IEnumerable<string> Tokens(string text)
+        {
+            int i = 0;
+            while (i < text.Length)
+            {
+                if (char.IsWhiteSpace(text[i]) || text[i] == ',' || text[i] == '{' || text[i] == '}')
+                {
+                    i++;
+                    continue;
+                }
+                int start = i;
+                if (text[i] == '"')
+                {
+                    int end = text.IndexOf('"', i + 1);
+                    i = end < 0 ? text.Length : end + 1;
+                }
+                else
+                {
+                    while (i < text.Length && !char.IsWhiteSpace(text[i]) && text[i] != ',' && text[i] != '}')
+                        i++;
+                }
+                yield return text.Substring(start, i - start);
+            }
+        }
+
+        internal List<Arg> ParseArgs(string text)
+        {
+            var args = new List<Arg>();
+            if (text.Trim().Length == 0)
+                return args;
+            var current = new StringBuilder();
+            bool quoted = false;
+            int depth = 0;
+            foreach (char c in text)
+            {
+                if (c == '"')
+                    quoted = !quoted;
+                else if (!quoted && (c == '{' || c == '}'))
+                    depth += c == '{' ? 1 : -1;
+                if (c == ',' && !quoted && depth == 0)
+                {
+                    args.Add(ParseArg(current.ToString()));
+                    current.Clear();
+                }
+                else
+                    current.Append(c);
+            }
+            args.Add(ParseArg(current.ToString()));
+            return args;
+        }
+
+        Arg ParseArg(string text)
+        {
+            text = text.Trim();
+            var arg = new Arg();
+            if (text.Length == 0)
+                arg.Omitted = true;
+            else if (text[0] == '{')
+                arg.Values.AddRange(Tokens(text).Select(v => v.Trim('"'))); // a { list }
+            else if (text[0] == '"')
+            {
+                int end = text.IndexOf('"', 1);
+                arg.Values.Add(end < 0 ? text.Substring(1) : text.Substring(1, end - 1));
+            }
+            else if (text[0] == '$' || IsName(text))
+            {
+                arg.Name = text.TrimStart('$');
+                arg.Values.AddRange(host.Variable(arg.Name) ?? new string[0]);
+            }
+            else
+                arg.Values.Add(text); // a number, or any other literal
+            return arg;
+        }
+
+        static bool IsName(string text) =>
+            (char.IsLetter(text[0]) || text[0] == '_') && text.All(c => char.IsLetterOrDigit(c) || c == '_');
+
+        internal void Call(IIMCommand cmd, List<Arg> args)
+        {
+            string name = cmd.CmdNameGet().Trim();
+            try
+            {
+                var paramEnum = cmd.ParamEnumGet();
+                int count = paramEnum?.ParamsGetNb() ?? 0;
+                var parameters = new IIMCommandParameter[count];
+                var argEnum = new ArgumentEnum();
+                for (int i = 0; i < count; i++)
+                {
+                    paramEnum.ParamGet(i, out parameters[i]);
+                    var type = parameters[i].ParamTypeGet();
+                    var values = i < args.Count && !args[i].Omitted ? args[i].Values : ValuesOf(parameters[i].DefaultValueGet());
+                    argEnum.Add(type, Convert(values, type));
+                }
+
+                var rc = cmd.Execute(argEnum);
+                host.Print($"{name} -> {CodeName((int)rc)} ({(int)rc})");
+
+                for (int i = 0; i < count && i < args.Count; i++)
+                {
+                    if (parameters[i].ParamDirGet() != EParameterDirection.edInOut || args[i].Name == null)
+                        continue;
+                    argEnum.ArgGet(i, out var arg);
+                    var values = ValuesOf(arg?.ValueGet());
+                    host.SetVariable(args[i].Name, values);
+                    host.Print($"  {args[i].Name} = {string.Join(", ", values)}");
+                }
+            }
+            catch (Exception ex)
+            {
+                host.Print($"{name} -> {CodeName(1)} (1)");
+                host.Print("  " + ex);
+            }
+        }
+
+        static string CodeName(int code) => code >= 0 && code < ReturnCodeNames.Length ? ReturnCodeNames[code] : code.ToString(Inv);
+
+        /// <summary>An argument or default value as MSCL values: scalar → one, array → each element, null → none.</summary>
+        static List<string> ValuesOf(object value)
+        {
+            var values = new List<string>();
+            if (value == null)
+                return values;
+            if (value is string s)
+                values.Add(s);
+            else if (value is IEnumerable items)
+                foreach (var item in items)
+                    values.Add(Format(item));
+            else
+                values.Add(Format(value));
+            return values;
+        }
+
+        static string Format(object value)
+        {
+            if (value is double d)
+                return d.ToString("R", Inv);
+            if (value is IFormattable f)
+                return f.ToString(null, Inv);
+            return value?.ToString() ?? "";
+        }
+
+        /// <summary>Values to the parameter's type; null when empty or not convertible.</summary>
+        static object Convert(List<string> values, EParameterType type)
+        {
+            if (values.Count == 0)
+                return null;
+            switch ((int)type)
+            {
+                case 1: return ToInt(values[0]);
+                case 2: return ToDouble(values[0]);
+                case 3: return values.ToArray();
+                case 4: return ArrayOf<int>(values, ToInt);
+                case 5: return ArrayOf<double>(values, ToDouble);
+                default: return values[0];
+            }
+        }
+
+        static object ToInt(string s) => int.TryParse(s.Trim(), NumberStyles.Integer, Inv, out int i) ? (object)i : null;
+
+        static object ToDouble(string s) => double.TryParse(s.Trim(), NumberStyles.Float, Inv, out double d) ? (object)d : null;
+
+        static object ArrayOf<T>(List<string> values, Func<string, object> convert)
+        {
+            var array = new T[values.Count];
+            for (int i = 0; i < array.Length; i++)
+            {
+                object item = convert(values[i]);
+                if (item == null)
+                    return null;
+                array[i] = (T)item;
+            }
+            return array;
+        }
+
+        /// <summary>One parsed argument: its values and, for $var or a bare name, the variable's name.</summary>
+        internal sealed class Arg
+        {
+            public string Name;
+            public bool Omitted;
+            public readonly List<string> Values = new List<string>();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds the plug-in, the stand-in PolyWorks and the tests, then runs every test under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+# The plug-in keeps its configuration and log under the user data folder: a fresh one per run.
+export XDG_DATA_HOME="$(mktemp -d)"
+dotnet build tests/SYBETRO.Tests/SYBETRO.Tests.csproj -nologo -v q -clp:ErrorsOnly
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+run=(mono "$runner" tests/SYBETRO.Tests/bin/Debug/net48/SYBETRO.Tests.dll -parallel none -noshadow)
+if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a "${run[@]}"); fi
+"${run[@]}"
