@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+. stubs/SerialDevice/preload.sh
 dotnet build src/SYBETRO.csproj -nologo -v q -clp:ErrorsOnly >&2
 script=()
 if [ $# -gt 0 ]; then script=("$(realpath "$1")"); fi

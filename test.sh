@@ -3,6 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+. stubs/SerialDevice/preload.sh
 # The plug-in keeps its configuration and log under the user data folder: a fresh one per run.
 export XDG_DATA_HOME="$(mktemp -d)"
 dotnet build tests/SYBETRO.Tests/SYBETRO.Tests.csproj -nologo -v q -clp:ErrorsOnly
