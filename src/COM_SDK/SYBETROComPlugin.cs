@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using SYBETRO;
 // PENDING using SYBETRO.Forms;
-// PENDING using SYBETRO.MAHR;
+using SYBETRO.MAHR;
 using SYBETRO.MsclMacros;
 using SYBETRO.Properties;
 using SYBETRO.PW;
@@ -248,7 +248,7 @@ namespace SyvoZo.COM_SDK
             ClearCommands();
 
             // Cleanup Mahr disconnecting
-            // PENDING MahrManager.Cleanup();
+            MahrManager.Cleanup();
 
             return 1;
         }

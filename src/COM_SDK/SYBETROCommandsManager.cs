@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using SYBETRO;
-// PENDING using SYBETRO.MAHR;
+using SYBETRO.MAHR;
 using SYBETRO.MsclMacros;
 using SYBETRO.PW;
 using SYBETRO.Tools;
 using SYBETRO.Tools.LoggingSystem;
 using SYBETRO.Tools.LoggingSystem.DLog;
-// PENDING using SyvoZo.SYBETROCommands;
+using SyvoZo.SYBETROCommands;
 // PENDING using SyvoZo.Sequence;
 using MsclEngine.COM;
 using MsclEngine;
@@ -141,7 +141,7 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROLibrary());
             // The constructor receives true only when the host is not the Ralsaro variant.
             // PENDING _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
-            // PENDING MahrCommands.InitCommands(_commands);
+            MahrCommands.InitCommands(_commands);
             // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
             // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
             // PENDING _commands.Add(new CmdSYBETROExportQdas());
@@ -177,7 +177,7 @@ namespace SyvoZo.COM_SDK
             Log.Debug($"Loading Integrated commands time: {sw.Elapsed}");
 
             // init search command with available commands
-            // PENDING MahrManager.GetAllCommands = () => LoadedCommands;
+            MahrManager.GetAllCommands = () => LoadedCommands;
         }
 
         private void PostInit()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -33,6 +34,8 @@ namespace SYBETRO
         }
 
         public GeneralSection General { get; set; } = new GeneralSection();
+
+        public MahrSection Mahr { get; set; } = new MahrSection();
 
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "SYBETROConfig.xml");
 
@@ -78,6 +81,12 @@ namespace SYBETRO
             }
 
             public event EventHandler AdvancedErrorCheckingActiveChanged;
+        }
+
+        public class MahrSection
+        {
+            /// <summary>The device numbers (addresses) of the Mahr gauges to connect.</summary>
+            public List<int> Devices { get; set; } = new List<int>();
         }
     }
 }

@@ -17,6 +17,8 @@ namespace SYBETRO.Properties
 
         public static string Error => Get(nameof(Error));
 
+        public static string plgMahrMeasureAll => Get(nameof(plgMahrMeasureAll));
+
         public static string SYBETROIsOldInfoMessage => Get(nameof(SYBETROIsOldInfoMessage));
 
         public static string SYBETROIsOldMessage => Get(nameof(SYBETROIsOldMessage));

@@ -43,6 +43,9 @@ namespace SYBETRO.Tools
         public static string ToPossibleValuesString<T>() where T : Enum =>
             string.Join(", ", Enum.GetNames(typeof(T)).Select(name => $"\"{name}\""));
 
+        /// <summary>Numbers as the possible values of an int parameter: 1, 2, 3.</summary>
+        public static string ToPossibleValuesString(this int[] values) => string.Join(", ", values);
+
         /// <summary>Adds the items that are not null; a null sequence adds nothing.</summary>
         public static void AddNotNull<T>(this List<T> list, IEnumerable<T> items)
         {
