@@ -82,7 +82,7 @@ namespace SyvoZo.COM_SDK
         /// <summary>
         /// Initializes a new instance of the <see cref="CmdSYBETROTcpIpClientReceiveEndles"/> class.
         /// </summary>
-        public CmdSYBETROTcpIpClientReceiveEndles() : base("SYBETRO TCPIP CLIENT RECEIVE ENDLES", "Sends a string over TcpIp")
+        public CmdSYBETROTcpIpClientReceiveEndles() : base("SYBETRO TCPIP CLIENT RECEIVE ENDLES", "Receives strings over TcpIp and runs the callback macro for each")
         {
         }
 

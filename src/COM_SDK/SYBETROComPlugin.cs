@@ -68,7 +68,7 @@ namespace SyvoZo.COM_SDK
                 }
 
                 // init remote server and macro
-                // PENDING Base.InitRemoteMacro();
+                Base.InitRemoteMacro();
                 // PENDING Base.InitIppDmeServer();
                 // PENDING Base.InitAutoStartMacroDelayed();
                 // The toolbar is only set up for the inspector host.

@@ -1,4 +1,3 @@
-using SYBETRO.Contracts;
 using SYBETRO.Forms;
 using SYBETRO.Tools.CommonTools;
 using SYBETRO.Tools.LoggingSystem.DLog;

@@ -12,7 +12,7 @@ namespace SYBETRO
     /// Start-up of the SYBETRO++ base layer: folders, logging, configuration and language, plus the
     /// plug-in's own data (<see cref="Init"/>: version, release date, folders).
     /// </summary>
-    public static class Base
+    public static partial class Base
     {
         private static readonly DLog.Logger Log = LogManager.GetCurrentClassLogger();
 

@@ -34,6 +34,8 @@ namespace SYBETRO
 
         public GeneralSection General { get; set; } = new GeneralSection();
 
+        public RemoteMacroSection RemoteMacro { get; set; } = new RemoteMacroSection();
+
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "SYBETROConfig.xml");
 
         /// <summary>(Re)reads the file into <see cref="Default"/>.</summary>
@@ -78,6 +80,14 @@ namespace SYBETRO
             }
 
             public event EventHandler AdvancedErrorCheckingActiveChanged;
+        }
+
+        /// <summary>The remote-macro server (<see cref="Base.InitRemoteMacro"/>): off unless turned on.</summary>
+        public class RemoteMacroSection
+        {
+            public bool Active { get; set; }
+
+            public int Port { get; set; } = 12401;
         }
     }
 }

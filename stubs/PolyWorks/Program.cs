@@ -24,7 +24,11 @@ namespace PolyWorks
             {
                 string line;
                 while ((line = input.ReadLine()) != null)
+                {
                     host.RunLine(line);
+                    // Like the real program's message loop: callbacks queued for this (UI) thread run now.
+                    System.Windows.Forms.Application.DoEvents();
+                }
             }
             host.Unload();
             Console.Out.Flush();

@@ -23,5 +23,8 @@ namespace SYBETRO.PW
         /// "SYBETRO CAD DUPLICATE" is the command "SYBETRO MCR SYBETRO CAD DUPLICATE".
         /// </summary>
         public static string CmdNamePrefixMcr { get; set; } = "SYBETRO MCR ";
+
+        /// <summary>PolyWorks' main window: the owner of the plug-in's dialogs and waits.</summary>
+        public static System.Windows.Forms.IWin32Window MainWindow { get; set; }
     }
 }
