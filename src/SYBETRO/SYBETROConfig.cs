@@ -37,6 +37,8 @@ namespace SYBETRO
 
         public MahrSection Mahr { get; set; } = new MahrSection();
 
+        public RemoteMacroSection RemoteMacro { get; set; } = new RemoteMacroSection();
+
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "SYBETROConfig.xml");
 
         /// <summary>(Re)reads the file into <see cref="Default"/>.</summary>
@@ -87,6 +89,14 @@ namespace SYBETRO
         {
             /// <summary>The device numbers (addresses) of the Mahr gauges to connect.</summary>
             public List<int> Devices { get; set; } = new List<int>();
+        }
+
+        /// <summary>The remote-macro server (<see cref="Base.InitRemoteMacro"/>): off unless turned on.</summary>
+        public class RemoteMacroSection
+        {
+            public bool Active { get; set; }
+
+            public int Port { get; set; } = 12401;
         }
     }
 }
