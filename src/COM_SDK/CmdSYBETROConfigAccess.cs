@@ -3,7 +3,6 @@ using SYBETRO.Properties;
 using SyvoZo;
 using SYBETRO.Tools;
 using SYBETRO.Tools.LoggingSystem;
-using DLog = SYBETRO.Tools.LoggingSystem.DLog;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;

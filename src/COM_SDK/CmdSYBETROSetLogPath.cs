@@ -44,8 +44,8 @@ namespace SyvoZo.COM_SDK
                 return ECommandReturnCodes.CCRC_eInvalidContent;
             }
 
-            // Logging is reinitialised so that later log output uses the new location.
-            SYBETRO.Base.InitializeLogging();
+            // Logging is reinitialised so that later log output goes to SYBETRO++.log in that folder.
+            SYBETRO.Base.InitializeLogging(path);
 
             return ECommandReturnCodes.CCRC_eOK;
         }

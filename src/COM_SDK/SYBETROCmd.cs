@@ -1,35 +1,18 @@
-using System.Windows.Forms;
-
-using D3D;
-using D3D.Properties;
-using D3D.Dialogs;
-using Mscl=MsclEngine.Mscl;
-using D3D.PW;
-using D3D.PW.ObjectMeasureMethods;
-using D3D.PW.Measurements;
-using D3D.PW.Calculator;
-using D3D.PW.CustomProperties;
-using D3D.PW.Report;
-using D3D.Tools;
-using D3D.Tools.Performance;
-using D3D.ExternalMeasurements;
-using D3D.RampDocument;
-using JT_Interface;
-using D3D.Valvivia;
+using SYBETRO;
+using SYBETRO.Properties;
+using SYBETRO.PW;
+using SYBETRO.PW.ObjectMeasureMethods;
+using SYBETRO.PW.Measurements;
+using SYBETRO.Tools;
+using SYBETRO.Tools.Performance;
 
 using IMPluginLib;
-using MsclEngine;
 using MsclEngine.COM;
-
-using SyvoZo.COM_SDK;
-using SyvoZo.Tools;
-
-using Path = System.IO.Path;
 
 namespace SyvoZo.COM_SDK
 {
 	/// <summary>
-	/// Base class for all D3D commands.
+	/// Base class for all SYBETRO commands.
 	/// </summary>
 	public abstract class SYBETROCmd : CComCmd
 	{
@@ -54,56 +37,56 @@ namespace SyvoZo.COM_SDK
             // untouched.
             if (!Base.Init.IsSyvoZoAllowed())
             {
-                D3DTools.ShowErrMsg(Res.D3DIsOldMessage, Res.Error);
+                SYBETROTools.ShowErrMsg(Res.SYBETROIsOldMessage, Res.Error);
                 return false;
             }
 
 			// Synchronize PolyWorksBase values (that are used by D3D core code) with plug-in's settings --------------------
-			CPolyWorksBase.CreateMirroredObjects = D3DConfig.Default.ImportGeneral.CreateMirroredObjects;
-			CPolyWorksBase.LinkSrfPtToReference = D3DConfig.Default.ImportGeneral.LinkSrfPtToReference;
-			CPolyWorksBase.RpsPlaneRadius = D3DConfig.Default.Alignment.RpsPlaneRadius;
-			CPolyWorksBase.FGHeight = D3DConfig.Default.IxvivanFlushAndGap.FgHeight;
-			CPolyWorksBase.FGWidth = D3DConfig.Default.IxvivanFlushAndGap.FgWidth;
-			CPolyWorksBase.UseFGAngle = D3DConfig.Default.IxvivanFlushAndGap.UseFgAngle;
-			CPolyWorksBase.FGAngle = D3DConfig.Default.IxvivanFlushAndGap.FgAngle;
-            CPolyWorksBase.FGTrs3DDev = D3DConfig.Default.IxvivanFlushAndGap.Trs3DDev;
-            CPolyWorksBase.FGTrsMaxStdDev = D3DConfig.Default.IxvivanFlushAndGap.TrsMaxStdDev;
-			CPolyWorksBase.FGTrsCsMax = D3DConfig.Default.IxvivanFlushAndGap.TrsCsMax;
-			CPolyWorksBase.FGTrsCsMin = D3DConfig.Default.IxvivanFlushAndGap.TrsCsMin;
-			CPolyWorksBase.FGBestFitDist = D3DConfig.Default.IxvivanFlushAndGap.BestFitDist;
+			CPolyWorksBase.CreateMirroredObjects = SYBETROConfig.Default.ImportGeneral.CreateMirroredObjects;
+			CPolyWorksBase.LinkSrfPtToReference = SYBETROConfig.Default.ImportGeneral.LinkSrfPtToReference;
+			CPolyWorksBase.RpsPlaneRadius = SYBETROConfig.Default.Alignment.RpsPlaneRadius;
+			CPolyWorksBase.FGHeight = SYBETROConfig.Default.IxvivanFlushAndGap.FgHeight;
+			CPolyWorksBase.FGWidth = SYBETROConfig.Default.IxvivanFlushAndGap.FgWidth;
+			CPolyWorksBase.UseFGAngle = SYBETROConfig.Default.IxvivanFlushAndGap.UseFgAngle;
+			CPolyWorksBase.FGAngle = SYBETROConfig.Default.IxvivanFlushAndGap.FgAngle;
+            CPolyWorksBase.FGTrs3DDev = SYBETROConfig.Default.IxvivanFlushAndGap.Trs3DDev;
+            CPolyWorksBase.FGTrsMaxStdDev = SYBETROConfig.Default.IxvivanFlushAndGap.TrsMaxStdDev;
+			CPolyWorksBase.FGTrsCsMax = SYBETROConfig.Default.IxvivanFlushAndGap.TrsCsMax;
+			CPolyWorksBase.FGTrsCsMin = SYBETROConfig.Default.IxvivanFlushAndGap.TrsCsMin;
+			CPolyWorksBase.FGBestFitDist = SYBETROConfig.Default.IxvivanFlushAndGap.BestFitDist;
 			// Base.Init supplies both version and path data; the assert below depends on this
 			// assignment.
 			CPolyWorksBase.VersionGetter = Base.Init;
 			CPolyWorksBase.PathGetter = Base.Init;
 			
 			// sanity check
-			D3DTools.Assert(CPolyWorksBase.VersionGetter != null, "Fatal error - VersionGetter is null!");
+			SYBETROTools.Assert(CPolyWorksBase.VersionGetter != null, "Fatal error - VersionGetter is null!");
 
-            CPolyWorksBase.CreateLayers = D3DConfig.Default.ImportGeneral.CreateLayers;
-            CPolyWorksBase.EqualityToleranceIjk = D3DConfig.Default.General.EqualityToleranceIjk;
-            CPolyWorksBase.EqualityToleranceXyz = D3DConfig.Default.General.EqualityToleranceXyz;
-            CPolyWorksBase.PlaneSize = D3DConfig.Default.ImportGeneral.PlaneSize;
-            CPolyWorksBase.NoAdditionalPlanesImport = D3DConfig.Default.ImportGeneral.NoAdditionalPlanesImport;
+            CPolyWorksBase.CreateLayers = SYBETROConfig.Default.ImportGeneral.CreateLayers;
+            CPolyWorksBase.EqualityToleranceIjk = SYBETROConfig.Default.General.EqualityToleranceIjk;
+            CPolyWorksBase.EqualityToleranceXyz = SYBETROConfig.Default.General.EqualityToleranceXyz;
+            CPolyWorksBase.PlaneSize = SYBETROConfig.Default.ImportGeneral.PlaneSize;
+            CPolyWorksBase.NoAdditionalPlanesImport = SYBETROConfig.Default.ImportGeneral.NoAdditionalPlanesImport;
 
 			// The ValviviaPmpAutomation mode is only kept when that automation is available;
 			// otherwise the setting is switched to LocalCoordSystem and saved, so it stays
 			// corrected in later runs.
-			if (!(bool)CPolyWorksBase.UseValviviaPmpAutomation && D3DConfig.Default.Measurement.InspectionMode == EInspectionMode.ValviviaPmpAutomation)
+			if (!(bool)CPolyWorksBase.UseValviviaPmpAutomation && SYBETROConfig.Default.Measurement.InspectionMode == EInspectionMode.ValviviaPmpAutomation)
 			{
-				D3DConfig.Default.Measurement.InspectionMode = EInspectionMode.LocalCoordSystem;
-				D3DConfig.Default.Save();
+				SYBETROConfig.Default.Measurement.InspectionMode = EInspectionMode.LocalCoordSystem;
+				SYBETROConfig.Default.Save();
 			}
 
-			CPolyWorksBase.InspectionMode = D3DConfig.Default.Measurement.InspectionMode;
+			CPolyWorksBase.InspectionMode = SYBETROConfig.Default.Measurement.InspectionMode;
 
             // ExportOnlySelectedObjects takes precedence over ExportOnlyImportedObjects; with
             // neither set, objects imported from data are exported.
-            if (D3DConfig.Default.ExportGeneral.ExportOnlySelectedObjects)
+            if (SYBETROConfig.Default.ExportGeneral.ExportOnlySelectedObjects)
 			{
 				CPolyWorksBase.ObjectsExportType = CPolyWorksBase.EExportType.Selected;
 			}
 			else
-				if (D3DConfig.Default.ExportGeneral.ExportOnlyImportedObjects)
+				if (SYBETROConfig.Default.ExportGeneral.ExportOnlyImportedObjects)
                 {
                     CPolyWorksBase.ObjectsExportType = CPolyWorksBase.EExportType.ImportedFromPwdr;
                 }

@@ -7,7 +7,8 @@ using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using SYBETRO.Base;
+using SYBETRO;
+using static SYBETRO.Base;
 using SYBETRO.Forms;
 using SYBETRO.PW;
 using SYBETRO.Tools;
@@ -151,7 +152,7 @@ namespace SyvoZo.COM_SDK
 
     public class CmdSYBETROMessageDisable : SYBETROSlimCmd
     {
-        public CmdSYBETROMessageDisable() : base("SYBETRO MESSAGEBOX ENABLE ", "Disables or Enables Messageboxes from SYBETRO") { }
+        public CmdSYBETROMessageDisable() : base("SYBETRO MESSAGEBOX ENABLE", "Disables or Enables Messageboxes from SYBETRO") { }
 
         protected override void InitInternal(CComCmdInfo cmdInfo)
         {
@@ -342,7 +343,7 @@ namespace SyvoZo.COM_SDK
                 string productVersion = fileVersionInfo.ProductVersion;
                 dlg.Text = productName + " " + productVersion;
                 
-                dlg.webBrowser1.Url = new Uri(Init.SYBETRO.RalsaroSupportUrl, UriKind.Absolute);
+                dlg.webBrowser1.Url = new Uri(Base.Init.SYBETRO.RalsaroSupportUrl, UriKind.Absolute);
                 dlg.ShowDialog();
             } else
             {
@@ -548,7 +549,7 @@ namespace SyvoZo.COM_SDK
             // An empty ExportFileName writes to get_commands.txt. A given name is combined with
             // the data directory as it is, so a rooted path replaces that directory. The file is
             // overwritten on every run.
-            System.IO.File.WriteAllText(System.IO.Path.Combine(Init.SYBETRODataDir, string.IsNullOrEmpty(commandName) ? "get_commands.txt" : commandName), sb.ToString());
+            System.IO.File.WriteAllText(System.IO.Path.Combine(Base.Init.SYBETRODataDir, string.IsNullOrEmpty(commandName) ? "get_commands.txt" : commandName), sb.ToString());
             SYBETROTools.ShowInfoMsg(
                 $"obsolete methods: {obsoleteMethodsCount}" + Environment.NewLine +
                 $"obsolete get methods count: {getWithObsCount}" + Environment.NewLine +
@@ -621,7 +622,7 @@ namespace SyvoZo.COM_SDK
         {
             // The path is a plain concatenation, so the all-users directory has to end with a
             // separator.
-            string config = Init.SYBETRO.CurrentSYBETROAllUsersDir + Res.PWUserConfig;
+            string config = Base.Init.SYBETRO.CurrentSYBETROAllUsersDir + Res.PWUserConfig;
             // Anything other than Yes, including closing the dialog, cancels without loading the
             // configuration.
             var ret = SYBETROTools.ShowQstMsg(Res.LoadConfigQestion, Res.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -1,14 +1,15 @@
 using MsclEngine;
 
-using D3D.Tools;
-using SyvoZo.Tools;
-using D3D.PW;
-using D3D.Properties;
+using SYBETRO.Tools;
+using SYBETRO.PW;
 
 namespace SyvoZo.COM_SDK
 {
 	public static class Settings
 	{
+		/// <summary>The plug-in's user settings: <c>Settings.Default.X</c> in this namespace means these.</summary>
+		public static SYBETRO.Properties.Settings Default => SYBETRO.Properties.Settings.Default;
+
 		public static CPolyWorksBase PolyWorksBase;
 
 		/// <summary>
@@ -39,7 +40,7 @@ namespace SyvoZo.COM_SDK
 		{
 			get
 			{
-				return D3DTools.GetPathWithoutExtension((string)ProjectFilesDir) + @"_Files\user-data\";
+				return SYBETROTools.GetPathWithoutExtension((string)ProjectFilesDir) + @"_Files\user-data\";
 			}
 		}
 

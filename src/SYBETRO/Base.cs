@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using SYBETRO.Properties;
+using SYBETRO.PW;
 using SYBETRO.Tools.LoggingSystem.DLog;
 
 namespace SYBETRO
@@ -38,12 +39,25 @@ namespace SYBETRO
             }
         }
 
-        /// <summary>Sends the log to SYBETRO++.log in the user data folder.</summary>
-        public static void InitializeLogging()
+        /// <summary>The name of the log file.</summary>
+        public const string LogFileName = "SYBETRO++.log";
+
+        /// <summary>
+        /// Sends the log to SYBETRO++.log in <paramref name="logDir"/> (macro command SYBETRO SET
+        /// LOG_PATH); without a folder, in the user data folder.
+        /// </summary>
+        public static void InitializeLogging(string logDir = null)
         {
-            Directory.CreateDirectory(Init.SYBETRO.UserDataDir);
-            LogManager.LogFile = Path.Combine(Init.SYBETRO.UserDataDir, "SYBETRO++.log");
+            string dir = string.IsNullOrEmpty(logDir) ? Init.SYBETRO.UserDataDir : logDir;
+            Directory.CreateDirectory(dir);
+            LogManager.LogFile = Path.Combine(dir, LogFileName);
         }
+
+        /// <summary>The alignment wrapper of the commands, set by the first SYBETRO command.</summary>
+        public static CPWAlign AlignObject { get; set; }
+
+        /// <summary>The inspection wrapper of the commands, set by the first SYBETRO command.</summary>
+        public static CpwInspect MeasureObject { get; set; }
 
         /// <summary>Applies Settings.Default.Language ("de", otherwise English) to the texts and the UI culture.</summary>
         public static void ReloadLanguage()
@@ -55,7 +69,7 @@ namespace SYBETRO
         }
 
         /// <summary>The plug-in's version, release date and folders, read from its assembly.</summary>
-        public class InitInfo
+        public class InitInfo : IVersionGetter, IPathGetter
         {
             // A release may be used for a year from its build date; in the last 30 days it asks
             // for an update.
@@ -85,6 +99,9 @@ namespace SYBETRO
             internal DateTime? ReleaseDate { get; }
 
             internal DateTime? ExpiryDate => ReleaseDate + ValidityPeriod;
+
+            /// <summary>The user's data folder (configuration, log, dumps).</summary>
+            public string SYBETRODataDir => SYBETRO.UserDataDir;
 
             public Version GetSYBETROVersion() => SYBETRO.Version;
 
@@ -119,6 +136,15 @@ namespace SYBETRO
 
             /// <summary>Data shipped with the plug-in: the SYBETRO++ folder beside the plug-in assembly.</summary>
             public string AllUsersDir { get; }
+
+            /// <summary>The data folder of the running release: <see cref="AllUsersDir"/>.</summary>
+            public string CurrentSYBETROAllUsersDir => AllUsersDir;
+
+            /// <summary>
+            /// The support page of the Ralsaro variant (CPolyWorksBase.RalsaroPlugin). Null in the basic
+            /// plug-in, whose support command shows the info window instead.
+            /// </summary>
+            public string RalsaroSupportUrl { get; set; }
 
             public string RuntimeMacrosDir { get; }
 

@@ -1,6 +1,11 @@
 using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
+using SYBETRO.PW;
 
 namespace SYBETRO
 {
@@ -34,6 +39,16 @@ namespace SYBETRO
 
         public GeneralSection General { get; set; } = new GeneralSection();
 
+        public ImportGeneralSection ImportGeneral { get; set; } = new ImportGeneralSection();
+
+        public ExportGeneralSection ExportGeneral { get; set; } = new ExportGeneralSection();
+
+        public AlignmentSection Alignment { get; set; } = new AlignmentSection();
+
+        public MeasurementSection Measurement { get; set; } = new MeasurementSection();
+
+        public IxvivanFlushAndGapSection IxvivanFlushAndGap { get; set; } = new IxvivanFlushAndGapSection();
+
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "SYBETROConfig.xml");
 
         /// <summary>(Re)reads the file into <see cref="Default"/>.</summary>
@@ -52,6 +67,57 @@ namespace SYBETRO
                 XmlFile.Write(FilePath, this);
             }
         }
+
+        /// <summary>
+        /// Sets the key <paramref name="name"/> ("Section.Key", e.g. "General.ShowCommandHistory"; case
+        /// does not matter) from its text (invariant culture: "True", "0.25", an enum name) and saves
+        /// the configuration. An unknown key or a text that does not fit the key's type throws an
+        /// ArgumentException and changes nothing.
+        /// </summary>
+        public void SetPropertyValue(string name, string value)
+        {
+            (object section, PropertyInfo key) = Find(name);
+            object typed;
+            try
+            {
+                typed = TypeDescriptor.GetConverter(key.PropertyType).ConvertFromInvariantString(value ?? "");
+            }
+            catch (Exception ex) when (!(ex is ArgumentException))
+            {
+                throw new ArgumentException($"\"{value}\" is no value of the configuration key {name} ({key.PropertyType.Name}).", nameof(value), ex);
+            }
+
+            key.SetValue(section, typed);
+            Save();
+        }
+
+        /// <summary>
+        /// The value of the key <paramref name="name"/> ("Section.Key") as text (invariant culture); ""
+        /// for an empty text key. An unknown key throws an ArgumentException.
+        /// </summary>
+        public string GetPropertyValue(string name)
+        {
+            (object section, PropertyInfo key) = Find(name);
+            object value = key.GetValue(section);
+            return value == null ? "" : TypeDescriptor.GetConverter(key.PropertyType).ConvertToInvariantString(value);
+        }
+
+        private (object Section, PropertyInfo Key) Find(string name)
+        {
+            string[] parts = (name ?? "").Split('.');
+            PropertyInfo section = parts.Length == 2 ? Property(GetType(), parts[0]) : null;
+            PropertyInfo key = section == null ? null : Property(section.PropertyType, parts[1]);
+            if (key == null || !key.CanWrite || key.PropertyType.IsClass && key.PropertyType != typeof(string))
+            {
+                throw new ArgumentException($"Unknown configuration key \"{name}\" (expected \"Section.Key\").", nameof(name));
+            }
+
+            return (section.GetValue(this), key);
+        }
+
+        private static PropertyInfo Property(Type type, string name) =>
+            type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(p => string.Equals(p.Name, name.Trim(), StringComparison.OrdinalIgnoreCase) && p.GetIndexParameters().Length == 0);
 
         public class GeneralSection
         {
@@ -78,6 +144,61 @@ namespace SYBETRO
             }
 
             public event EventHandler AdvancedErrorCheckingActiveChanged;
+
+            public double EqualityToleranceIjk { get; set; }
+
+            public double EqualityToleranceXyz { get; set; }
+        }
+
+        public class ImportGeneralSection
+        {
+            public bool CreateMirroredObjects { get; set; }
+
+            public bool LinkSrfPtToReference { get; set; }
+
+            public bool CreateLayers { get; set; }
+
+            public bool NoAdditionalPlanesImport { get; set; }
+
+            public double PlaneSize { get; set; }
+        }
+
+        public class ExportGeneralSection
+        {
+            public bool ExportOnlySelectedObjects { get; set; }
+
+            public bool ExportOnlyImportedObjects { get; set; }
+        }
+
+        public class AlignmentSection
+        {
+            public double RpsPlaneRadius { get; set; }
+        }
+
+        public class MeasurementSection
+        {
+            public EInspectionMode InspectionMode { get; set; } = EInspectionMode.LocalCoordSystem;
+        }
+
+        public class IxvivanFlushAndGapSection
+        {
+            public double FgHeight { get; set; }
+
+            public double FgWidth { get; set; }
+
+            public bool UseFgAngle { get; set; }
+
+            public double FgAngle { get; set; }
+
+            public double Trs3DDev { get; set; }
+
+            public double TrsMaxStdDev { get; set; }
+
+            public double TrsCsMax { get; set; }
+
+            public double TrsCsMin { get; set; }
+
+            public double BestFitDist { get; set; }
         }
     }
 }

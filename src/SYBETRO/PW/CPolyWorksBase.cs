@@ -1,3 +1,7 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+
 namespace SYBETRO.PW
 {
     /// <summary>
@@ -23,5 +27,70 @@ namespace SYBETRO.PW
         /// "SYBETRO CAD DUPLICATE" is the command "SYBETRO MCR SYBETRO CAD DUPLICATE".
         /// </summary>
         public static string CmdNamePrefixMcr { get; set; } = "SYBETRO MCR ";
+
+        /// <summary>The Valvivia PMP automation is installed.</summary>
+        public static bool UseValviviaPmpAutomation { get; set; }
+
+        // Mirrors of the configuration, copied before every SYBETRO command (SYBETROCmd).
+        public static bool CreateMirroredObjects { get; set; }
+        public static bool LinkSrfPtToReference { get; set; }
+        public static bool CreateLayers { get; set; }
+        public static bool NoAdditionalPlanesImport { get; set; }
+        public static double PlaneSize { get; set; }
+        public static double RpsPlaneRadius { get; set; }
+        public static double FGHeight { get; set; }
+        public static double FGWidth { get; set; }
+        public static bool UseFGAngle { get; set; }
+        public static double FGAngle { get; set; }
+        public static double FGTrs3DDev { get; set; }
+        public static double FGTrsMaxStdDev { get; set; }
+        public static double FGTrsCsMax { get; set; }
+        public static double FGTrsCsMin { get; set; }
+        public static double FGBestFitDist { get; set; }
+        public static double EqualityToleranceIjk { get; set; }
+        public static double EqualityToleranceXyz { get; set; }
+        public static EInspectionMode InspectionMode { get; set; }
+
+        /// <summary>Which objects an export or a recovery of objects takes.</summary>
+        public enum EExportType
+        {
+            Selected,
+            ImportedFromPwdr,
+            ImportedFromData,
+        }
+
+        public static EExportType ObjectsExportType { get; set; } = EExportType.ImportedFromData;
+
+        public static IVersionGetter VersionGetter { get; set; }
+
+        public static IPathGetter PathGetter { get; set; }
+
+        /// <summary>The PolyWorks main window, owner of the plug-in's dialogs; null while unknown.</summary>
+        public static IWin32Window MainWindow { get; set; }
+
+        /// <summary>Takes the main window of the running process (PolyWorks) as <see cref="MainWindow"/>, if it has one.</summary>
+        public static void ResolvePolyWorksMainWindow()
+        {
+            IntPtr handle = Process.GetCurrentProcess().MainWindowHandle;
+            MainWindow = handle == IntPtr.Zero ? null : new MainWindowHandle(handle);
+        }
+
+        /// <summary>
+        /// Prepares the wrappers once, when the first SYBETRO command creates the instance
+        /// (Settings.PolyWorksBase). The wrappers of this build need no preparation.
+        /// </summary>
+        public void InitializePWExtensions()
+        {
+        }
+
+        private sealed class MainWindowHandle : IWin32Window
+        {
+            public MainWindowHandle(IntPtr handle)
+            {
+                Handle = handle;
+            }
+
+            public IntPtr Handle { get; }
+        }
     }
 }

@@ -21,6 +21,42 @@ namespace SYBETRO.Properties
 
         public static string SYBETROIsOldMessage => Get(nameof(SYBETROIsOldMessage));
 
+        public static string plgConfigSetValue => Get(nameof(plgConfigSetValue));
+
+        public static string plgConfigGetValue => Get(nameof(plgConfigGetValue));
+
+        public static string plgConfigItemName => Get(nameof(plgConfigItemName));
+
+        public static string plgConfigItemValue => Get(nameof(plgConfigItemValue));
+
+        public static string plgErrStateClear => Get(nameof(plgErrStateClear));
+
+        public static string plgErrStateGet => Get(nameof(plgErrStateGet));
+
+        public static string plgErrStateValue => Get(nameof(plgErrStateValue));
+
+        public static string plgShowConfig => Get(nameof(plgShowConfig));
+
+        public static string plgMnuSupport => Get(nameof(plgMnuSupport));
+
+        public static string plgShowTips => Get(nameof(plgShowTips));
+
+        public static string plgMnuTips => Get(nameof(plgMnuTips));
+
+        public static string plgShowRuntimeMacrosInfo => Get(nameof(plgShowRuntimeMacrosInfo));
+
+        public static string plgMnuRuntimeMacrosInfoRoot => Get(nameof(plgMnuRuntimeMacrosInfoRoot));
+
+        public static string plgMnuRuntimeMacrosInfo => Get(nameof(plgMnuRuntimeMacrosInfo));
+
+        public static string SYBETROLibary => Get(nameof(SYBETROLibary));
+
+        public static string PWUserConfig => Get(nameof(PWUserConfig));
+
+        public static string LoadConfigQestion => Get(nameof(LoadConfigQestion));
+
+        public static string Warning => Get(nameof(Warning));
+
         private static string Get(string name) => ResourceManager.GetString(name, Culture);
     }
 }

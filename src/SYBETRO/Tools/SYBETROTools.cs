@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using SYBETRO.Tools.LoggingSystem.DLog;
 
@@ -29,6 +32,93 @@ namespace SYBETRO.Tools
             Log.Error(msg);
             return EnableMessages ? MessageBox.Show(msg, caption, buttons, icon) : DialogResult.None;
         }
+
+        /// <summary>Logs the question and asks it; returns the button pressed, None when messages are off.</summary>
+        public static DialogResult ShowQstMsg(string msg, string caption, MessageBoxButtons buttons = MessageBoxButtons.YesNo, MessageBoxIcon icon = MessageBoxIcon.Question)
+        {
+            Log.Info(msg);
+            return EnableMessages ? MessageBox.Show(msg, caption, buttons, icon) : DialogResult.None;
+        }
+
+        /// <summary>
+        /// The UNC form (\\server\share\...) of a path on a mapped network drive; a UNC path as it is;
+        /// "" for any other path. Drives are mapped only on Windows: elsewhere only UNC paths give one.
+        /// </summary>
+        public static string PathToUNC(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return "";
+            }
+
+            if (path.StartsWith(@"\\"))
+            {
+                return path;
+            }
+
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT || path.Length < 2 || path[1] != ':')
+            {
+                return "";
+            }
+
+            var remote = new StringBuilder(1024);
+            int length = remote.Capacity;
+            try
+            {
+                if (WNetGetConnection(path.Substring(0, 2), remote, ref length) != 0)
+                {
+                    return "";
+                }
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return "";
+            }
+
+            return remote.ToString().TrimEnd('\\') + path.Substring(2);
+        }
+
+        /// <summary>True when <paramref name="path"/> is a well-formed folder path (whether or not it exists).</summary>
+        public static bool CheckIfIsValidDir(string path)
+        {
+            if (string.IsNullOrWhiteSpace(path) || path.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+            {
+                return false;
+            }
+
+            try
+            {
+                Path.GetFullPath(path);
+                return true;
+            }
+            catch (Exception ex) when (ex is ArgumentException || ex is NotSupportedException || ex is PathTooLongException || ex is System.Security.SecurityException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>True when the folder <paramref name="path"/> exists.</summary>
+        public static bool CheckDirectoryExists(string path) => !string.IsNullOrEmpty(path) && Directory.Exists(path);
+
+        /// <summary>
+        /// The path without the extension of its file name, folder kept: "D:\parts\door.pwk" gives
+        /// "D:\parts\door" (Path.GetFileNameWithoutExtension would drop the folder). A dot in a folder
+        /// name is no extension.
+        /// </summary>
+        public static string GetPathWithoutExtension(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return path ?? "";
+            }
+
+            int dot = path.LastIndexOf('.');
+            int separator = path.LastIndexOfAny(new[] { '\\', '/' });
+            return dot > separator + 1 ? path.Substring(0, dot) : path;
+        }
+
+        [DllImport("mpr.dll", CharSet = CharSet.Unicode)]
+        private static extern int WNetGetConnection(string localName, StringBuilder remoteName, ref int length);
 
         /// <summary>A failed check is logged as an error; the host goes on.</summary>
         public static void Assert(bool condition, string msg)

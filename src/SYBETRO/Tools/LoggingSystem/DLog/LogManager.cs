@@ -32,9 +32,10 @@ namespace SYBETRO.Tools.LoggingSystem.DLog
             return new Logger(type?.Name ?? string.Empty);
         }
 
-        internal static void Write(string level, string logger, string caller, string message, Exception exception)
+        internal static void Write(LogEvent e)
         {
-            string line = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff}\t{level}\t{logger}.{caller}\t{message}\t{exception}{Environment.NewLine}";
+            ErrStatusTarget.Write(e);
+            string line = $"{e.DateTime:yyyy-MM-dd HH:mm:ss.fff}\t{e.Level.LogName.ToUpperInvariant()}\t{e.Logger.Name}.{e.CallerMemberName}\t{e.Message}\t{e.Exception}{Environment.NewLine}";
             lock (Sync)
             {
                 // Entries logged before the start-up set the log up (e.g. by an unsupported host)
