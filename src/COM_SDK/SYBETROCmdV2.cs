@@ -114,7 +114,7 @@ namespace SyvoZo.COM_SDK
 
         public class IntParam : Param<MInt>
         {
-            public IntParam(string description, EParameterDirection direction, int? defaultValue = null)
+            public IntParam(string description, EParameterDirection direction = EParameterDirection.IN, int? defaultValue = null)
                 : base(description, direction, EParameterType.edInt)
             {
                 if (defaultValue.HasValue)
@@ -122,6 +122,8 @@ namespace SyvoZo.COM_SDK
                     IntDefaultValue = defaultValue.Value;
                 }
             }
+
+            public int Value => this;
 
             public static implicit operator int(IntParam param)
             {
@@ -206,7 +208,7 @@ namespace SyvoZo.COM_SDK
 
         public class StringParam : Param<MString>
         {
-            public StringParam(string description, EParameterDirection direction, string defaultValue = null)
+            public StringParam(string description, EParameterDirection direction = EParameterDirection.IN, string defaultValue = null)
                 : base(description, direction, EParameterType.edStr)
             {
                 if (defaultValue != null)
@@ -214,6 +216,8 @@ namespace SyvoZo.COM_SDK
                     StringDefaultValue = defaultValue;
                 }
             }
+
+            public string Value => this;
 
             public static implicit operator string(StringParam param)
             {
@@ -223,7 +227,7 @@ namespace SyvoZo.COM_SDK
 
         public class StringArrayParam : Param<MStringList>
         {
-            public StringArrayParam(string description, EParameterDirection direction, string defaultValue = null)
+            public StringArrayParam(string description, EParameterDirection direction = EParameterDirection.IN, string defaultValue = null)
                 : base(description, direction, EParameterType.edStrList)
             {
                 if (defaultValue != null)
@@ -314,6 +318,8 @@ namespace SyvoZo.COM_SDK
                     Variable.Value = Enum.GetName(typeof(T), value ? 1 : 0);
                 }
             }
+
+            public bool Value => ValueBool;
 
             public static implicit operator bool(BooleanEnumParam<T> param)
             {

@@ -9,7 +9,7 @@ using SYBETRO.PW;
 using SYBETRO.Tools;
 using SYBETRO.Tools.LoggingSystem;
 using SYBETRO.Tools.LoggingSystem.DLog;
-// PENDING using SyvoZo.SYBETROCommands;
+using SyvoZo.SYBETROCommands;
 // PENDING using SyvoZo.Sequence;
 using MsclEngine.COM;
 using MsclEngine;
@@ -78,7 +78,7 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROSendMail());
             _commands.Add(new CmdSYBETROCommandExec());
             // PENDING _commands.Add(new CmdSYBETROCommandExec2());
-            // PENDING SYBETROStringCommands.InitCommands(_commands);
+            SYBETROStringCommands.InitCommands(_commands);
             // PENDING _commands.Add(new CmdSYBETROSerialPortConfigure());
             // PENDING _commands.Add(new CmdSYBETROSerialPortOpen());
             // PENDING _commands.Add(new CmdSYBETROSerialPortClose());
@@ -115,8 +115,8 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROInputQuestion());
             // PENDING _commands.Add(new CmdSYBETROToleranceSelector());
             // PENDING SYBETROHttpClientCommands.InitCommands(_commands);
-            // PENDING SYBETROXmlCommands.InitCommands(_commands);
-            // PENDING SYBETROJsonCommands.InitCommands(_commands);
+            SYBETROXmlCommands.InitCommands(_commands);
+            SYBETROJsonCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROGuidNew());
             // PENDING _commands.Add(new CmdSYBETROWebBrowser());
         }

@@ -1,4 +1,5 @@
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using SyvoZo.COM_SDK;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 
 namespace SyvoZo.SYBETROCommands

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 
 namespace SyvoZo.SYBETROCommands

@@ -1,5 +1,5 @@
 using System.Text.RegularExpressions;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 
 namespace SyvoZo.SYBETROCommands

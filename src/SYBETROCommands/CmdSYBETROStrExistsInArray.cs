@@ -1,5 +1,6 @@
 using System.Linq;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using SyvoZo.COM_SDK;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 using MsclEngine.COM;
 

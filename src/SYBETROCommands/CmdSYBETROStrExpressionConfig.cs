@@ -3,6 +3,7 @@ using SYBETRO.SYBETROControls;
 using SYBETRO.Expressions;
 using SyvoZo.COM_SDK;
 using IMPluginLib;
+using MsclEngine;
 using MsclEngine.COM;
 
 namespace SyvoZo.SYBETROCommands

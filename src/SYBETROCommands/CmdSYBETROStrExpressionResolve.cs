@@ -1,6 +1,7 @@
 using SYBETRO.Expressions;
 using SyvoZo.COM_SDK;
 using IMPluginLib;
+using MsclEngine;
 using MsclEngine.COM;
 
 namespace SyvoZo.SYBETROCommands

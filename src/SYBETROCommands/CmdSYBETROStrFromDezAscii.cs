@@ -1,5 +1,6 @@
 using SyvoZo.COM_SDK;
 using IMPluginLib;
+using MsclEngine;
 using MsclEngine.COM;
 
 namespace SyvoZo.SYBETROCommands

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using SYBETRO.Forms;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using SyvoZo.COM_SDK;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 
 namespace SyvoZo.SYBETROCommands

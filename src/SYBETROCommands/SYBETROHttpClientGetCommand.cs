@@ -1,4 +1,4 @@
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 using MsclEngine.COM;
 

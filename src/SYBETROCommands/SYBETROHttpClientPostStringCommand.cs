@@ -1,6 +1,6 @@
 using System.Net.Http;
 using System.Text;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 using MsclEngine.COM;
 

@@ -1,5 +1,5 @@
 using System.Net.Http;
-using SyvoZo.COM_SDK.SYBETROCmdV2;
+using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using IMPluginLib;
 using MsclEngine.COM;
 using File = System.IO.File;

@@ -15,7 +15,9 @@ namespace SyvoZo.SYBETROCommands
         {
             commands.Add(new CmdSYBETROStrFindInArray());
             commands.Add(new CmdSYBETROStrExistsInArray());
-            commands.Add(new CmdSYBETROStrFromDezAscii());
+            // PENDING commands.Add(new CmdSYBETROStrFromDezAscii());
+            commands.Add(new CmdSYBETROStrLeft());
+            commands.Add(new CmdSYBETROStrLength());
             commands.Add(new CmdSYBETROStrExpressionConfig());
             commands.Add(new CmdSYBETROStrExpressionResolve());
 

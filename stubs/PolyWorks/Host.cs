@@ -273,6 +273,8 @@ namespace PolyWorks
         public string Language { get; set; } = "English";
         /// <summary>"On" or "Off".</summary>
         public string AutoUpdate { get; set; } = "On";
+        /// <summary>The current piece's standard properties, by name.</summary>
+        public Dictionary<string, string> PieceProperties { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { ["Piece Name"] = "Piece" };
 
         public void CommandCenterCreate(out IIMCommandCenter commandCenter) => commandCenter = host.InspectorCentre;
     }

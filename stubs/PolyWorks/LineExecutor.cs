@@ -25,6 +25,14 @@ namespace PolyWorks
                 ["PROJECT PROPERTIES NAME GET"] = Answer(p => p.Name),
                 ["PROJECT PROPERTIES WORKSPACE_FILENAME GET"] = Answer(p => p.WorkspaceFileName),
                 ["PROJECT UPDATE AUTO_UPDATE GET"] = Answer(p => p.AutoUpdate),
+                ["PIECE PROPERTIES STANDARD GET"] = (host, args) =>
+                {
+                    if (args.Count < 3 || args[2].Name == null || args[1].Values.Count == 0)
+                        return;
+                    host.Project.PieceProperties.TryGetValue(args[1].Values[0], out string value);
+                    host.SetVariable(args[2].Name, value == null ? new string[0] : new[] { value });
+                    host.Print($"  {args[2].Name} = {value}");
+                },
                 ["PROJECT UPDATE AUTO_UPDATE"] = (host, args) =>
                 {
                     if (args.Count > 0 && args[0].Values.Count > 0)

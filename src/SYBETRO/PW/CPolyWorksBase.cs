@@ -9,6 +9,9 @@ namespace SYBETRO.PW
         /// <summary>The plug-in runs as the Ralsaro variant: other command names, fewer commands.</summary>
         public static bool RalsaroPlugin { get; set; }
 
+        /// <summary>PolyWorks' main window: the owner of the plug-in's dialogs and messages; null for none.</summary>
+        public static System.Windows.Forms.IWin32Window MainWindow { get; set; }
+
         /// <summary>JT import and export are offered.</summary>
         public static bool EnableJt { get; set; }
 

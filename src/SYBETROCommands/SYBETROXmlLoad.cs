@@ -3,24 +3,22 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Xml;
-using D3D;
-using D3D.IO;
 using IMPluginLib;
 using MsclEngine.COM;
 using Newtonsoft.Json;
 
-namespace SyvoZo.D3DCommands
+namespace SyvoZo.SYBETROCommands
 {
     /// <summary>
     /// Loads a document from a string and registers its root element under a new node id; other XML
     /// commands address nodes only through such ids.
     /// </summary>
-    public class D3DXmlLoad : D3DXmlCommandBase
+    public class SYBETROXmlLoad : SYBETROXmlCommandBase
     {
         protected StringParam XmlString = new StringParam("XML string", EParameterDirection.Input);
         protected IntParam OutNodeId = new IntParam("Returns the root node id of the XmlDocument", EParameterDirection.Output, null);
 
-        public D3DXmlLoad() : base("D3D XML LOAD_XML", "Loads the XmlDocument from the specified string for reading and modifying")
+        public SYBETROXmlLoad() : base("SYBETRO XML LOAD_XML", "Loads the XmlDocument from the specified string for reading and modifying")
         {
             AddParameters(this.XmlString, this.OutNodeId);
         }
@@ -46,11 +44,11 @@ namespace SyvoZo.D3DCommands
     /// Registers the first XPath match under a new id; with no match the output is 0 unless
     /// ErrorWhenNoMatch is on.
     /// </summary>
-    public class D3DXmlNodeSelectFirstCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeSelectFirstCommand : SYBETROXmlNodeCommand
     {
         protected IntParam OutNodeId = new IntParam("Returns the node id of the XmlNode", EParameterDirection.Output, null);
 
-        public D3DXmlNodeSelectFirstCommand() : base("D3D XML NODE SELECT_FIRST", "Returns the first XmlNode that matches the XPath expression. (Returns 0 if no Node was found)")
+        public SYBETROXmlNodeSelectFirstCommand() : base("SYBETRO XML NODE SELECT_FIRST", "Returns the first XmlNode that matches the XPath expression. (Returns 0 if no Node was found)")
         {
             AddParameters(this.UniqueNodeId, this.XPath, this.OutNodeId, this.ErrorWhenNoMatch);
         }
@@ -80,12 +78,12 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeValueGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeValueGetCommand : SYBETROXmlNodeCommand
     {
         protected StringParam OutValue = new StringParam("Returns the value of the XmlNode", EParameterDirection.Output);
         protected StringParam OptionalXPath = new StringParam("Optional XPath expression to select the first Xml(Sub)Node that matches the XPath expression", EParameterDirection.Input, "");
 
-        public D3DXmlNodeValueGetCommand() : base("D3D XML NODE VALUE GET", "Returns the value of the XmlNode. The Node can be also an Attribute. (Returns a empty string if no Node was found)")
+        public SYBETROXmlNodeValueGetCommand() : base("SYBETRO XML NODE VALUE GET", "Returns the value of the XmlNode. The Node can be also an Attribute. (Returns a empty string if no Node was found)")
         {
             AddParameters(this.UniqueNodeId, this.OptionalXPath, this.OutValue, this.ErrorWhenNoMatch);
         }
@@ -137,11 +135,11 @@ namespace SyvoZo.D3DCommands
     /// Every match gets a fresh id on each call, so selecting the same nodes twice registers them
     /// twice under different ids.
     /// </summary>
-    public class D3DXmlNodeSelectAllCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeSelectAllCommand : SYBETROXmlNodeCommand
     {
         protected IntArrayParam outNodeIds = new IntArrayParam("Returns all XmlNode ids", EParameterDirection.Output);
 
-        public D3DXmlNodeSelectAllCommand() : base("D3D XML NODE SELECT_ALL", "Returns a list of node ids matching the XPath expression (Returns 0 if no Node was found)")
+        public SYBETROXmlNodeSelectAllCommand() : base("SYBETRO XML NODE SELECT_ALL", "Returns a list of node ids matching the XPath expression (Returns 0 if no Node was found)")
         {
             AddParameters(this.UniqueNodeId, this.XPath, this.outNodeIds, this.ErrorWhenNoMatch);
         }
@@ -175,12 +173,12 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeAttributesGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeAttributesGetCommand : SYBETROXmlNodeCommand
     {
         protected StringArrayParam OutNames = new StringArrayParam("Attribute names", EParameterDirection.Output);
         protected StringArrayParam OutValues = new StringArrayParam("Attribute values", EParameterDirection.Output);
 
-        public D3DXmlNodeAttributesGetCommand() : base("D3D XML NODE ATTRIBUTES GET", "Returns all attributes of the defined Node")
+        public SYBETROXmlNodeAttributesGetCommand() : base("SYBETRO XML NODE ATTRIBUTES GET", "Returns all attributes of the defined Node")
         {
             AddParameters(this.UniqueNodeId, this.OutNames, this.OutValues);
         }
@@ -212,12 +210,12 @@ namespace SyvoZo.D3DCommands
     /// Names and Values are paired by index: with names [a, b] and values [1, 2], attribute a
     /// becomes 1 and b becomes 2.
     /// </summary>
-    public class D3DXmlNodeAttributesCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeAttributesCommand : SYBETROXmlNodeCommand
     {
         protected StringArrayParam Names = new StringArrayParam("Attribute names", EParameterDirection.Input);
         protected StringArrayParam Values = new StringArrayParam("Attribute values", EParameterDirection.Input);
 
-        public D3DXmlNodeAttributesCommand() : base("D3D XML NODE ATTRIBUTES", "Creates or updates the defined attributes of the defined Node")
+        public SYBETROXmlNodeAttributesCommand() : base("SYBETRO XML NODE ATTRIBUTES", "Creates or updates the defined attributes of the defined Node")
         {
             AddParameters(this.UniqueNodeId, this.Names, this.Values);
         }
@@ -261,14 +259,14 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeAttributeGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeAttributeGetCommand : SYBETROXmlNodeCommand
     {
         protected StringParam AttributeName = new StringParam("Attribute name", EParameterDirection.Input);
         protected StringParam OutValue = new StringParam("Attribute value", EParameterDirection.Output);
         protected StringParam DefaultValue = new StringParam("Default value to return, when the Attribute could not be found", EParameterDirection.Input, "");
         protected readonly OffOnParam ErrorWhenNotExists = new OffOnParam("Error when the Attribute doesn't exist", EParameterDirection.Input, OffOnEnum.On);
 
-        public D3DXmlNodeAttributeGetCommand() : base("D3D XML NODE ATTRIBUTE GET", "Returns the attribute value of the defined attribute from the defined node.")
+        public SYBETROXmlNodeAttributeGetCommand() : base("SYBETRO XML NODE ATTRIBUTE GET", "Returns the attribute value of the defined attribute from the defined node.")
         {
             AddParameters(this.UniqueNodeId, this.AttributeName, this.OutValue, this.DefaultValue, this.ErrorWhenNotExists);
         }
@@ -296,11 +294,11 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeNameGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeNameGetCommand : SYBETROXmlNodeCommand
     {
         protected StringParam OutValue = new StringParam("Get the name of the defined node", EParameterDirection.Output);
 
-        public D3DXmlNodeNameGetCommand() : base("D3D XML NODE NAME GET", "Returns the name of the defined node.")
+        public SYBETROXmlNodeNameGetCommand() : base("SYBETRO XML NODE NAME GET", "Returns the name of the defined node.")
         {
             AddParameters(this.UniqueNodeId, this.OutValue);
         }
@@ -312,11 +310,11 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeInnerTextGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeInnerTextGetCommand : SYBETROXmlNodeCommand
     {
         protected StringParam OutValue = new StringParam("Returns the inner text", EParameterDirection.Output);
 
-        public D3DXmlNodeInnerTextGetCommand() : base("D3D XML NODE INNER_TEXT GET", "Returns the concatenated values of the defined node and all its child nodes.")
+        public SYBETROXmlNodeInnerTextGetCommand() : base("SYBETRO XML NODE INNER_TEXT GET", "Returns the concatenated values of the defined node and all its child nodes.")
         {
             AddParameters(this.UniqueNodeId, this.OutValue);
         }
@@ -328,11 +326,11 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeInnerXmlGetCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeInnerXmlGetCommand : SYBETROXmlNodeCommand
     {
         protected StringParam OutValue = new StringParam("Returns the inner xml", EParameterDirection.Output);
 
-        public D3DXmlNodeInnerXmlGetCommand() : base("D3D XML NODE INNER_XML GET", "Gets the markup representing only the child nodes of this node.")
+        public SYBETROXmlNodeInnerXmlGetCommand() : base("SYBETRO XML NODE INNER_XML GET", "Gets the markup representing only the child nodes of this node.")
         {
             AddParameters(this.UniqueNodeId, this.OutValue);
         }
@@ -344,11 +342,11 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeInnerTextCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeInnerTextCommand : SYBETROXmlNodeCommand
     {
         protected StringParam Value = new StringParam("Inner text", EParameterDirection.Input);
 
-        public D3DXmlNodeInnerTextCommand() : base("D3D XML NODE INNER_TEXT", "Sets the inner text values of the node")
+        public SYBETROXmlNodeInnerTextCommand() : base("SYBETRO XML NODE INNER_TEXT", "Sets the inner text values of the node")
         {
             AddParameters(this.UniqueNodeId, this.Value);
         }
@@ -362,13 +360,13 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeCreateCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeCreateCommand : SYBETROXmlNodeCommand
     {
         protected StringParam Name = new StringParam("Element name", EParameterDirection.Input);
         protected IntParam OutNodeId = new IntParam("Returns the new XmlNode id", EParameterDirection.Output, null);
 
-        public D3DXmlNodeCreateCommand()
-            : base("D3D XML NODE CREATE", "Creates a new XmlElement as a appended ChildNode of the defined ParentNode")
+        public SYBETROXmlNodeCreateCommand()
+            : base("SYBETRO XML NODE CREATE", "Creates a new XmlElement as a appended ChildNode of the defined ParentNode")
         {
             AddParameters(this.UniqueNodeId, this.Name, this.OutNodeId);
         }
@@ -389,12 +387,12 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DXmlNodeCreateCommentCommand : D3DXmlNodeCommand
+    public class SYBETROXmlNodeCreateCommentCommand : SYBETROXmlNodeCommand
     {
         protected StringParam Comment = new StringParam("comment", EParameterDirection.Input);
 
-        public D3DXmlNodeCreateCommentCommand()
-            : base("D3D XML NODE CREATE_COMMENT", "Creates a new XML Comment-Node as a appended ChildNode of the defined ParentNode")
+        public SYBETROXmlNodeCreateCommentCommand()
+            : base("SYBETRO XML NODE CREATE_COMMENT", "Creates a new XML Comment-Node as a appended ChildNode of the defined ParentNode")
         {
             AddParameters(this.UniqueNodeId, this.Comment);
         }
@@ -412,9 +410,9 @@ namespace SyvoZo.D3DCommands
     /// Any registered id of a document closes the whole document; ids of other documents stay
     /// valid.
     /// </summary>
-    public class D3DXmlCloseCommand : D3DXmlNodeCommand
+    public class SYBETROXmlCloseCommand : SYBETROXmlNodeCommand
     {
-        public D3DXmlCloseCommand() : base("D3D XML Close", "Close the xmlDocument defined by any NodeId of the document to free up memory")
+        public SYBETROXmlCloseCommand() : base("SYBETRO XML Close", "Close the xmlDocument defined by any NodeId of the document to free up memory")
         {
             AddParameters(this.UniqueNodeId);
         }
@@ -449,9 +447,9 @@ namespace SyvoZo.D3DCommands
     /// Drops every registered node and restarts id numbering; any id held by a caller is invalid
     /// afterwards.
     /// </summary>
-    public class D3DXmlCloseAll : D3DXmlCommandBase
+    public class SYBETROXmlCloseAll : SYBETROXmlCommandBase
     {
-        public D3DXmlCloseAll() : base("D3D XML CLOSE_ALL", "Close all documents and nodes to free up memory")
+        public SYBETROXmlCloseAll() : base("SYBETRO XML CLOSE_ALL", "Close all documents and nodes to free up memory")
         {
         }
 

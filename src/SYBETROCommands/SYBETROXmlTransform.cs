@@ -5,20 +5,20 @@ using System.Xml.Xsl;
 using SyvoZo.COM_SDK;
 using IMPluginLib;
 
-namespace SyvoZo.D3DCommands
+namespace SyvoZo.SYBETROCommands
 {
     /// <summary>
     /// Both inputs are passed straight to the loaders, so they are read as file paths or URIs, not
     /// as XML text.
     /// </summary>
-    public class D3DXmlTransform : D3DCmdV2
+    public class SYBETROXmlTransform : SYBETROCmdV2
     {
         private StringParam InputXml = new StringParam("Input xml", EParameterDirection.Input);
         private StringParam InputXsl = new StringParam("Input xsl(t)", EParameterDirection.Input);
         private StringParam OutputFile = new StringParam("Output file", EParameterDirection.Input);
 
-        public D3DXmlTransform()
-            : base("D3D XML TRANSFORM", "Transforms xml file using xsl(t) transformation file")
+        public SYBETROXmlTransform()
+            : base("SYBETRO XML TRANSFORM", "Transforms xml file using xsl(t) transformation file")
         {
             AddParameters(this.InputXml, this.InputXsl, this.OutputFile);
         }
