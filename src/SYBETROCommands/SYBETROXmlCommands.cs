@@ -218,7 +218,7 @@ namespace SyvoZo.SYBETROCommands
             // validation.
             using (XmlReader reader = XmlReader.Create(FileName, settings))
             {
-                using (new LogTransaction($@"Xml validation: {FileName}", CPolyWorksBase.MainWindow, true))
+                using (new LogTransaction($@"Xml validation: {FileName.Value}", CPolyWorksBase.MainWindow, true))
                 {
                     document.Load(reader);
                 }
