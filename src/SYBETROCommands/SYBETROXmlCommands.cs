@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using IMPluginLib;
 using SyvoZo.COM_SDK;
 using MsclEngine.COM;
-using SYBETRO.Workspace.IO.MscpFile;
 using SYBETRO.PW;
 using System.Windows.Forms;
 using SYBETRO.Tools;
 using MsclEngine;
 using System.Xml;
-using SYBETRO.Tools.ControlChecker;
 using static SyvoZo.COM_SDK.SYBETROCmdV2;
 using System.Xml.Schema;
 using System.Linq;
@@ -220,7 +218,7 @@ namespace SyvoZo.SYBETROCommands
             // validation.
             using (XmlReader reader = XmlReader.Create(FileName, settings))
             {
-                using (new LogTransaction($@"Xml validation: {FileName}", CPolyWorksBase.MainWindow, true))
+                using (new LogTransaction($@"Xml validation: {FileName.Value}", CPolyWorksBase.MainWindow, true))
                 {
                     document.Load(reader);
                 }
