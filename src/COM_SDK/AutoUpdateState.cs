@@ -1,6 +1,3 @@
-using D3D.Properties;
-using D3D.Tools;
-using D3D.Dialogs;
 
 using System.Windows.Forms;
 using System.Windows;

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SYBETRO.IO;
 using SYBETRO.Tools;
-using SyvoZo.SybetroMacros;
-using SYBETRO.Common;
 using System.Collections;
 using Newtonsoft.Json.Linq;
-using SYBETRO.Tools.List;
-using SYBETRO.Tools.Exceptions;
 using IMWorkspaceManagerLib;
 
 namespace SyvoZo.COM_SDK.McrCommands
@@ -32,10 +27,10 @@ namespace SyvoZo.COM_SDK.McrCommands
 new SYBETROParsedCmdALIGN_TRANSFORM_USING_MATRIX_CREATE_FROM_ALIGNMENT(), 
 new SYBETROParsedCmdAlignMacroSYBETRO(), 
 new SYBETROParsedCmdAlignMacroSYBETRO_2018(), 
-new SYBETROParsedCmdBA(), 
-new SYBETROParsedCmdBD(), 
-new SYBETROParsedCmdBH(), 
-new SYBETROParsedCmdBK(), 
+// new SYBETROParsedCmdBA(), (its macro is not in the repo: README, Left out)
+// new SYBETROParsedCmdBD(), (its macro is not in the repo: README, Left out)
+// new SYBETROParsedCmdBH(), (its macro is not in the repo: README, Left out)
+// new SYBETROParsedCmdBK(), (its macro is not in the repo: README, Left out)
 new SYBETROParsedCmdBM(), 
 new SYBETROParsedCmdCAD_Duplicate(), 
 new SYBETROParsedCmdCheckCAD(), 
@@ -133,7 +128,7 @@ new SYBETROParsedCmdTREEVIEW_OBJECT_PROPERTIES_COPIE_EXTRACTION_PARAMETERS(),
 new SYBETROParsedCmdTREEVIEW_OBJECT_PROPERTIES_MEASUREMENT_METHOD_GET(), 
 new SYBETROParsedCmdTREEVIEW_OBJECT_PROPERTIES_SEARCH_AND_RENAME(), 
 new SYBETROParsedCmdTREEVIEW_OBJECT_SET_NEW_NAME_WITH_RUNNING_INDEX(), 
-new SYBETROParsedCmdUpdatePolylinesCAD(), 
+// new SYBETROParsedCmdUpdatePolylinesCAD(), (its macro is not in the repo: README, Left out)
 new SYBETROParsedCmdUpdatePolylinesCSV(), 
 new SYBETROParsedCmdWINDOW_VISUAL_LAYOUT_PATH_GET(), 
 new SYBETROParsedCmdWPT100_GET_DATA(), 

@@ -1,6 +1,5 @@
 namespace SyvoZo.COM_SDK.McrCommands
 {
-    using SyvoZo.COM_SDK;
     using IMPluginLib;
     using MsclEngine;
     using MsclEngine.COM;

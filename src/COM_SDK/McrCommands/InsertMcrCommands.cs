@@ -132,9 +132,9 @@ ENDIF
 
 
 ";
-            // logExecution is false, so this generated script text is not written to the execution
+            // trackExecution is false, so this generated script text is not written to the execution
             // log.
-            return Command.Custom(_macroContent, logExecution: false);
+            return Command.Custom(_macroContent, trackExecution: false);
         }
     }
 
@@ -284,7 +284,7 @@ ELSE
 ENDIF
 
 ";
-            return Command.Custom(_macroContent, logExecution: false);
+            return Command.Custom(_macroContent, trackExecution: false);
         }
     }
 }

@@ -1,4 +1,3 @@
-using SYBETRO_PCommon.SYBETRO;
 using MsclEngine.COM;
 using MsclEngine;
 using System;

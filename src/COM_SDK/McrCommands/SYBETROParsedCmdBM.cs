@@ -25,7 +25,7 @@ namespace SyvoZo.COM_SDK.McrCommands
             };
             CommandInfo = new CComCmdInfo(
                 name: @"SYBETRO MCR PMP_BM",
-                description: Resources.Description
+                desc: Resources.Description
             );
             CommandInfo.CreateParam(
                 description: Resources.GetParamDescription(0),

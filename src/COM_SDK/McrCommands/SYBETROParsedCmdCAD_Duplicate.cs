@@ -35,8 +35,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             };
 
             CommandInfo = new CComCmdInfo(
-               cmdName: "SYBETRO MCR SYBETRO CAD DUPLICATE",
-               cmdDescription: Resources.Description
+               name: "SYBETRO MCR SYBETRO CAD DUPLICATE",
+               desc: Resources.Description
             );
 
             // No deprecated name is added, so the command is reachable only under its current

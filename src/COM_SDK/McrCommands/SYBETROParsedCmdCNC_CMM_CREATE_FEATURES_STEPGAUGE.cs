@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using MsclEngine;
 using MsclEngine.COM;
-using MsclEngine.COM.Bridge;
-using MsclEngine.Plugin;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {

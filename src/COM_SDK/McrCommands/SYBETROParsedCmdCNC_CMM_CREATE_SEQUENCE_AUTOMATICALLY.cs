@@ -16,11 +16,11 @@ namespace SyvoZo.COM_SDK.McrCommands
             // build CommandInfo.
             Resources = new CommandResources
             {
-                {Mscl.CultureInfoInvariant, Resources.MenuLocation, @"Pelrebex-3d macros\CNC CMM Setup\Create Sequence Ballbar and Stepgauge " },
-                {Mscl.CultureInfoInvariant, Resources.Description, @"Creates the measurement sequence for a step gauge or ball bar measurement. The macro for step gauge or ball bar must have gone through before. The CNC_KMG configuration and the sensor system orientation must be set." },
+                {Mscl.CultureInfoInvariant, "menuLoc", @"Pelrebex-3d macros\CNC CMM Setup\Create Sequence Ballbar and Stepgauge " },
+                {Mscl.CultureInfoInvariant, "desc", @"Creates the measurement sequence for a step gauge or ball bar measurement. The macro for step gauge or ball bar must have gone through before. The CNC_KMG configuration and the sensor system orientation must be set." },
 
-                {Mscl.CultureInfoDe, Resources.MenuLocation, @"Pelrebex-3d Makros\CNC-KMG Einrichtung\Messablauf erzeugen Kugelstab/Stufenendmaß" },
-                {Mscl.CultureInfoDe, Resources.Description, @"Erstellt den Messablauf für eine Stufenendmaßmessung oder Kugelstabmessung. Das Makro für Stufenendmaß oder Kugelstab muss vorher durchgelaufen sein. Die CNC_KMG Konfiguration und die Sensorsytemorientierung müssen eingestellt sein." },
+                {Mscl.CultureInfoDe, "menuLoc", @"Pelrebex-3d Makros\CNC-KMG Einrichtung\Messablauf erzeugen Kugelstab/Stufenendmaß" },
+                {Mscl.CultureInfoDe, "desc", @"Erstellt den Messablauf für eine Stufenendmaßmessung oder Kugelstabmessung. Das Makro für Stufenendmaß oder Kugelstab muss vorher durchgelaufen sein. Die CNC_KMG Konfiguration und die Sensorsytemorientierung müssen eingestellt sein." },
             };
 
             // The command name differs from the <Name> in the script header only by the SYBETRO

@@ -89,7 +89,7 @@ IF $OpModeIs9 >= 1
 ELSE
     
     SYBETRO PROGRESSBAR START ( ""Switch to MANUAL-MODE"", 1 )
-    MACRO GUIDING_INSTRUCTIONS ( ""On"" "" - PANTEC MANUAL_MODE ACTIVE - "" )
+    MACRO GUIDING_INSTRUCTIONS ( ""On"", "" - PANTEC MANUAL_MODE ACTIVE - "" )
     # Switch to Manual Mode
     SYBETRO SERIAL_PORT WRITE ( 0, ""M949=9${CR}"" )
     

@@ -51,8 +51,8 @@ namespace SyvoZo.COM_SDK.McrCommands
                 { CultureInfo.InvariantCulture, "paramDesc18", "Width direction K" },
                 { CultureInfo.InvariantCulture, "paramDesc19", "Measure window height" },
                 { CultureInfo.InvariantCulture, "paramDesc20", "Measure window width" },
-                { CultureInfo.InvariantCulture, "paramDesc21", "Flush" },
-                { CultureInfo.InvariantCulture, "paramDesc22", "Gap" }
+                { CultureInfo.InvariantCulture, "paramDesc21", "Gap" },
+                { CultureInfo.InvariantCulture, "paramDesc22", "Flush" }
             };
 
             CommandInfo = new CComCmdInfo(
@@ -149,8 +149,8 @@ namespace SyvoZo.COM_SDK.McrCommands
 #		<Arg desc=""Width direction K""  default_value="""" dir=""IN"" type=""STRING"" />
 #		<Arg desc=""Measure window height""  default_value="""" dir=""IN"" type=""STRING"" />
 #		<Arg desc=""Measure window width""  default_value="""" dir=""IN"" type=""STRING"" />
-#		<Arg desc=""Flush""  default_value="""" dir=""IN"" type=""STRING"" />
 #		<Arg desc=""Gap""  default_value="""" dir=""IN"" type=""STRING"" />
+#		<Arg desc=""Flush""  default_value="""" dir=""IN"" type=""STRING"" />
 #	</Arguments>
 # </MsclCommandInfo>
 

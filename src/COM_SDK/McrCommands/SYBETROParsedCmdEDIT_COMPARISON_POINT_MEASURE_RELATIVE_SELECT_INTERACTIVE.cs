@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using SyvoZo.COM_SDK.McrCommands.Properties;
 using MsclEngine;
 using MsclEngine.COM;
 using IMPluginLib;

@@ -25,8 +25,8 @@ namespace SyvoZo.COM_SDK.McrCommands
 		{
 			Resources = new CommandResources{
 				{ System.Globalization.CultureInfo.InvariantCulture, "desc", "Export of PolyLines as SGS or IGES format. " },
-				{ System.Globalization.CultureInfo.InvariantCulture, "paramDesc0", "Export as SGS" },
-				{ System.Globalization.CultureInfo.InvariantCulture, "paramDesc1", "Export as IGES" },
+				{ System.Globalization.CultureInfo.InvariantCulture, "paramDesc0", "Export as IGES" },
+				{ System.Globalization.CultureInfo.InvariantCulture, "paramDesc1", "Export as SGS" },
 				{ System.Globalization.CultureInfo.InvariantCulture, "paramDesc2", "Export directory" },
 			};
 			
@@ -71,8 +71,8 @@ namespace SyvoZo.COM_SDK.McrCommands
 #	<Name>SYBETRO EXPORT POLYLINES</Name>
 #	<Description>Export of PolyLines as SGS or IGES format. </Description>
 #	<Arguments>
-#		<Arg desc=""Export as SGS"" dir=""IN"" type=""STRING"" default_value=""Default"" values=""Yes,No,Default"" />
 #		<Arg desc=""Export as IGES"" dir=""IN"" type=""STRING"" default_value=""Default"" values=""Yes,No,Default"" />
+#		<Arg desc=""Export as SGS"" dir=""IN"" type=""STRING"" default_value=""Default"" values=""Yes,No,Default"" />
 #		<Arg desc=""Export directory"" default_value="""" dir=""IN"" type=""STRING"" />
 #	</Arguments>
 # </MsclCommandInfo>

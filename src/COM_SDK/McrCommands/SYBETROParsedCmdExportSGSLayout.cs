@@ -4,12 +4,12 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 
-using SyvoZo.COM_SDK.McrCommands.Util;
 
 using MsclEngine;
 using MsclEngine.COM;
 using IMPluginLib;
 using SYBETRO;
+using SYBETRO.PW;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SYBETRO.MsclMacros;
@@ -36,7 +36,7 @@ namespace SyvoZo.COM_SDK.McrCommands
             {
                 // The menu entry only shows while this option is set. The command itself does not
                 // check it.
-                return PW.UseIxvivanFlushAndGap;
+                return CPolyWorksBase.UseIxvivanFlushAndGap;
             }
         }
 
@@ -547,7 +547,7 @@ namespace SyvoZo.COM_SDK.McrCommands
  "        TREEVIEW OBJECT SELECT NONE\r\n"+
  "        TREEVIEW OBJECT SELECT FROM_NAME_PATTERN($NamePS[$i])\r\n"+
  "        TREEVIEW PRIMITIVE SELECT FROM_SELECTED_FEATURES MEASURED ( )\r\n"+
- "        DATA_FILE CREATE (\"$_TEMP_PATH\\LinienzugP${i}-H\",,\"Yes\")\r\n"+
+ "        DATA_FILE CREATE (\"$_TEMP_PATH\\LinienzugS${i}-H\",,\"Yes\")\r\n"+
  "        FILE EXPORT_OBJECT PRIMITIVES_TO_TEXT_FILE POLYLINES2 ( \"$_TEMP_PATH\\LinienzugS${i}-H\",, )\r\n"+
  "        DATA_FILE PROPERTIES NB_LINES GET(\"$_TEMP_PATH\\LinienzugS${i}-H\", AnzahlSH[$i])\r\n"+
  "        ++ i\r\n"+

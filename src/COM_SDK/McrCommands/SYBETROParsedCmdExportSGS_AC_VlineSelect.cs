@@ -1,6 +1,6 @@
 using SYBETRO.PW;
 
-using Interop.IMPluginLib;
+using IMPluginLib;
 
 using MsclEngine;
 using MsclEngine.COM;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using SyvoZo.App;
-using SyvoZo.COM_SDK.PluginLib;
-using SyvoZo.Matrix3D;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;

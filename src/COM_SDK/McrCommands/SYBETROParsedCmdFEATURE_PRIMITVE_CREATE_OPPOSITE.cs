@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using SyvoZo.App;
-using SyvoZo.COM_SDK.PluginLib;
-using SyvoZo.Matrix3D;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
@@ -159,7 +156,7 @@ WHILE ${'$'}i <= SIZE(objectsSelected)
     TREEVIEW OBJECT SELECT PUSH
     TREEVIEW OBJECT SELECT (${'$'}objectName)
     IF ${'$'}objectSubType == ""Surface""     
-        MEASURE COMPARISON_POINT SURFACE OPTIONS CREATE USE_LINKED_OBJECT GET ( ${'$'}useLinkedObj )
+        MEASURE COMPARISON_POINT SURFACE OPTIONS CREATE USE_LINKED_OBJECT GET ( useLinkedObj )
     ENDIF
     
     IF NOT ${'$'}materialThickness

@@ -5,9 +5,6 @@ using System.Globalization;
 using MsclEngine;
 using MsclEngine.COM;
 
-using MENU = MsclMacros.MacroResources.MENU;
-using CMD = MsclMacros.MacroResources.COMMAND;
-using ARG = MsclMacros.MacroResources.ARGUMENT;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {

@@ -1,3 +1,4 @@
+using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
 using System;

@@ -4,7 +4,6 @@ using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
 using SYBETRO.MsclMacros;
-using static SYBETRO.MsclMacros.MacroDebugFlags;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {

@@ -4,7 +4,6 @@ using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
 using SYBETRO.MsclMacros;
-using static SYBETRO.MsclMacros.MacroDebugFlags;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {
@@ -41,17 +40,17 @@ namespace SyvoZo.COM_SDK.McrCommands
 				desc: Resources.Description);
 
 			var tmpParam = CommandInfo.CreateParam(
-				paramDescr: Resources.GetParamDescription(0),
-				paramDir: EParameterDirection.eParamInput,
-				paramType: EParameterType.eStringParam);
+				description: Resources.GetParamDescription(0),
+				argDir: EParameterDirection.eParamInput,
+				argType: EParameterType.eStringParam);
 			// "0" means no point was passed, so the macro falls back to the single point selected
 			// in the tree view. Any other count of selected points ends with an error.
 			tmpParam.StringDefaultValue = "0";
 
 			tmpParam = CommandInfo.CreateParam(
-				paramDescr: Resources.GetParamDescription(1),
-				paramDir: EParameterDirection.eParamInput,
-				paramType: EParameterType.eStringParam);
+				description: Resources.GetParamDescription(1),
+				argDir: EParameterDirection.eParamInput,
+				argType: EParameterType.eStringParam);
 			// Any value that compares equal to 0 opens an input dialog for the deviation. The
 			// dialog starts from "INVALID", so cancelling ends the macro without changing the
 			// point.

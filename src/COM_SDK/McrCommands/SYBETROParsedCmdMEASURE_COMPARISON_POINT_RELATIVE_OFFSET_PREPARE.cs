@@ -1,4 +1,3 @@
-using SyvoZo.ComSdkIntegration;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -370,9 +370,8 @@ TREEVIEW OBJECT SELECT POP
 TREEVIEW REFRESH ( ""On"" )
 WINDOW REFRESH ( ""On"", ""On"", ""On"" )
 ";
-            // writeParams is false because the script declares its own argument variables from the
-            // spliced names; writing them again would duplicate those declarations.
-            return Command.Custom(_macroContent, writeParams: false);
+            // trackExecution false keeps this script out of the command history.
+            return Command.Custom(_macroContent, trackExecution: false);
         }
     }
 }

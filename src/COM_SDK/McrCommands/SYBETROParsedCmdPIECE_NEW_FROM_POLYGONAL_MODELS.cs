@@ -1,6 +1,5 @@
 using MsclEngine;
 using MsclEngine.COM;
-using MsclEngine.Settings;
 using System.Globalization;
 
 namespace SyvoZo.COM_SDK.McrCommands

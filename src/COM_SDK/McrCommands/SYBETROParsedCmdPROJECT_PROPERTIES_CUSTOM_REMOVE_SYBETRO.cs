@@ -93,8 +93,8 @@ ENDIF
 
 # Ab hier wird abgearbeitet, wenn die Datei PROJECT.PROPERTIES existent ist. Es wird begonnen, diese beginnend an Zeile 2 so lange zu analysieren, bis die analyse einer Zeile einen Fehler hervorruft. Ab dann wird beendet.
 WHILE $prop_name != ""0""
-    # Jede Dateizeile wird auf die ersten 3 Werte überprüft. Beginnt diese mit SYBETRO wurde eine Sybetro++ Properties gefunden. In der Variablen ct_prop_sel wird diese um einen Zähler erhöht
-    MACRO STRING SUBSTRING ( $prop_name,1,3,prop_name_sub )
+    # Jede Dateizeile wird auf die ersten 7 Werte überprüft. Beginnt diese mit SYBETRO wurde eine Sybetro++ Properties gefunden. In der Variablen ct_prop_sel wird diese um einen Zähler erhöht
+    MACRO STRING SUBSTRING ( $prop_name,1,7,prop_name_sub )
     IF $prop_name_sub == ""SYBETRO""
         PROJECT PROPERTIES CUSTOM REMOVE ( $prop_name )
         ++ ct_prop_sel

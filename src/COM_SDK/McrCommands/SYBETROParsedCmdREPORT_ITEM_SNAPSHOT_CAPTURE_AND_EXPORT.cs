@@ -132,8 +132,8 @@ REPORT_ITEM OPTIONS DESTINATION ( $ReportObjectDestination )
 TREEVIEW OBJECT SELECT POP
 
 ";
-        // With continue set to false, the host stops after this script.
-        return Command.Custom(_macroContent, @continue: false);
+        // trackExecution false keeps this script out of the command history.
+        return Command.Custom(_macroContent, trackExecution: false);
            
         }
     }

@@ -317,8 +317,8 @@ IF $Anzahl >= 1
     ENDIF
     MACRO END ( ""No Error"" )
 ENDIF";
-        // With continue set to false, the host stops after this script.
-        return Command.Custom(_macroContent, @continue: false);
+        // trackExecution false keeps this script out of the command history.
+        return Command.Custom(_macroContent, trackExecution: false);
            
         }
     }

@@ -1,4 +1,3 @@
-using IMDPlugInMSC;
 using MsclEngine;
 using MsclEngine.COM;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
-using MsclEngine.COM.PolyWorks.InspectorUtilities;
 using System.Collections.Generic;
 using System.Globalization;
 

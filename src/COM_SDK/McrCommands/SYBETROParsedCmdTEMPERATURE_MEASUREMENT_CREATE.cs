@@ -1,6 +1,5 @@
 using MsclEngine;
 using MsclEngine.COM;
-using MsclEngine.COM.PolyWorks.InspectorUtilities;
 using System;
 using System.Globalization;
 

@@ -1,4 +1,3 @@
-using SyvoZo.COM_SDK.McrCommands.Impl;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;

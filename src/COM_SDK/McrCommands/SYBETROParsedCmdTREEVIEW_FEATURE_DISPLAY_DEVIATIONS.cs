@@ -1,4 +1,3 @@
-using SyvoZo.COM_SDK.McrCommands.Impl;
 using MsclEngine;
 using MsclEngine.COM;
 using System.Collections.Generic;

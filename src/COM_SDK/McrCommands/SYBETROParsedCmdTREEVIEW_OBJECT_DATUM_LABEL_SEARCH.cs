@@ -2,9 +2,6 @@ using MsclEngine.COM;
 using System.Globalization;
 using System.Collections.Generic;
 using MsclEngine;
-using SYBETRO.MacroIO;
-using MsclEngine.MethodCommands;
-using MsclEngine.AttributeCommands;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {

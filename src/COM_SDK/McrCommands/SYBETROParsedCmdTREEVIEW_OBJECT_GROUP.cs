@@ -41,8 +41,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             // order were reversed, Resources would not yet hold the description when it is read
             // here.
             this.CommandInfo = new CComCmdInfo(
-                Name: "SYBETRO MCR TREEVIEW OBJECT GROUP",
-                Description: Resources.Description);
+                name: "SYBETRO MCR TREEVIEW OBJECT GROUP",
+                desc: Resources.Description);
 
             // Prepends the host's command-menu prefix to the localized path, so the entry appears
             // under the host's command menu tree. This must run after CommandInfo is created,

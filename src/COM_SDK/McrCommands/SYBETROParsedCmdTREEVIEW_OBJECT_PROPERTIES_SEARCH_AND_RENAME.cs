@@ -1,4 +1,3 @@
-using SYBETROMsclMacros.Helpers;
 using MsclEngine;
 using MsclEngine.COM;
 using System;

@@ -1,7 +1,4 @@
 using SYBETRO.MsclMacros;
-using SyvoZo.COM_SDK.Gauge;
-using SyvoZo.COM_SDK.Utilities;
-using SyvoZo.Utility;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
@@ -65,8 +62,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             };
 
             CommandInfo = new CComCmdInfo(
-               cmdName: "SYBETRO MCR CSV UPDATE",
-               cmdDescription: Resources.Description
+               name: "SYBETRO MCR CSV UPDATE",
+               desc: Resources.Description
             );
 
             // The prefix keeps this entry together with the other commands in the same menu tree.

@@ -16,8 +16,8 @@ namespace SyvoZo.COM_SDK.McrCommands
     // 		<Description>Reads data from WPT100-box</Description>
     // 		<Description_de>Liest Daten von der WPT100-Box</Description_de>
     //      <Arguments>
-    //      	<Arg desc="Array temperatures" desc_de="Array Temperaturen" dir="OUT" type="STRING_ARR" />
     //      	<Arg desc="Array sensor modes" desc_de="Array Betriebsarten Sensoren" dir="OUT" type="STRING_ARR" />
+    //      	<Arg desc="Array temperatures" desc_de="Array Temperaturen" dir="OUT" type="STRING_ARR" />
     //      	<Arg desc="COM Port" desc_de="COM Port" dir="IN" type="STRING" />
     //          <Arg desc="Simulation mode" desc_de="Simulationsmodus" dir="IN" type="INT" />
     // 		</Arguments>
@@ -30,13 +30,13 @@ namespace SyvoZo.COM_SDK.McrCommands
             Resources = new SCom.CommandResources
             {
                 { System.Globalization.CultureInfo.InvariantCulture, "desc", "Reads data from WPT100-box" },
-                { System.Globalization.CultureInfo.InvariantCulture, "paramDesc0", "Array temperatures" },
-                { System.Globalization.CultureInfo.InvariantCulture, "paramDesc1", "Array sensor modes" },
+                { System.Globalization.CultureInfo.InvariantCulture, "paramDesc0", "Array sensor modes" },
+                { System.Globalization.CultureInfo.InvariantCulture, "paramDesc1", "Array temperatures" },
                 { System.Globalization.CultureInfo.InvariantCulture, "paramDesc2", "COM Port" },
                 { System.Globalization.CultureInfo.InvariantCulture, "paramDesc3", "Simulation mode" },
                 { new System.Globalization.CultureInfo("de"), "desc", "Liest Daten von der WPT100-Box" },
-                { new System.Globalization.CultureInfo("de"), "paramDesc0", "Array Temperaturen" },
-                { new System.Globalization.CultureInfo("de"), "paramDesc1", "Array Betriebsarten Sensoren" },
+                { new System.Globalization.CultureInfo("de"), "paramDesc0", "Array Betriebsarten Sensoren" },
+                { new System.Globalization.CultureInfo("de"), "paramDesc1", "Array Temperaturen" },
                 { new System.Globalization.CultureInfo("de"), "paramDesc2", "COM Port" },
                 { new System.Globalization.CultureInfo("de"), "paramDesc3", "Simulationsmodus" }
             };
@@ -80,8 +80,8 @@ namespace SyvoZo.COM_SDK.McrCommands
 #	<Description>Reads data from WPT100-box</Description>
 #	<Description_de>Liest Daten von der WPT100-Box</Description_de>
 #	<Arguments>
-#       <Arg desc=""Array temperatures"" desc_de=""Array Temperaturen"" dir=""OUT"" type=""STRING_ARR"" />
 #       <Arg desc=""Array sensor modes"" desc_de=""Array Betriebsarten Sensoren"" dir=""OUT"" type=""STRING_ARR"" />
+#       <Arg desc=""Array temperatures"" desc_de=""Array Temperaturen"" dir=""OUT"" type=""STRING_ARR"" />
 #       <Arg desc=""COM Port"" desc_de=""COM Port"" dir=""IN"" type=""STRING"" />
 #       <Arg desc=""Simulation mode"" desc_de=""Simulationsmodus"" dir=""IN"" type=""INT"" />
 #    </Arguments>

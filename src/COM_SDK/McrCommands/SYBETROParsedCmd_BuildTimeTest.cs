@@ -41,8 +41,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             };
 
             CommandInfo = new CComCmdInfo(
-               cmdName: "SYBETRO MCR BUILDTIME TEST",
-               cmdDescription: Resources.Description
+               name: "SYBETRO MCR BUILDTIME TEST",
+               desc: Resources.Description
             );
 
             // The order of the parameters must match the args indexes used in PrepareMacroContent.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using SYBETRO.PW;
-using SyvoZo.COM_SDK.McrCommands.Templates;
 using SYBETRO.Tools;
 using IMPluginLib;
 using MsclEngine;

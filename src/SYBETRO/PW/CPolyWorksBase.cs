@@ -23,5 +23,11 @@ namespace SYBETRO.PW
         /// "SYBETRO CAD DUPLICATE" is the command "SYBETRO MCR SYBETRO CAD DUPLICATE".
         /// </summary>
         public static string CmdNamePrefixMcr { get; set; } = "SYBETRO MCR ";
+
+        /// <summary>The IXVIVAN flush and gap menus are offered.</summary>
+        public static bool UseIxvivanFlushAndGap { get; set; }
+
+        /// <summary>The regression-test commands are loaded.</summary>
+        public static bool EnableRegTestMode { get; set; }
     }
 }

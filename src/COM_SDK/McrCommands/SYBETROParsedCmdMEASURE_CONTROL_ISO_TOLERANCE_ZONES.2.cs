@@ -1,6 +1,4 @@
-using SyvoZo.COM_SDK.MacroProvider;
-using SyvoZo.COM_SDK.McrMarkup;
-using Interop.IMPluginLib;
+using IMPluginLib;
 using MsclEngine.COM;
 using System;
 using System.Collections;
@@ -10,9 +8,9 @@ using System.Linq;
 namespace SyvoZo.COM_SDK.McrCommands
 {
     /// <summary>
-    /// Macro Command Metadata MarkupProvder for D3D C#
+    /// Macro Command Metadata MarkupProvder for SYBETRO C#
     /// </summary>  
-    public partial class D3DParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
+    public partial class SYBETROParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
     {
 
 
@@ -32,7 +30,7 @@ namespace SyvoZo.COM_SDK.McrCommands
         /// The command can also be created from file with <see cref="MsclEngine.Command.CustomFromFile(string, bool)"/>.
         /// Many macro instruction lines can be written in a single string to create a complete macro. 
         /// This string can be made of many lines concatenated using  the newline (\n) character. For some 
-        /// commands of the D3D API, you have the freedom of customizing the final output of macro commands.
+        /// commands of the SYBETRO API, you have the freedom of customizing the final output of macro commands.
         /// </remarks>
         #endregion
         protected override MsclEngine.Command PrepareMacroContent(IList<MsclArg> args)
@@ -77,7 +75,7 @@ namespace SyvoZo.COM_SDK.McrCommands
 #
 ###################### END DISCLAIMER / HISTROY ##########################
 
-############################# D3D Header ##################################
+############################# SYBETRO Header ##################################
 # <MsclCommandInfo>
 #   <Name>MEASURE CONTROL ISO TOLERANCE_ZONES</Name>
 #   <Description>Sets the tolerance of distance features to ISO norms</Description>

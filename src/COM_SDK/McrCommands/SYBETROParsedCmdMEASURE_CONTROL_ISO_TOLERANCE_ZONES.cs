@@ -3,7 +3,7 @@ using MsclEngine.COM;
 
 namespace SyvoZo.COM_SDK.McrCommands
 {
-    public partial class D3DParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
+    public partial class SYBETROParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
     {
         #region Command Interface
 
@@ -19,7 +19,7 @@ namespace SyvoZo.COM_SDK.McrCommands
             Resources = resources;
             // Resources must be assigned before this line, since the command info reads its
             // description from Resources.
-            CommandInfo = new CComCmdInfo("D3D MCR MEASURE CONTROL ISO TOLERANCE_ZONES", Resources.Description);
+            CommandInfo = new CComCmdInfo("SYBETRO MCR MEASURE CONTROL ISO TOLERANCE_ZONES", Resources.Description);
         }
 
         #endregion

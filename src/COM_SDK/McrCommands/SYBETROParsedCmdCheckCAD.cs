@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
-using D3D;
-using D3D.PW;
+using SYBETRO;
+using SYBETRO.PW;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Linq;
@@ -20,7 +20,7 @@ namespace SyvoZo.COM_SDK.McrCommands
     /// changed and no-longer-present object groups. Its prerequisites are the groups "CAD alt" and
     /// "CAD neu" and adjusted flush-and-gap gauges with linked cross-sections.
     /// </summary>
-    public class D3DParsedCmdCheckCAD : BuildtimeCommand
+    public class SYBETROParsedCmdCheckCAD : BuildtimeCommand
     {
         /// <summary>
         /// The state is held per command instance between OnPreExecute and OnPostExecute. Two
@@ -79,7 +79,7 @@ namespace SyvoZo.COM_SDK.McrCommands
 
             // The registered name and description here should match the Name and Description in
             // the MsclCommandInfo block embedded in the script.
-            CommandInfo = new CComCmdInfo("D3D MCR D3D CAD CHECK", Resources.Description);
+            CommandInfo = new CComCmdInfo("SYBETRO MCR SYBETRO CAD CHECK", Resources.Description);
 
             // The parameter order here sets the args indices used by PrepareMacroContent. Index 0
             // feeds MaxLat, 1 MaxNor, 2 Maxstd, 3 MaxAbwS, 4 MaxMinAbw, 5 BestFit and 6 MaxAbw.
@@ -141,7 +141,7 @@ namespace SyvoZo.COM_SDK.McrCommands
 #---------------------------------------------------------
 
 # <MsclCommandInfo>
-#	<Name>D3D CAD CHECK</Name>
+#	<Name>SYBETRO CAD CHECK</Name>
 #	<Description>Check of PolyLines from source CAD. </Description>
 #	<Arguments>
 #		<Arg desc=""TrsMaxLat"" dir=""IN"" type=""DBL"" />
@@ -251,7 +251,7 @@ EDIT OBJECT USE (  )
 TREEVIEW OBJECT SELECT NONE
 TREEVIEW FEATURE COUNT GET ( Anzahl[1] )
 ++ Anzahl[1]
-D3D MCR CREATE POLYLINES STANDARD
+SYBETRO MCR CREATE POLYLINES STANDARD
 TREEVIEW FEATURE COUNT GET ( Anzahl[2] )
 TREEVIEW OBJECT SELECT NONE
 TREEVIEW FEATURE SELECT ALL ( ""On"", ""On"" )
@@ -650,7 +650,7 @@ EDIT OBJECT USE (  )
 TREEVIEW OBJECT SELECT NONE
 TREEVIEW OBJECT_GROUP SELECT ( ""Merkmale Neu"", ""On"" )
 TREEVIEW FEATURE NAME SELECTED GET ( NameMer )
-D3D COMPARE_NOM_MEAS ( Ausgabe,Anzcmp,$MaxAbw )
+SYBETRO COMPARE_NOM_MEAS ( Ausgabe,Anzcmp,$MaxAbw )
 IF $RefTv3d != 0
     WINDOW REFRESH ( ""On"", ""On"" )
     TREEVIEW REFRESH ( ""On"")

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using IMPEx = IMEditLib.IMPrimitivesEx;
 using static IMPluginLib.EParameterDirection;
 using static IMPluginLib.EParameterType;
 namespace SyvoZo.COM_SDK.McrCommands
@@ -12,7 +11,7 @@ namespace SyvoZo.COM_SDK.McrCommands
     /// below the circle in the tree. Non-circle entries are reported and skipped; an empty
     /// selection ends the script.
     /// </summary>
-    public class D3DParsedCmdFEATURE_PRIMITIVE_CYLINDER_CREATE_ADAPTER : MsclEngine.COM.BuildtimeCommand
+    public class SYBETROParsedCmdFEATURE_PRIMITIVE_CYLINDER_CREATE_ADAPTER : MsclEngine.COM.BuildtimeCommand
     {
         #region Init internal
         /// <summary>
@@ -35,7 +34,7 @@ namespace SyvoZo.COM_SDK.McrCommands
                     { new System.Globalization.CultureInfo("de"), "desc", "Erstellt für alle ausgewählten Kreise einen Zylinderadapter (z.B. bei Gewindelöchern). Es wird ein Dialog zur Parametrierung des Adapters angezeigt." }
                 };
                 // Set up the command information and parameters.
-                CommandInfo = new MsclEngine.COM.CComCmdInfo(Name: "D3D MCR FEATURE PRIMITIVE CYLINDER CREATE ADAPTER", Description: Resources.Description);
+                CommandInfo = new MsclEngine.COM.CComCmdInfo(name: "SYBETRO MCR FEATURE PRIMITIVE CYLINDER CREATE ADAPTER", desc: Resources.Description);
                 // Parameter order here fixes the meaning of args[0] to args[3] in
                 // PrepareMacroContent; reordering or inserting a parameter shifts which value each
                 // DECLARE line binds.
@@ -99,7 +98,7 @@ namespace SyvoZo.COM_SDK.McrCommands
 #
 ############################# DISCLAIMER END #############################
 
-############################# D3D Header ##################################
+############################# SYBETRO Header ##################################
 # <MsclCommandInfo>
 #     <Name>FEATURE PRIMITIVE CYLINDER CREATE ADAPTER</Name>
 #     <MenuLocation>Pelrebex-3d macros\Measure\Create cylinder-adapter from selected circles...</MenuLocation>
@@ -122,8 +121,8 @@ DECLARE createCAD $" + args[3].MsclVal.Name + @"
 
 DECLARE diamDefault 20
 DECLARE heightDefault 25
-DECLARE macroPlane ""D3D CNC Probe aligned [not updateable]""
-DECLARE macroCircle ""D3D Get deviations from object [not updateable]""
+DECLARE macroPlane ""SYBETRO CNC Probe aligned [not updateable]""
+DECLARE macroCircle ""SYBETRO Get deviations from object [not updateable]""
 
 DECLARE measMethod
 DECLARE adapter
@@ -158,7 +157,7 @@ ELSE
 ENDIF
 IF $circles
 ELSE
-    D3D MESSAGE ERROR ( ""Mark circles in treeview (for equal adapters) and start macro again..."", ""Kreise in Baumansicht markieren (für gleiche Adapter) und Makro erneut starten..."" )
+    SYBETRO MESSAGE ERROR ( ""Mark circles in treeview (for equal adapters) and start macro again..."", ""Kreise in Baumansicht markieren (für gleiche Adapter) und Makro erneut starten..."" )
     MACRO END ( ""Error"" )
 ENDIF
 SET numberCircles SIZE ( circles )
@@ -180,20 +179,20 @@ If $diamAdapter == 0
     # Input box with suggested diameter and height
     DECLARE suggestDiam
     DECLARE suggestHeight
-    D3D SHARED_VARIABLE GET_VALUE ( ""DIAMETER_CYLINDER_ADAPTER"", suggestDiam, $diamDefault )
-    D3D SHARED_VARIABLE GET_VALUE ( ""HEIGHT_CYLINDER_ADAPTER"", suggestHeight, $heightDefault )
+    SYBETRO SHARED_VARIABLE GET_VALUE ( ""DIAMETER_CYLINDER_ADAPTER"", suggestDiam, $diamDefault )
+    SYBETRO SHARED_VARIABLE GET_VALUE ( ""HEIGHT_CYLINDER_ADAPTER"", suggestHeight, $heightDefault )
     MACRO INPUT MULTIPLE_PARAMETERS ( $title, $text, {""double"", $descDiam, $suggestDiam, ""double"", $descHeight, $suggestHeight}, diamAdapter, heightAdapter )
-    D3D SHARED_VARIABLE SET_VALUE ( ""DIAMETER_CYLINDER_ADAPTER"", $diamAdapter )
-    D3D SHARED_VARIABLE SET_VALUE ( ""HEIGHT_CYLINDER_ADAPTER"", $heightAdapter )    
+    SYBETRO SHARED_VARIABLE SET_VALUE ( ""DIAMETER_CYLINDER_ADAPTER"", $diamAdapter )
+    SYBETRO SHARED_VARIABLE SET_VALUE ( ""HEIGHT_CYLINDER_ADAPTER"", $heightAdapter )    
 ENDIF
 
 # Adapter must have positive dimensions
 IF $diamAdapter <= 0
-    D3D MESSAGE ERROR ( ""Diameter of adapter must be positive!"", ""Durchmesser des Adapters muss positiven Wert besitzen!"" )
+    SYBETRO MESSAGE ERROR ( ""Diameter of adapter must be positive!"", ""Durchmesser des Adapters muss positiven Wert besitzen!"" )
     MACRO END ( ""Error"" )
 ENDIF
 IF $heightAdapter <= 0
-    D3D MESSAGE ERROR ( ""Hight of adapter must be positive!"", ""Höhe des Adapters muss positiven Wert besitzen!"" )
+    SYBETRO MESSAGE ERROR ( ""Hight of adapter must be positive!"", ""Höhe des Adapters muss positiven Wert besitzen!"" )
     MACRO END ( ""Error"" )
 ENDIF
 SET radiusAdapter EXPR ( $diamAdapter / 2 )
@@ -257,7 +256,7 @@ WHILE $counter <= $numberCircles
             FEATURE PRIMITIVE PLANE CREATE FROM_POINT_AND_NORMAL ( $topXYZ[1], $topXYZ[2], $topXYZ[3], $nomIJK[1], $nomIJK[2], $nomIJK[3], ""Nominal"", $top, , $radiusAdapter, 20 )  
             
             # Create CAD for collision detection and delete top as feature
-            D3D MCR REFERENCE CREATE_FROM_PRIMITIVES ( {$adapter, $top}, ""D3D-Adapter"" )            
+            SYBETRO MCR REFERENCE CREATE_FROM_PRIMITIVES ( {$adapter, $top}, ""SYBETRO-Adapter"" )            
             EDIT OBJECT DELETE ( $top )
         ENDIF
         
@@ -272,7 +271,7 @@ WHILE $counter <= $numberCircles
         SET newIndex EXPR_I ( $indexCircle + 3 )
         TREEVIEW FEATURE MOVE ( $oldIndex, $newIndex )
     ELSE
-        D3D MESSAGE ERROR ( ""$circles[$counter] is not a circle!"", ""$circles[$counter] ist kein Kreis!"" )
+        SYBETRO MESSAGE ERROR ( ""$circles[$counter] is not a circle!"", ""$circles[$counter] ist kein Kreis!"" )
     ENDIF
     
     ++counter

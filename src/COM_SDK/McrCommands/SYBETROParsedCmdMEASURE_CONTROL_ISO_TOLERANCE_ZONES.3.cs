@@ -1,12 +1,12 @@
 namespace SyvoZo.COM_SDK.McrCommands
 {
-    public partial class D3DParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
+    public partial class SYBETROParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES : BuildtimeCommand
     {
         /// <summary>
         /// Empty public parameterless constructor; all state and behaviour come from
         /// BuildtimeCommand.
         /// </summary>
-        public D3DParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES()
+        public SYBETROParsedCmdMEASURE_CONTROL_ISO_TOLERANCE_ZONES()
         { }
     }
 }
