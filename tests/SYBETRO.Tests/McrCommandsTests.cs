@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -94,6 +95,107 @@ namespace SYBETRO.Tests
                 Assert.Equal(values[i].Replace(" ", ""), declared[i].Groups[2].Value.Trim().Replace(" ", ""));
                 if (argText.Contains("out" + i) || !InputsUnused.Contains(className))
                     Assert.Contains(declared[i].Groups[1].Value, body);
+            }
+        }
+
+        [Fact]
+        public void ArgumentsEqualToTheirDefaultAreLeftOutAndOutputsComeBackFromTheHost()
+        {
+            var host = Started();
+            host.Project.Language = "German";
+            var cmd = new LanguageCmd();
+            Assert.True(cmd.Init());
+            host.Run("DECLARE lang \"none\"");
+
+            string printed = host.Run(cmd, "\"all\", 3, lang");
+
+            Assert.Contains("TEST LANGUAGE -> ECRC_OK (0)", printed);
+            Assert.Equal("\"\" \"\"", host.Received.Single().ScriptArguments);
+            Assert.Equal(new[] { "German" }, host.Variable("lang"));
+            host.Project.Language = "English";
+        }
+
+        [Fact]
+        public void TextsFollowTheUiLanguage()
+        {
+            var previous = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                var texts = new[] { "de-DE", "en-US" }.Select(culture =>
+                {
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+                    var cmd = new SYBETROParsedCmdCNC_CMM_CREATE_SEQUENCE_AUTOMATICALLY();
+                    Assert.True(cmd.Init());
+                    return cmd.CommandInfo.MenuLocation + " | " + cmd.CommandInfo.Description;
+                }).ToList();
+
+                Assert.StartsWith(Mscl.CmdMenuPrefix + @"Pelrebex-3d Makros\CNC-KMG Einrichtung\", texts[0]);
+                Assert.Contains("| Erstellt den Messablauf", texts[0]);
+                Assert.StartsWith(Mscl.CmdMenuPrefix + @"Pelrebex-3d macros\CNC CMM Setup\", texts[1]);
+                Assert.Contains("| Creates the measurement sequence", texts[1]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = previous;
+            }
+        }
+
+        [Fact]
+        public void FlagsSwitchTheFlushAndGapMenusAndTheRegressionTestCommands()
+        {
+            try
+            {
+                var mirroring = new SYBETROParsedCmdMirroring();
+                var test = new SYBETROParsedCmd_BuildTimeTest();
+                Assert.True(mirroring.Init() && test.Init());
+                Assert.Equal("", mirroring.MenuLocationGet());
+                Assert.False(test.Loaded);
+
+                CPolyWorksBase.UseIxvivanFlushAndGap = CPolyWorksBase.EnableRegTestMode = true;
+                test = new SYBETROParsedCmd_BuildTimeTest();
+                Assert.True(test.Init());
+                Assert.Equal(Mscl.CmdMenuPrefix + @"Spalt Bündigkeit\Spiegeln", mirroring.MenuLocationGet());
+                Assert.True(test.Loaded);
+            }
+            finally
+            {
+                CPolyWorksBase.UseIxvivanFlushAndGap = CPolyWorksBase.EnableRegTestMode = false;
+            }
+        }
+
+        [Fact]
+        public void MirroringPausesAutoUpdateForItsMacro()
+        {
+            var host = Started();
+            host.Project.AutoUpdate = "On";
+            var cmd = new SYBETROParsedCmdMirroring();
+            Assert.True(cmd.Init());
+
+            host.Run(cmd, "");
+
+            var texts = host.Received.Select(r => r.Text).ToList();
+            Assert.Equal(3, texts.Count);
+            Assert.Contains("PROJECT UPDATE AUTO_UPDATE ( \"Off\" )", texts[0]);
+            Assert.Contains("EDIT OBJECT MIRROR ABOUT_PLANE", texts[1]);
+            Assert.Equal("PROJECT UPDATE AUTO_UPDATE ( \"On\" )", texts[2].Trim());
+            Assert.Equal("On", host.Project.AutoUpdate);
+        }
+
+        [Fact]
+        public void TheHelpFileIsFoundInTheRuntimeMacrosFolderByTheNameWithoutPrefix()
+        {
+            Started();
+            string pdf = Path.Combine(Base.Init.SYBETRO.RuntimeMacrosDir, "SV_MIRRORING.pdf");
+            File.WriteAllText(pdf, "");
+            try
+            {
+                var cmd = new SYBETROParsedCmdMirroring();
+                Assert.True(cmd.Init());
+                Assert.Equal(pdf, cmd.CommandInfo.DocuFileName);
+            }
+            finally
+            {
+                File.Delete(pdf);
             }
         }
     }
