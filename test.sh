@@ -14,4 +14,5 @@ cd tests/SYBETRO.Tests/bin/Debug/net48
 mkdir -p 'C:\'
 run=(mono "$runner" SYBETRO.Tests.dll -parallel none -noshadow)
 if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a "${run[@]}"); fi
-"${run[@]}"
+# A dialog left open must not hold CI: the run is bounded.
+timeout 1200 "${run[@]}"

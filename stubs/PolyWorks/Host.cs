@@ -201,7 +201,7 @@ namespace PolyWorks
                 return 0;
             }
             foreach (var line in lines)
-                executor.Execute(line);
+                executor.Execute(line, true);
             return 1;
         }
 

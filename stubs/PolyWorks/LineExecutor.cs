@@ -1,5 +1,6 @@
 // Stand-in for PolyWorks' macro (MSCL) interpreter, not the real program: runs one line at a time —
-// DECLARE, calls of the loaded plug-in's commands, MACRO ECHO and a few host queries. Every other
+// DECLARE, calls of the loaded plug-in's commands (script lines only: inside a macro the plug-in
+// hands over, they would depend on its control flow), MACRO ECHO and a few host queries. Every other
 // line only counts as success. No control flow (IF, WHILE ...) is interpreted.
 using System;
 using System.Collections;
@@ -50,7 +51,7 @@ namespace PolyWorks
         public static string Normalize(string name) =>
             string.Join(" ", (name ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).ToUpperInvariant();
 
-        public void Execute(string line)
+        public void Execute(string line, bool fromPlugin = false)
         {
             line = line.Trim();
             if (line.Length == 0 || line[0] == '#')
@@ -68,7 +69,7 @@ namespace PolyWorks
             if (close >= 0)
                 argText = argText.Substring(0, close);
 
-            var cmd = host.FindCommand(head);
+            var cmd = fromPlugin ? null : host.FindCommand(head);
             if (cmd != null)
                 Call(cmd, ParseArgs(argText));
             else if (HostCommands.TryGetValue(head, out var answer))

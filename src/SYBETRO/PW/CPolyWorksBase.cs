@@ -92,5 +92,10 @@ namespace SYBETRO.PW
 
             public IntPtr Handle { get; }
         }
+        /// <summary>The IXVIVAN flush and gap menus are offered.</summary>
+        public static bool UseIxvivanFlushAndGap { get; set; }
+
+        /// <summary>The regression-test commands are loaded.</summary>
+        public static bool EnableRegTestMode { get; set; }
     }
 }
