@@ -33,21 +33,21 @@ namespace SyvoZo.COM_SDK
 
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
                   new CComCmdParamInfo(
-                      "Message", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_string
+                      "Message", EParameterDirection.eParameterDirection_in, EParameterType.STRING_ARRAY
                   )
               )
           );
 
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
              new CComCmdParamInfo(
-                 "Buttons", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_string
+                 "Buttons", EParameterDirection.eParameterDirection_in, EParameterType.STRING_ARRAY
              )
          )
      );
 
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
              new CComCmdParamInfo(
-                 "Return values for each button", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_string
+                 "Return values for each button", EParameterDirection.eParameterDirection_in, EParameterType.STRING_ARRAY
              ) { StringDefaultValue = "" }
          )
      );
@@ -55,14 +55,14 @@ namespace SyvoZo.COM_SDK
             // Output slot at index 3; it is written only when a button was pressed.
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
             new CComCmdParamInfo(
-                "Return value of the pressed button", EParameterDirection.eParameterDirection_out, EParameterType.eParameterType_double
+                "Return value of the pressed button", EParameterDirection.eParameterDirection_out, EParameterType.eParameterType_string
             )
         )
     );
 
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
                 new CComCmdParamInfo(
-                    "Title", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_double
+                    "Title", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_string
                 )
                 { StringDefaultValue = "SYBETRO++" }
             )
@@ -70,7 +70,7 @@ namespace SyvoZo.COM_SDK
 
             cmdInfo.ParamEnumGet().CmdParamAdd(new CComCmdParam(
                 new CComCmdParamInfo(
-                    "Character on the left side", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_double
+                    "Character on the left side", EParameterDirection.eParameterDirection_in, EParameterType.eParameterType_string
                 ) 
                 {StringDefaultValue = "?" }
                 )

@@ -74,8 +74,8 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROMessageDisable());
             // PENDING _commands.Add(new CmdSYBETROSysUserGet());
             // PENDING _commands.Add(new CmdSYBETROSetLogPath());
-            // PENDING _commands.Add(new CmdSYBETROPlaySound());
-            // PENDING _commands.Add(new CmdSYBETROSendMail());
+            _commands.Add(new CmdSYBETROPlaySound());
+            _commands.Add(new CmdSYBETROSendMail());
             _commands.Add(new CmdSYBETROCommandExec());
             // PENDING _commands.Add(new CmdSYBETROCommandExec2());
             // PENDING SYBETROStringCommands.InitCommands(_commands);
@@ -103,22 +103,22 @@ namespace SyvoZo.COM_SDK
             _commands.Add(new CmdSYBETROTcpIpServerShutdown());
             _commands.Add(new CmdSYBETROTcpIpServerListenAccept());
             _commands.Add(new CmdSYBETROTcpIpClientExecMcr());
-            // PENDING _commands.Add(new CmdSYBETROShowLastCommands());
+            _commands.Add(new CmdSYBETROShowLastCommands());
             // PENDING _commands.Add(new CmdSYBETROToleranceWrite());
             // PENDING _commands.Add(new CmdSYBETROGetRuntimeDir());
-            // PENDING _commands.Add(new CmdSYBETROProgressStart());
-            // PENDING _commands.Add(new CmdSYBETROProgressUpdate());
-            // PENDING _commands.Add(new CmdSYBETROProgressEnd());
+            _commands.Add(new CmdSYBETROProgressStart());
+            _commands.Add(new CmdSYBETROProgressUpdate());
+            _commands.Add(new CmdSYBETROProgressEnd());
             // PENDING _commands.Add(new CmdSYBETROSharedVariableGet());
             // PENDING _commands.Add(new CmdSYBETROSharedVariableSet());
             // PENDING _commands.Add(new CmdSYBETROTimer());
-            // PENDING _commands.Add(new CmdSYBETROInputQuestion());
-            // PENDING _commands.Add(new CmdSYBETROToleranceSelector());
+            _commands.Add(new CmdSYBETROInputQuestion());
+            _commands.Add(new CmdSYBETROToleranceSelector());
             // PENDING SYBETROHttpClientCommands.InitCommands(_commands);
             // PENDING SYBETROXmlCommands.InitCommands(_commands);
             // PENDING SYBETROJsonCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROGuidNew());
-            // PENDING _commands.Add(new CmdSYBETROWebBrowser());
+            _commands.Add(new CmdSYBETROWebBrowser());
         }
 
         private void InitInspectorCommands()
@@ -162,7 +162,7 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROImportInspectionService());
             // PENDING _commands.Add(new CmdSYBETROImportTelvidexService());
             // PENDING _commands.Add(new CmdSYBETROExportPiWeb());
-            // PENDING _commands.Add(new CmdSYBETROLoadConfig());
+            _commands.Add(new CmdSYBETROLoadConfig());
 
             Stopwatch sw = Stopwatch.StartNew();
             // AddNotNull skips null entries, so a sequence without a host command adds nothing

@@ -138,6 +138,9 @@ namespace SYBETRO
 
             /// <summary>The folder of the plug-in assembly.</summary>
             public string PlugInDir { get; }
+
+            /// <summary>The folder of the running PolyWorks program.</summary>
+            public string InstallDir { get; } = AsDir(AppDomain.CurrentDomain.BaseDirectory);
         }
 
         private static string AsDir(string path) => path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;

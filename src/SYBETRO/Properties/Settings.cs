@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -33,6 +34,18 @@ namespace SYBETRO.Properties
 
         /// <summary>The plug-in version that ran last.</summary>
         public string Version { get; set; } = "";
+
+        /// <summary>Defaults of SYBETRO SEND MAIL_SMTP for the arguments a macro leaves empty.</summary>
+        public StringCollection SendMailRecipientList { get; set; }
+        public StringCollection SendMailCcList { get; set; }
+        public StringCollection SendMailBccList { get; set; }
+        public StringCollection SendMailAttachmentList { get; set; }
+        public string SendMailSMTP { get; set; } = "";
+        public int SendMailPort { get; set; } = 25;
+        public string SendMailUser { get; set; } = "";
+        public string SendMailPassword { get; set; } = "";
+        public string SendMailDomain { get; set; } = "";
+        public string SendMailFrom { get; set; } = "";
 
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "UserSettings.xml");
 

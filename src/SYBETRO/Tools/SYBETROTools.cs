@@ -43,8 +43,16 @@ namespace SYBETRO.Tools
         public static string ToPossibleValuesString<T>() where T : Enum =>
             string.Join(", ", Enum.GetNames(typeof(T)).Select(name => $"\"{name}\""));
 
+        /// <summary>Texts as the possible values of a string parameter: "A", "B", "C".</summary>
+        public static string ToPossibleValuesString(IEnumerable<string> values) =>
+            string.Join(", ", values.Select(value => $"\"{value}\""));
+
         /// <summary>Numbers as the possible values of an int parameter: 1, 2, 3.</summary>
         public static string ToPossibleValuesString(this int[] values) => string.Join(", ", values);
+
+        /// <summary>The file name of a path, with or without its extension.</summary>
+        public static string ExtractFileName(this string path, bool withExtension = true) =>
+            withExtension ? System.IO.Path.GetFileName(path) : System.IO.Path.GetFileNameWithoutExtension(path);
 
         /// <summary>Adds the items that are not null; a null sequence adds nothing.</summary>
         public static void AddNotNull<T>(this List<T> list, IEnumerable<T> items)

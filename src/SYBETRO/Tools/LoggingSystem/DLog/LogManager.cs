@@ -35,6 +35,7 @@ namespace SYBETRO.Tools.LoggingSystem.DLog
         internal static void Write(string level, string logger, string caller, string message, Exception exception)
         {
             string line = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff}\t{level}\t{logger}.{caller}\t{message}\t{exception}{Environment.NewLine}";
+            LogTransaction.Collect(level, line.TrimEnd());
             lock (Sync)
             {
                 // Entries logged before the start-up set the log up (e.g. by an unsupported host)
