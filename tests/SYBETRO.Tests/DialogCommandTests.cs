@@ -105,7 +105,7 @@ namespace SYBETRO.Tests
             var answer = Answer<MultiButtonMessageBox>(f => true, f =>
             {
                 title = f.Text;
-                message = f.Controls[0].Controls[1].Text;
+                message = f.Controls.OfType<Label>().ElementAt(1).Text;
                 ButtonOf(f, "No").PerformClick();
             });
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using SYBETRO.PW;
 
@@ -22,26 +23,25 @@ namespace SYBETRO.Tools.Controls
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            var buttonTable = new TableLayoutPanel { AutoSize = true, ColumnCount = columns > 0 ? columns : System.Math.Max(1, System.Math.Min(buttons.Count, 4)) };
-            foreach (var b in buttons)
+            var icon = new Label { Text = leftChar, AutoSize = true, Location = new Point(10, 10), Font = new Font(Font.FontFamily, 24, FontStyle.Bold) };
+            var text = new Label { Text = message, AutoSize = true, MaximumSize = new Size(500, 0), Location = new Point(60, 18) };
+            Controls.AddRange(new Control[] { icon, text });
+            int columnCount = columns > 0 ? columns : System.Math.Max(1, System.Math.Min(buttons.Count, 4));
+            int width = System.Math.Max(90, buttons.Select(b => TextRenderer.MeasureText(b.Text, Font).Width + 30).DefaultIfEmpty().Max());
+            int top = System.Math.Max(icon.Bottom, text.Bottom) + 15;
+            for (int i = 0; i < buttons.Count; i++)
             {
-                var button = new Button { Text = b.Text, AutoSize = true, MinimumSize = new Size(90, 0) };
+                var b = buttons[i];
+                var button = new Button { Text = b.Text, Size = new Size(width, 28), Location = new Point(10 + i % columnCount * (width + 10), top + i / columnCount * 35) };
                 button.Click += (sender, args) =>
                 {
                     _result = b.ReturnValue;
                     Close();
                 };
-                buttonTable.Controls.Add(button);
+                Controls.Add(button);
             }
 
-            var table = new TableLayoutPanel { AutoSize = true, ColumnCount = 2, Padding = new Padding(10) };
-            table.Controls.Add(new Label { Text = leftChar, AutoSize = true, Font = new Font(Font.FontFamily, 24, FontStyle.Bold) });
-            table.Controls.Add(new Label { Text = message, AutoSize = true, MaximumSize = new Size(500, 0), Margin = new Padding(10) });
-            table.Controls.Add(buttonTable);
-            table.SetColumnSpan(buttonTable, 2);
-            Controls.Add(table);
+            ClientSize = new Size(System.Math.Max(text.Right, columnCount * (width + 10)) + 10, top + (buttons.Count + columnCount - 1) / columnCount * 35 + 5);
         }
 
         /// <summary>Shows the box over PolyWorks; the pressed button's return value, null when it was closed without one.</summary>
