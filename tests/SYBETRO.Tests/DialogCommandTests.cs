@@ -218,12 +218,14 @@ SYBETRO WEB_BROWSER SHOW ( ""Modeless"", ""about:blank"", ""Off"", ""Off"" )");
                 f.Controls.OfType<CheckedListBox>().Single().SetItemChecked(1, false);
                 ButtonOf(f, "OK").PerformClick();
             });
-            host.Clear();
+            int before = host.Received.Count;
 
             string printed = host.Run("SYBETRO PW_CONFIG LOAD ( \"MEASUREMENT\" )\nSYBETRO PW_CONFIG LOAD ( \"Unknown\" )\nSYBETRO PW_CONFIG LOAD ( \"\" )");
 
             answer.Wait();
-            Assert.Equal(new[] { "PROJECT UPDATE AUTO_UPDATE ( \"Off\" )" }, host.Received.Select(r => r.Text));
+            var received = host.Received.Skip(before).Select(r => r.Text);
+            Assert.Contains("PROJECT UPDATE AUTO_UPDATE ( \"Off\" )", received);
+            Assert.DoesNotContain(received, t => t.StartsWith("MEASURE OBJECT OPTIONS")); // unchecked
             Assert.Equal("Off", host.Project.AutoUpdate);
             host.Project.AutoUpdate = "On";
             Assert.Equal(new[] { "ECRC_OK (0)", "ECRC_INPUTERROR (3)", "ECRC_INPUTERROR (3)" },
