@@ -1,17 +1,17 @@
-// Minimal window: SYBETROCommands.cs needs the type to compile. The commands that open it (SYBETRO
-// SUPPORT in the Ralsaro variant, SYBETRO WEB_BROWSER SHOW) are not registered yet (README, "Left out").
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace SYBETRO.Forms
 {
-    /// <summary>A window that shows one web page (set <c>webBrowser1.Url</c>).</summary>
+    /// <summary>A window that shows a web page (set <c>webBrowser1.Url</c>).</summary>
     public class WebBrowserForm : Form
     {
-        public WebBrowser webBrowser1;
+        public WebBrowser webBrowser1 = new WebBrowser { Dock = DockStyle.Fill };
 
         public WebBrowserForm()
         {
-            webBrowser1 = new WebBrowser { Dock = DockStyle.Fill };
+            ClientSize = new Size(1000, 700);
+            StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(webBrowser1);
         }
     }

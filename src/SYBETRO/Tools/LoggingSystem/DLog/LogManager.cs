@@ -35,8 +35,8 @@ namespace SYBETRO.Tools.LoggingSystem.DLog
         internal static void Write(LogEvent e)
         {
             ErrStatusTarget.Write(e);
-            LogTransaction.Collect(e.Level.LogName.ToUpperInvariant(), e.Message);
             string line = $"{e.DateTime:yyyy-MM-dd HH:mm:ss.fff}\t{e.Level.LogName.ToUpperInvariant()}\t{e.Logger.Name}.{e.CallerMemberName}\t{e.Message}\t{e.Exception}{Environment.NewLine}";
+            LogTransaction.Collect(e.Level.LogName.ToUpperInvariant(), line.TrimEnd());
             lock (Sync)
             {
                 // Entries logged before the start-up set the log up (e.g. by an unsupported host)
