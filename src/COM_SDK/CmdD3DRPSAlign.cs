@@ -2,7 +2,6 @@ using SYBETRO;
 using SYBETRO.Properties;
 using SYBETRO.Tools.LoggingSystem;
 using SYBETRO.PW;
-using DLog = SYBETRO.Tools.LoggingSystem.DLog;
 using IMPluginLib;
 using MsclEngine.COM;
 using System;

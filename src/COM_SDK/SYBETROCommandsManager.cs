@@ -125,8 +125,8 @@ namespace SyvoZo.COM_SDK
         {
             // Add inspector commands
             // PENDING _commands.Add(new CmdSYBETROImport());
-            // PENDING _commands.Add(new CmdD3DRPSAlign());
-            // PENDING _commands.Add(new CmdSYBETROExtractMeas());
+            _commands.Add(new CmdD3DRPSAlign());
+            _commands.Add(new CmdSYBETROExtractMeas());
             // PENDING _commands.Add(new CmdSYBETROExport());
             // PENDING _commands.Add(new CmdSYBETROConfig());
             // PENDING _commands.Add(new CmdSYBETROSelDatFromRef());
@@ -135,15 +135,15 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromRef());
             // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
             // PENDING _commands.Add(new CmdSYBETROLoadUserConfig());
-            // PENDING _commands.Add(new CmdSYBETROCompareNomMeas());
-            // PENDING _commands.Add(new CmdSYBETROCheckNamingConvention());
+            _commands.Add(new CmdSYBETROCompareNomMeas());
+            _commands.Add(new CmdSYBETROCheckNamingConvention());
             // PENDING _commands.Add(new CmdSYBETROShowWhatsNew());
             // PENDING _commands.Add(new CmdSYBETROLibrary());
             // The constructor receives true only when the host is not the Ralsaro variant.
             // PENDING _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
             MahrCommands.InitCommands(_commands);
-            // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
-            // PENDING _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
+            _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
+            _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
             // PENDING _commands.Add(new CmdSYBETROExportQdas());
             // JT import and export are only registered when the base layer enables JT.
             if (CPolyWorksBase.EnableJt)

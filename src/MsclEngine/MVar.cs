@@ -73,6 +73,9 @@ namespace MsclEngine
         internal override void SetValue(object raw) => Value = MsclText.ToDouble(MsclText.First(raw));
         internal override object ToArgument() => Value;
         public override bool IsValueProper() => Value.HasValue;
+
+        /// <summary>The value, 0 when there is none.</summary>
+        public static implicit operator double(MDbl v) => v?.Value ?? 0;
     }
 
     public class MString : MVar

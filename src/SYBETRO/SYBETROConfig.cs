@@ -152,6 +152,9 @@ namespace SYBETRO
             public double EqualityToleranceIjk { get; set; }
 
             public double EqualityToleranceXyz { get; set; }
+
+            /// <summary>The EXTRACT commands are in the menu.</summary>
+            public bool EnableExtractionMenu { get; set; }
         }
 
         public class ImportGeneralSection
@@ -177,6 +180,11 @@ namespace SYBETRO
         public class AlignmentSection
         {
             public double RpsPlaneRadius { get; set; }
+
+            /// <summary>0..1: the RPS alignment reduces each target's tolerance by this part.</summary>
+            public double RpsSafetyFactor { get; set; }
+
+            public bool Updateable { get; set; }
         }
 
         public class MeasurementSection

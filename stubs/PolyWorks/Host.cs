@@ -274,7 +274,22 @@ namespace PolyWorks
         /// <summary>"On" or "Off".</summary>
         public string AutoUpdate { get; set; } = "On";
 
+        /// <summary>The project's objects (features), in tree-view order; tests and STANDIN OBJECT lines fill it.</summary>
+        public List<ProjectObject> Objects { get; } = new List<ProjectObject>();
+
+        internal ProjectObject Find(string name) => Objects.Find(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase));
+
         public void CommandCenterCreate(out IIMCommandCenter commandCenter) => commandCenter = host.InspectorCentre;
+    }
+
+    /// <summary>An object of the project: name, selection, nominal and measured X, Y, Z (null: none), custom properties.</summary>
+    public sealed class ProjectObject
+    {
+        public string Name { get; set; }
+        public bool Selected { get; set; }
+        public double[] Nominal { get; set; }
+        public double[] Measured { get; set; }
+        public Dictionary<string, string> Custom { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary>One text a command centre received.</summary>

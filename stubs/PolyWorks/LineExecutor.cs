@@ -30,7 +30,54 @@ namespace PolyWorks
                     if (args.Count > 0 && args[0].Values.Count > 0)
                         host.Project.AutoUpdate = args[0].Values[0];
                 },
+                // The project's objects (Project.Objects): features with selection, nominal and measured X, Y, Z, custom properties.
+                ["TREEVIEW FEATURE COUNT GET"] = (host, args) => Set(host, args, 0, host.Project.Objects.Count.ToString(Inv)),
+                ["TREEVIEW FEATURE NAME GET"] = (host, args) =>
+                    Set(host, args, 1, int.TryParse(Value(args, 0), out int i) && i >= 1 && i <= host.Project.Objects.Count ? new[] { host.Project.Objects[i - 1].Name } : new string[0]),
+                ["TREEVIEW FEATURE NAME SELECTED GET"] = (host, args) => Set(host, args, 0, host.Project.Objects.Where(o => o.Selected).Select(o => o.Name).ToArray()),
+                ["TREEVIEW OBJECT PROPERTIES DIMENSION NOMINAL GET"] = (host, args) => Set(host, args, 1, Dimension(host, args, o => o.Nominal)),
+                ["TREEVIEW OBJECT PROPERTIES DIMENSION MEASURED GET"] = (host, args) => Set(host, args, 1, Dimension(host, args, o => o.Measured)),
+                ["TREEVIEW OBJECT PROPERTIES CUSTOM GET"] = (host, args) =>
+                    Set(host, args, 1, host.Project.Find(Value(args, 2))?.Custom.TryGetValue(Value(args, 0) ?? "", out string v) == true ? v : ""),
+                ["TREEVIEW OBJECT PROPERTIES NAME"] = (host, args) =>
+                {
+                    var o = host.Project.Find(Value(args, 1));
+                    if (o != null && Value(args, 0) != null)
+                        o.Name = Value(args, 0);
+                },
+                // Stand-in only, to fill the object table from a script:
+                // STANDIN OBJECT ADD ( "name", "On"|"Off", { nx, ny, nz }, { mx, my, mz } or { }, "property", "value", ... )
+                ["STANDIN OBJECT ADD"] = (host, args) => host.Project.Objects.Add(new ProjectObject
+                {
+                    Name = Value(args, 0),
+                    Selected = Value(args, 1) == "On",
+                    Nominal = Numbers(args, 2),
+                    Measured = Numbers(args, 3),
+                    Custom = Enumerable.Range(0, Math.Max(0, args.Count - 4) / 2).ToDictionary(k => Value(args, 4 + 2 * k), k => Value(args, 5 + 2 * k)),
+                }),
+                ["STANDIN OBJECT CLEAR"] = (host, args) => host.Project.Objects.Clear(),
             };
+
+        static string Value(List<Arg> args, int i) => i < args.Count && args[i].Values.Count > 0 ? args[i].Values[0] : null;
+
+        static double[] Numbers(List<Arg> args, int i) =>
+            i < args.Count && args[i].Values.Count == 3 ? args[i].Values.Select(v => double.Parse(v, Inv)).ToArray() : null;
+
+        /// <summary>Dimension "X", "Y" or "Z" of the named object's nominal or measured point; none when it has no such point.</summary>
+        static string[] Dimension(Host host, List<Arg> args, Func<ProjectObject, double[]> point)
+        {
+            double[] p = point(host.Project.Find(Value(args, 2)) ?? new ProjectObject());
+            int axis = "XYZ".IndexOf((Value(args, 0) ?? "?").ToUpperInvariant());
+            return p == null || axis < 0 ? new string[0] : new[] { p[axis].ToString("R", Inv) };
+        }
+
+        static void Set(Host host, List<Arg> args, int i, params string[] values)
+        {
+            if (i >= args.Count || args[i].Name == null)
+                return;
+            host.SetVariable(args[i].Name, values);
+            host.Print($"  {args[i].Name} = {string.Join(", ", values)}");
+        }
 
         readonly Host host;
 

@@ -57,6 +57,7 @@ namespace SYBETRO.PW
             Selected,
             ImportedFromPwdr,
             ImportedFromData,
+            DcsObjectNames,
         }
 
         public static EExportType ObjectsExportType { get; set; } = EExportType.ImportedFromData;

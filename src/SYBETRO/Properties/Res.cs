@@ -59,6 +59,18 @@ namespace SYBETRO.Properties
 
         public static string Warning => Get(nameof(Warning));
 
+        public static string plgPerformRPSAlignment => Get(nameof(plgPerformRPSAlignment));
+
+        public static string plgNbOfIterations => Get(nameof(plgNbOfIterations));
+
+        public static string plgMnuRPSExtract => Get(nameof(plgMnuRPSExtract));
+
+        public static string plgMeasurement => Get(nameof(plgMeasurement));
+
+        public static string plgMnuMeasurementExtract => Get(nameof(plgMnuMeasurementExtract));
+
+        public static string CmdSYBETROCheckNamingConvention_ExecuteInternal_No_object_selected => Get(nameof(CmdSYBETROCheckNamingConvention_ExecuteInternal_No_object_selected));
+
         private static string Get(string name) => ResourceManager.GetString(name, Culture);
     }
 }

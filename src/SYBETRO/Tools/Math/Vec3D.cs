@@ -26,6 +26,16 @@ namespace SYBETRO.Tools.Math
         {
         }
 
+        public static Vec3D operator -(Vec3D a, Vec3D b) => new Vec3D(a.x - b.x, a.y - b.y, a.z - b.z);
+
+        public static Vec3D operator *(double f, Vec3D a) => new Vec3D(f * a.x, f * a.y, f * a.z);
+
+        public static Vec3D operator +(Vec3D a, Vec3D b) => new Vec3D(a.x + b.x, a.y + b.y, a.z + b.z);
+
+        public double Dot(Vec3D b) => x * b.x + y * b.y + z * b.z;
+
+        public double Length => System.Math.Sqrt(Dot(this));
+
         private static double Parse(string s)
         {
             return double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);

@@ -35,6 +35,7 @@ namespace SYBETRO.Tools.LoggingSystem.DLog
         internal static void Write(LogEvent e)
         {
             ErrStatusTarget.Write(e);
+            LogTransaction.Collect(e);
             string line = $"{e.DateTime:yyyy-MM-dd HH:mm:ss.fff}\t{e.Level.LogName.ToUpperInvariant()}\t{e.Logger.Name}.{e.CallerMemberName}\t{e.Message}\t{e.Exception}{Environment.NewLine}";
             lock (Sync)
             {

@@ -1,0 +1,20 @@
+namespace SYBETRO.PW.CustomProperties
+{
+    /// <summary>A custom property SYBETRO++ keeps on PolyWorks objects, by its name in PolyWorks.</summary>
+    public sealed class ObjectCustomProperty
+    {
+        public ObjectCustomProperty(string name) => Name = name;
+
+        public string Name { get; }
+    }
+
+    /// <summary>The custom properties SYBETRO++ writes on imported objects ("SYBETRO.xxx", as the macros read them).</summary>
+    public static class ObjectCustomProperties
+    {
+        /// <summary>How the object is measured, e.g. "invdirection" (named with an L/R suffix).</summary>
+        public static readonly ObjectCustomProperty MeasureStrategy = new ObjectCustomProperty("SYBETRO.MEASURE_STRATEGY");
+
+        /// <summary>The local alignment the object is measured in; empty for the RPS system.</summary>
+        public static readonly ObjectCustomProperty LocaAlignGroup = new ObjectCustomProperty("SYBETRO.LOCAL_ALIGN_GROUP");
+    }
+}
