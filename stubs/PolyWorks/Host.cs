@@ -276,7 +276,22 @@ namespace PolyWorks
         /// <summary>The current piece's standard properties, by name.</summary>
         public Dictionary<string, string> PieceProperties { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { ["Piece Name"] = "Piece" };
 
+        /// <summary>The project's objects (features), in tree-view order; tests and STANDIN OBJECT lines fill it.</summary>
+        public List<ProjectObject> Objects { get; } = new List<ProjectObject>();
+
+        internal ProjectObject Find(string name) => Objects.Find(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase));
+
         public void CommandCenterCreate(out IIMCommandCenter commandCenter) => commandCenter = host.InspectorCentre;
+    }
+
+    /// <summary>An object of the project: name, selection, nominal and measured X, Y, Z (null: none), custom properties.</summary>
+    public sealed class ProjectObject
+    {
+        public string Name { get; set; }
+        public bool Selected { get; set; }
+        public double[] Nominal { get; set; }
+        public double[] Measured { get; set; }
+        public Dictionary<string, string> Custom { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary>One text a command centre received.</summary>

@@ -87,7 +87,8 @@ namespace SYBETRO.Tools.LoggingSystem
                 messages = _messages.ToArray();
             }
 
-            if (showMessages && (ErrorsOccurred || _warningsOccurred))
+            // Like every SYBETRO message box, the window is left out while messages are disabled.
+            if (showMessages && (ErrorsOccurred || _warningsOccurred) && SYBETROTools.EnableMessages)
             {
                 Show(_title, messages, _owner);
             }
