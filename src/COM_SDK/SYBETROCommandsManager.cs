@@ -114,7 +114,7 @@ namespace SyvoZo.COM_SDK
             // PENDING _commands.Add(new CmdSYBETROTimer());
             _commands.Add(new CmdSYBETROInputQuestion());
             _commands.Add(new CmdSYBETROToleranceSelector());
-            // PENDING SYBETROHttpClientCommands.InitCommands(_commands);
+            SYBETROHttpClientCommands.InitCommands(_commands);
             SYBETROXmlCommands.InitCommands(_commands);
             SYBETROJsonCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROGuidNew());

@@ -19,8 +19,8 @@ namespace SyvoZo.SYBETROCommands
         {
             return Process(client, () =>
             {
-                // The file is read inside the background delegate, so a missing file surfaces as a
-                // faulted request, not as an error from this command.
+                // Process calls this delegate at once, so a missing file fails this command and
+                // leaves no LAST_RESPONSE.
                 var content = new ByteArrayContent(File.ReadAllBytes(FilePath));
                 return client.PutAsync(Uri, content);
             });

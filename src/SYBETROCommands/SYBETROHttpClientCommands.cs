@@ -6,39 +6,37 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using D3D;
-using D3D.IO;
-using D3D.Tools.LoggingSystem.DLog;
+using SYBETRO.Tools.LoggingSystem.DLog;
 using SyvoZo.COM_SDK;
 using IMPluginLib;
 using MsclEngine.COM;
 
-namespace SyvoZo.D3DCommands
+namespace SyvoZo.SYBETROCommands
 {
     /// <summary>
     /// Registers every HTTP client command; a command missing from this list is never available to
     /// the host.
     /// </summary>
-    public static class D3DHttpClientCommands
+    public static class SYBETROHttpClientCommands
     {
         public static void InitCommands(List<CComCmd> commands)
         {
-            commands.Add(new D3DHttpClientInitCommand());
-            commands.Add(new D3DHttpClientDefaultRequestHeadersAddCommand());
-            commands.Add(new D3DHttpClientPostStringCommand());
-            commands.Add(new D3DHttpClientPutFileCommand());
-            commands.Add(new D3DHttpClientGetCommand());
-            commands.Add(new D3DHttpClientDeleteCommand());
-            commands.Add(new D3DHttpClientResponseAsStringCommand());
-            commands.Add(new D3DHttpClientResponseAsJsonCommand());
-            commands.Add(new D3DHttpClientResponseIsFinishedCommand());
-            commands.Add(new D3DHttpClientResponseIsSuccessCommand());
-            commands.Add(new D3DHttpClientCloseCommand());
-            commands.Add(new D3DHttpClientResponseSaveAsFileCommand());
+            commands.Add(new SYBETROHttpClientInitCommand());
+            commands.Add(new SYBETROHttpClientDefaultRequestHeadersAddCommand());
+            commands.Add(new SYBETROHttpClientPostStringCommand());
+            commands.Add(new SYBETROHttpClientPutFileCommand());
+            commands.Add(new SYBETROHttpClientGetCommand());
+            commands.Add(new SYBETROHttpClientDeleteCommand());
+            commands.Add(new SYBETROHttpClientResponseAsStringCommand());
+            commands.Add(new SYBETROHttpClientResponseAsJsonCommand());
+            commands.Add(new SYBETROHttpClientResponseIsFinishedCommand());
+            commands.Add(new SYBETROHttpClientResponseIsSuccessCommand());
+            commands.Add(new SYBETROHttpClientCloseCommand());
+            commands.Add(new SYBETROHttpClientResponseSaveAsFileCommand());
         }
     }
 
-    public class D3DHttpClient : HttpClient
+    public class SYBETROHttpClient : HttpClient
     {
         private static readonly Logger Log = LogManager.GetCurrentClassLogger();
         
@@ -100,18 +98,18 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public abstract class D3DHttpClientCommand : D3DCmdV2
+    public abstract class SYBETROHttpClientCommand : SYBETROCmdV2
     {
         /// <summary>
         /// Clients are kept per InstanceKey for the life of the process and are shared by all
         /// commands.
         /// </summary>
-        public static readonly Dictionary<string, D3DHttpClient> Clients = new Dictionary<string, D3DHttpClient>();
+        public static readonly Dictionary<string, SYBETROHttpClient> Clients = new Dictionary<string, SYBETROHttpClient>();
 
-        protected readonly StringParam InstanceKey = new StringParam("InstanceKey - Required if more than one WebService is used", EParameterDirection.Input, "D3D Default HttpClient");
+        protected readonly StringParam InstanceKey = new StringParam("InstanceKey - Required if more than one WebService is used", EParameterDirection.Input, "SYBETRO Default HttpClient");
         protected readonly StringParam Uri = new StringParam("Uri - The Uri the request is sent to", EParameterDirection.Input);
 
-        protected D3DHttpClientCommand(string name, string desc, string menu = null)
+        protected SYBETROHttpClientCommand(string name, string desc, string menu = null)
             : base(name, desc, menu)
         {
             AddParameters(this.InstanceKey);
@@ -126,7 +124,7 @@ namespace SyvoZo.D3DCommands
             };
         }
 
-        protected abstract ECommandReturnCodes OnExecute(D3DHttpClient client);
+        protected abstract ECommandReturnCodes OnExecute(SYBETROHttpClient client);
 
         protected override ECommandReturnCodes OnExecute(IIMCommandArgumentEnum argEnum)
         {
@@ -136,7 +134,7 @@ namespace SyvoZo.D3DCommands
             // optional.
             if (!Clients.TryGetValue(instanceKey, out var client))
             {
-                client = new D3DHttpClient { InstanceKey = instanceKey };
+                client = new SYBETROHttpClient { InstanceKey = instanceKey };
                 Clients.Add(instanceKey, client);
             }
 
@@ -151,7 +149,7 @@ namespace SyvoZo.D3DCommands
             }
         }
 
-        protected ECommandReturnCodes Process(D3DHttpClient client, Func<Task<HttpResponseMessage>> requestFunc)
+        protected ECommandReturnCodes Process(SYBETROHttpClient client, Func<Task<HttpResponseMessage>> requestFunc)
         {
             // The last response is cleared first, so if requestFunc throws synchronously, later
             // reads fail instead of returning a stale response.
@@ -197,7 +195,7 @@ namespace SyvoZo.D3DCommands
             return ECommandReturnCodes.eccrOk;
         }
 
-        protected Task<HttpResponseMessage> GetResponseMessageTask(D3DHttpClient client)
+        protected Task<HttpResponseMessage> GetResponseMessageTask(SYBETROHttpClient client)
         {
             if (client.LastResponseMessageTask == null)
             {
@@ -207,14 +205,14 @@ namespace SyvoZo.D3DCommands
             return client.LastResponseMessageTask;
         }
 
-        protected HttpResponseMessage GetResponseMessage(D3DHttpClient client)
+        protected HttpResponseMessage GetResponseMessage(SYBETROHttpClient client)
         {
             // Blocks until the request has finished; a faulted request rethrows here, wrapped in
             // an AggregateException.
             return GetResponseMessageTask(client).Result;
         }
 
-        protected HttpContent GetResponseMessageContent(D3DHttpClient client)
+        protected HttpContent GetResponseMessageContent(SYBETROHttpClient client)
         {
             var message = GetResponseMessage(client);
 
@@ -230,18 +228,18 @@ namespace SyvoZo.D3DCommands
         }
     }
 
-    public class D3DHttpClientInitCommand : D3DHttpClientCommand
+    public class SYBETROHttpClientInitCommand : SYBETROHttpClientCommand
     {
         protected OffOnParam LogErrors = new OffOnParam("LogErrors", EParameterDirection.Input, OffOnEnum.On);
         protected OffOnParam LogInfos = new OffOnParam("LogInfos", EParameterDirection.Input, OffOnEnum.On);
 
-        public D3DHttpClientInitCommand()
-            : base("D3D HTTP_CLIENT CONFIGURE", "Configure HttpClient. This method is only required if you don't want to use default values.")
+        public SYBETROHttpClientInitCommand()
+            : base("SYBETRO HTTP_CLIENT CONFIGURE", "Configure HttpClient. This method is only required if you don't want to use default values.")
         {
             AddParameters(this.Uri, this.LogErrors, this.LogInfos);
         }
 
-        protected override ECommandReturnCodes OnExecute(D3DHttpClient client)
+        protected override ECommandReturnCodes OnExecute(SYBETROHttpClient client)
         {
             client.LogErrors = LogErrors;
             client.LogInfos = LogInfos;
