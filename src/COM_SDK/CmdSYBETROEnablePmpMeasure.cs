@@ -7,9 +7,7 @@ using IPoint = IMPluginLib.IPoint;
 using SYBETRO.Tools.LoggingSystem.DLog;
 using Log = SYBETRO.Tools.LoggingSystem.DLog.LogManager;
 using SYBETRO.PW;
-using SYBETRO.Defines;
 using SYBETRO.Tools.LoggingSystem;
-using SYBETRO.Tools.PwComWrappers;
 
 namespace SyvoZo.COM_SDK
 {

@@ -47,7 +47,7 @@ namespace SyvoZo.COM_SDK
             CD3DClass storage = new CD3DClass();
             // A failed or cancelled import only shows a message; execution continues on whatever
             // storage holds, possibly nothing.
-            if (!inpPath.IsValueProper() || !FileImportNewCSV(storage, inpPath.Value)) SYBETROTools.ShowInfoMsg($"{Res.ErrorOn} {Res.Loading} {Res.Csv.ToUpper()}-{Res.File}", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            if (!FileImportNewCSV(storage, inpPath.IsValueProper() ? inpPath.Value : new List<string>())) SYBETROTools.ShowInfoMsg($"{Res.ErrorOn} {Res.Loading} {Res.Csv.ToUpper()}-{Res.File}", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             try
             {
                 //Main function

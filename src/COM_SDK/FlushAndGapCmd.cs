@@ -1,12 +1,12 @@
 using IMPluginLib;
-using D3D.PW;
+using SYBETRO.PW;
 
 namespace SyvoZo.COM_SDK
 {
 	/// <summary>
 	/// Base class for FlushAndGap commands.
 	/// </summary>
-	public abstract class FlushAndGapCmd : D3DCmd
+	public abstract class FlushAndGapCmd : SYBETROCmd
 	{
 		AutoUpdateState UpdateState = new AutoUpdateState();
 

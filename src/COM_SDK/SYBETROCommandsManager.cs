@@ -152,12 +152,12 @@ namespace SyvoZo.COM_SDK
                 // PENDING _commands.Add(new CmdSYBETROImportJt());
             }
 
-            // PENDING _commands.Add(new CmdSYBETROIxvivanContourBestFit());
-            // PENDING _commands.Add(new CmdSYBETROIxvivanExportLin());
-            // PENDING _commands.Add(new CmdSYBETROIxvivanCadCheck());
-            // PENDING _commands.Add(new CmdSYBETROIxvivanCsvCheck());
-            // PENDING _commands.Add(new CmdSYBETROValviviaPMPAutomation());
-            // PENDING _commands.Add(new CmdSYBETROEnablePmpMeasure());
+            _commands.Add(new CmdSYBETROIxvivanContourBestFit());
+            _commands.Add(new CmdSYBETROIxvivanExportLin());
+            _commands.Add(new CmdSYBETROIxvivanCadCheck());
+            _commands.Add(new CmdSYBETROIxvivanCsvCheck());
+            _commands.Add(new CmdSYBETROValviviaPMPAutomation());
+            _commands.Add(new CmdSYBETROEnablePmpMeasure());
             // PENDING _commands.Add(new CmdSYBETROImportService());
             // PENDING _commands.Add(new CmdSYBETROImportInspectionService());
             // PENDING _commands.Add(new CmdSYBETROImportTelvidexService());

@@ -53,6 +53,8 @@ namespace SYBETRO
 
         public IxvivanFlushAndGapSection IxvivanFlushAndGap { get; set; } = new IxvivanFlushAndGapSection();
 
+        public ExportIxvivanCsvSection ExportIxvivanCsv { get; set; } = new ExportIxvivanCsvSection();
+
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "SYBETROConfig.xml");
 
         /// <summary>(Re)reads the file into <see cref="Default"/>.</summary>
@@ -211,6 +213,20 @@ namespace SYBETRO
             public double TrsCsMin { get; set; }
 
             public double BestFitDist { get; set; }
+
+            public double TrsMaxLat { get; set; }
+
+            public double TrsMaxNor { get; set; }
+
+            public double MaxDeviation { get; set; }
+        }
+
+        /// <summary>What SYBETRO EXPORT POLYLINES writes when a macro says "Default".</summary>
+        public class ExportIxvivanCsvSection
+        {
+            public bool ExportSgs { get; set; }
+
+            public bool ExportIges { get; set; }
         }
 
         public class MahrSection

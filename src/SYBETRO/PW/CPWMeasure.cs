@@ -85,6 +85,9 @@ namespace SYBETRO.PW
         /// <summary>Read from PolyWorks once per command (<see cref="ObjectCp"/>); "" when not set.</summary>
         public string GetCPVal(ObjectCustomProperty property) => ObjectCp.Get(Name, property.Name);
 
+        /// <summary>Only features are read back (TREEVIEW FEATURE).</summary>
+        public EObject.TYPE GetPwType() => EObject.TYPE.Feature;
+
         private MDbl[] Dimensions(string kind, Command values) => new[] { "X", "Y", "Z" }.Select(d =>
         {
             values.Append(new CommandBuilder<Command>().Hdr($"TREEVIEW OBJECT PROPERTIES DIMENSION {kind} GET ( ").Arg(d, ", ").Arg(out MDbl v, ", ").Arg(Name, " ").End().cmd);

@@ -28,8 +28,8 @@ namespace SYBETRO.PW
         /// </summary>
         public static string CmdNamePrefixMcr { get; set; } = "SYBETRO MCR ";
 
-        /// <summary>The Valvivia PMP automation is installed.</summary>
-        public static bool UseValviviaPmpAutomation { get; set; }
+        /// <summary>The Valvivia PMP automation is installed (a user setting).</summary>
+        public static bool UseValviviaPmpAutomation { get => Properties.Settings.Default.UseValviviaPmpAutomation; set => Properties.Settings.Default.UseValviviaPmpAutomation = value; }
 
         // Mirrors of the configuration, copied before every SYBETRO command (SYBETROCmd).
         public static bool CreateMirroredObjects { get; set; }
@@ -93,10 +93,10 @@ namespace SYBETRO.PW
 
             public IntPtr Handle { get; }
         }
-        /// <summary>The IXVIVAN flush and gap menus are offered.</summary>
-        public static bool UseIxvivanFlushAndGap { get; set; }
+        /// <summary>The IXVIVAN flush and gap menus are offered (a user setting).</summary>
+        public static bool UseIxvivanFlushAndGap { get => Properties.Settings.Default.UseIxvivanFlushAndGap; set => Properties.Settings.Default.UseIxvivanFlushAndGap = value; }
 
-        /// <summary>The regression-test commands are loaded.</summary>
-        public static bool EnableRegTestMode { get; set; }
+        /// <summary>The regression-test commands are loaded (a user setting).</summary>
+        public static bool EnableRegTestMode { get => Properties.Settings.Default.EnableRegTestMode; set => Properties.Settings.Default.EnableRegTestMode = value; }
     }
 }

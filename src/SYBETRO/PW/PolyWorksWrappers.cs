@@ -18,11 +18,18 @@ namespace SYBETRO.PW
     {
     }
 
-    /// <summary>How measured values are taken: in a local coordinate system, or by the Valvivia PMP automation.</summary>
+    /// <summary>
+    /// How measured values are taken: in a local coordinate system, by the Valvivia PMP automation,
+    /// PMP (TTT: its files copied to the project), or as SYBETRO PMP_MEASURE ENABLE sets it (pmp/normal).
+    /// </summary>
     public enum EInspectionMode
     {
         LocalCoordSystem,
         ValviviaPmpAutomation,
+        PMP,
+        PMP_TTT,
+        pmp,
+        normal,
     }
 
     /// <summary>Alignments through PolyWorks (one per plug-in, Settings.PwAlign).</summary>

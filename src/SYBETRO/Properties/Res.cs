@@ -71,6 +71,32 @@ namespace SYBETRO.Properties
 
         public static string CmdSYBETROCheckNamingConvention_ExecuteInternal_No_object_selected => Get(nameof(CmdSYBETROCheckNamingConvention_ExecuteInternal_No_object_selected));
 
+        public static string plgContourBestFit => Get(nameof(plgContourBestFit));
+
+        public static string plgExportPolyLines => Get(nameof(plgExportPolyLines));
+
+        public static string plgCheckCAD => Get(nameof(plgCheckCAD));
+
+        public static string plgCheckCSV => Get(nameof(plgCheckCSV));
+
+        public static string DescrParamCsvCheck => Get(nameof(DescrParamCsvCheck));
+
+        public static string MsgSelectCSVPath => Get(nameof(MsgSelectCSVPath));
+
+        public static string IXVIVAN => Get(nameof(IXVIVAN));
+
+        public static string IXVIVANFilter => Get(nameof(IXVIVANFilter));
+
+        public static string ErrorOn => Get(nameof(ErrorOn));
+
+        public static string Loading => Get(nameof(Loading));
+
+        public static string Import => Get(nameof(Import));
+
+        public static string Csv => Get(nameof(Csv));
+
+        public static string File => Get(nameof(File));
+
         private static string Get(string name) => ResourceManager.GetString(name, Culture);
     }
 }

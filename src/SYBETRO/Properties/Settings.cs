@@ -47,6 +47,16 @@ namespace SYBETRO.Properties
         public string SendMailDomain { get; set; } = "";
         public string SendMailFrom { get; set; } = "";
 
+        /// <summary>Start folders of the import and export dialogs (Last_Export_File: a folder ending in "\\").</summary>
+        public string Last_Import_File { get; set; } = "";
+        public int Last_Import_Index { get; set; } = 1;
+        public string Last_Export_File { get; set; } = "";
+
+        /// <summary>Variants of the plug-in (CPolyWorksBase reads them); off unless the settings file turns them on.</summary>
+        public bool UseIxvivanFlushAndGap { get; set; }
+        public bool UseValviviaPmpAutomation { get; set; }
+        public bool EnableRegTestMode { get; set; }
+
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "UserSettings.xml");
 
         public void Save()

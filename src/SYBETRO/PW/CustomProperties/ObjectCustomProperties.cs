@@ -16,5 +16,8 @@ namespace SYBETRO.PW.CustomProperties
 
         /// <summary>The local alignment the object is measured in; empty for the RPS system.</summary>
         public static readonly ObjectCustomProperty LocaAlignGroup = new ObjectCustomProperty("SYBETRO.LOCAL_ALIGN_GROUP");
+
+        /// <summary>The set (group) an imported flush-and-gap object belongs to.</summary>
+        public static readonly ObjectCustomProperty Set = new ObjectCustomProperty("SYBETRO.SET");
     }
 }

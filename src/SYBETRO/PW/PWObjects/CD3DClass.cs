@@ -18,6 +18,8 @@ namespace SYBETRO.PW.PWObjects
 
         /// <summary>The value of the object's custom property; null when it has none.</summary>
         string GetCPVal(ObjectCustomProperty property);
+
+        EObject.TYPE GetPwType();
     }
 
     /// <summary>Storage of PolyWorks objects.</summary>
@@ -28,6 +30,9 @@ namespace SYBETRO.PW.PWObjects
         /// <summary>The object of that name (PolyWorks names ignore case), or null.</summary>
         public IPwObject GetObject(string name) =>
             PwObjects.FirstOrDefault(o => string.Equals(o.Name, name, StringComparison.InvariantCultureIgnoreCase));
+
+        /// <summary>The PolyWorks name of an object of a set (the set's objects are named "name set").</summary>
+        public static string ConvertPwName(string name, string set) => string.IsNullOrEmpty(set) ? name : name + " " + set;
     }
 
     /// <summary>Sides of the nominal Y values: Y &gt; 0 is the right side (R), Y &lt; 0 the left (L).</summary>

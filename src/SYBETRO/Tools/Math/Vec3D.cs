@@ -11,6 +11,11 @@ namespace SYBETRO.Tools.Math
         public double y;
         public double z;
 
+        /// <summary>The components read as a direction (I, J, K).</summary>
+        public double i => x;
+        public double j => y;
+        public double k => z;
+
         public Vec3D(double x, double y, double z)
         {
             this.x = x;
