@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using SYBETRO;
-// PENDING using SYBETRO.Forms;
+using SYBETRO.Forms;
 using SYBETRO.MAHR;
 using SYBETRO.MsclMacros;
 using SYBETRO.Properties;
@@ -64,7 +64,7 @@ namespace SyvoZo.COM_SDK
                 // Show Tips
                 if (Settings.Default.ShowTips && SYBETROConfig.Default.General.ShowTipsMode < (int)SYBETROConfig.ShowTipsMode.CloseAll)
                 {
-                    // PENDING TipsForm.NewInstance.ShowTipsDelayed();
+                    TipsForm.NewInstance.ShowTipsDelayed();
                 }
 
                 // init remote server and macro

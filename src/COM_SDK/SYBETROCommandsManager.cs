@@ -59,7 +59,8 @@ namespace SyvoZo.COM_SDK
         private void InitCommonCommands()
         {
             // Register all command here
-            // PENDING _commands.Add(new CmdSYBETROSupport());
+            _commands.Add(new CmdSYBETROSupport());
+            _commands.Add(new CmdSYBETROTips());
             _commands.Add(new CmdSYBETROConfigSetValue());
             _commands.Add(new CmdSYBETROConfigGetValue());
             _commands.Add(new CmdSYBETROErrStatusGet());
@@ -128,19 +129,19 @@ namespace SyvoZo.COM_SDK
             _commands.Add(new CmdD3DRPSAlign());
             _commands.Add(new CmdSYBETROExtractMeas());
             // PENDING _commands.Add(new CmdSYBETROExport());
-            // PENDING _commands.Add(new CmdSYBETROConfig());
+            _commands.Add(new CmdSYBETROConfig());
             // PENDING _commands.Add(new CmdSYBETROSelDatFromRef());
             // PENDING _commands.Add(new CmdSYBETROSelDatFromRefRange());
             // PENDING _commands.Add(new CmdSYBETROSelMask());
             // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromRef());
             // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
-            // PENDING _commands.Add(new CmdSYBETROLoadUserConfig());
+            _commands.Add(new CmdSYBETROLoadUserConfig());
             _commands.Add(new CmdSYBETROCompareNomMeas());
             _commands.Add(new CmdSYBETROCheckNamingConvention());
             // PENDING _commands.Add(new CmdSYBETROShowWhatsNew());
-            // PENDING _commands.Add(new CmdSYBETROLibrary());
+            _commands.Add(new CmdSYBETROLibrary());
             // The constructor receives true only when the host is not the Ralsaro variant.
-            // PENDING _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
+            _commands.Add(new CmdSYBETRORuntimeMacrosInfo(!CPolyWorksBase.RalsaroPlugin));
             MahrCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
             _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());

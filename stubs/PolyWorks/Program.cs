@@ -1,7 +1,9 @@
 // Stand-in for PolyWorks, not the real program: `PolyWorks.exe [script]` loads the registered plug-in,
-// runs the script (or standard input) line by line, prints what happens, and unloads the plug-in.
+// runs the script (or standard input) line by line, prints what happens (and the windows left open), and unloads the plug-in.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace PolyWorks
 {
@@ -20,6 +22,7 @@ namespace PolyWorks
                 Console.Error.WriteLine("Cannot load the plug-in: " + ex.Message);
                 return 1;
             }
+            var windows = new HashSet<System.Windows.Forms.Form>();
             using (var input = args.Length > 0 ? File.OpenText(args[0]) : Console.In)
             {
                 string line;
@@ -28,6 +31,9 @@ namespace PolyWorks
                     host.RunLine(line);
                     // Like the real program's message loop: callbacks queued for this (UI) thread run now.
                     System.Windows.Forms.Application.DoEvents();
+                    // What a user would see: each window that is left open, once.
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && windows.Add(f)).ToList())
+                        Console.WriteLine("[Window] " + form.Text);
                 }
             }
             host.Unload();

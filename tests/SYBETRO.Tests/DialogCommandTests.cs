@@ -21,7 +21,7 @@ namespace SYBETRO.Tests
     public class DialogCommandTests
     {
         /// <summary>Waits (at most 5 s) for a visible open form that matches, and answers it on its UI thread.</summary>
-        static Task Answer<T>(Func<T, bool> match, Action<T> answer) where T : Form => Task.Run(() =>
+        internal static Task Answer<T>(Func<T, bool> match, Action<T> answer) where T : Form => Task.Run(() =>
         {
             var watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < 5000)
@@ -56,7 +56,7 @@ namespace SYBETRO.Tests
             throw new TimeoutException(typeof(T).Name + " did not open");
         });
 
-        static Button ButtonOf(Control parent, string text) =>
+        internal static Button ButtonOf(Control parent, string text) =>
             parent.Controls.Cast<Control>().SelectMany(c => c is Button b && b.Text == text ? new[] { b } : new Button[0]).FirstOrDefault()
             ?? parent.Controls.Cast<Control>().Select(c => ButtonOf(c, text)).FirstOrDefault(b => b != null);
 

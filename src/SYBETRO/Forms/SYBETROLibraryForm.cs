@@ -1,10 +1,11 @@
-// Minimal window: SYBETROCommands.cs needs the type to compile. SYBETRO LIBRARY and SYBETRO
-// RUNTIME_MACROS_INFO, which open it, are not registered yet (README, "Left out").
+using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
+using SyvoZo.COM_SDK;
 
 namespace SYBETRO.Forms
 {
-    /// <summary>The macro library window of SYBETRO++; one at a time.</summary>
+    /// <summary>The macro library window of SYBETRO++: the build-time and runtime macro commands; one at a time.</summary>
     public class SYBETROLibraryForm : Form
     {
         private static SYBETROLibraryForm _singleInstance;
@@ -12,6 +13,15 @@ namespace SYBETRO.Forms
         public SYBETROLibraryForm()
         {
             Text = "SYBETRO Library";
+            ClientSize = new Size(800, 500);
+            var list = new ListView { View = View.Details, Dock = DockStyle.Fill, FullRowSelect = true };
+            list.Columns.Add("Command", 350);
+            list.Columns.Add("Description", 430);
+            foreach (IntegratedCommand cmd in Base.GetBuildAndRunTimeCommands?.Invoke() ?? new List<IntegratedCommand>())
+            {
+                list.Items.Add(new ListViewItem(new[] { cmd.CmdNameGet(), cmd.CommandInfo?.Description }));
+            }
+            Controls.Add(list);
         }
 
         /// <summary>The open library window, or a new one once the last was closed.</summary>

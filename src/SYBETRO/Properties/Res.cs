@@ -39,11 +39,16 @@ namespace SYBETRO.Properties
 
         public static string plgShowConfig => Get(nameof(plgShowConfig));
 
+        public static string plgMnuConfig => Get(nameof(plgMnuConfig));
+
         public static string plgMnuSupport => Get(nameof(plgMnuSupport));
 
         public static string plgShowTips => Get(nameof(plgShowTips));
 
         public static string plgMnuTips => Get(nameof(plgMnuTips));
+
+        /// <summary>The tips of the tips window, one a line.</summary>
+        public static string Tips => Get(nameof(Tips));
 
         public static string plgShowRuntimeMacrosInfo => Get(nameof(plgShowRuntimeMacrosInfo));
 
