@@ -70,11 +70,11 @@ namespace SyvoZo.COM_SDK
                 // init remote server and macro
                 Base.InitRemoteMacro();
                 // PENDING Base.InitIppDmeServer();
-                // PENDING Base.InitAutoStartMacroDelayed();
+                Base.InitAutoStartMacroDelayed();
                 // The toolbar is only set up for the inspector host.
                 if (PluginMode == EPluginMode.INSPECTOR)
                 {
-                    // PENDING Base.InitToolbarDelayed();
+                    Base.InitToolbarDelayed();
                 }
             }
             catch (Exception ex)

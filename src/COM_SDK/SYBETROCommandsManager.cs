@@ -10,7 +10,7 @@ using SYBETRO.Tools;
 using SYBETRO.Tools.LoggingSystem;
 using SYBETRO.Tools.LoggingSystem.DLog;
 using SyvoZo.SYBETROCommands;
-// PENDING using SyvoZo.Sequence;
+using SyvoZo.Sequence;
 using MsclEngine.COM;
 using MsclEngine;
 
@@ -168,11 +168,11 @@ namespace SyvoZo.COM_SDK
             // AddNotNull skips null entries, so a sequence without a host command adds nothing
             // here.
             // PENDING _commands.AddNotNull(IntegratedCommands.BuildAndRuntimeCommands);
-            // PENDING _commands.AddNotNull(SequenceManager.SequenceCommands.Select(e => e.HostCommmand));
+            _commands.AddNotNull(SequenceManager.SequenceCommands.Select(e => e.HostCommmand));
             // Delegates rather than copies, so later readers see the lists as they are at call
             // time, including dispatchers appended in PostInit.
             // PENDING Base.GetBuildAndRunTimeCommands = () => IntegratedCommands.BuildAndRuntimeCommands;
-            // PENDING Base.GetSequenceCommands = () => SequenceManager.SequenceCommands;
+            Base.GetSequenceCommands = () => SequenceManager.SequenceCommands;
             sw.Stop();
             Log.Debug($"Loading Integrated commands time: {sw.Elapsed}");
 

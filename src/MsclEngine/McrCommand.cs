@@ -123,7 +123,7 @@ namespace MsclEngine
                         continue;
                     inHeader = true;
                 }
-                else if (!line.StartsWith("#"))
+                else if (line.Length > 0 && !line.StartsWith("#"))
                 {
                     throw new FormatException("the header ends without </MsclCommandInfo>");
                 }

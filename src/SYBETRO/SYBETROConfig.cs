@@ -40,6 +40,8 @@ namespace SYBETRO
 
         public GeneralSection General { get; set; } = new GeneralSection();
 
+        public AutoStartSection AutoStart { get; set; } = new AutoStartSection();
+
         public MahrSection Mahr { get; set; } = new MahrSection();
 
         public RemoteMacroSection RemoteMacro { get; set; } = new RemoteMacroSection();
@@ -225,6 +227,15 @@ namespace SYBETRO
             public bool Active { get; set; }
 
             public int Port { get; set; } = 12401;
+        }
+
+        /// <summary>The macro run once after the plug-in has loaded (<see cref="Base.InitAutoStartMacroDelayed"/>): none while empty.</summary>
+        public class AutoStartSection
+        {
+            public string MacroPath { get; set; } = "";
+
+            /// <summary>Milliseconds from the end of loading.</summary>
+            public int Delay { get; set; } = 1000;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace SYBETRO.Tests
         }
 
         /// <summary>One argument per declared parameter, never its default; outputs are variables out0, out1 ...</summary>
-        static string Arguments(Host host, CComCmdInfo info, List<string> values)
+        internal static string Arguments(Host host, CComCmdInfo info, List<string> values)
         {
             var args = new List<string>();
             for (int i = 0; i < info.ParamEnumGet().ParamsGetNb(); i++)
