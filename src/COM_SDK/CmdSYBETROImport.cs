@@ -17,7 +17,7 @@ using SYBETRO.PW.CustomProperties;
 using System;
 using System.Linq;
 using SYBETRO.Tools.LoggingSystem;
-using DLog = SYBETRO.Tools.LoggingSystem.DLog;
+//using DLog = SYBETRO.Tools.LoggingSystem.DLog;
 
 namespace SyvoZo.COM_SDK
 {

@@ -4,22 +4,22 @@ namespace SyvoZo.COM_SDK
     using System.Collections.Generic;
     using System.IO;
     using System.Windows.Forms;
-    using D3D;
-    using D3D.Norms;
-    using D3D.PW;
-    using D3D.PW.PWObjects;
-    using D3D.Tools;
-    using D3D.Tools.LoggingSystem;
+    using SYBETRO;
+    using SYBETRO.Norms;
+    using SYBETRO.PW;
+    using SYBETRO.PW.PWObjects;
+    using SYBETRO.Tools;
+    using SYBETRO.Tools.LoggingSystem;
     using SyvoZo.COM_SDK.McrCommands;
-    using D3D.IO.IppDms;
-    using D3D.IO.TeGGGI;
-    using D3D.IppDms;
-    using D3D.Forms;
+    using SYBETRO.IO.IppDms;
+    using SYBETRO.IO.TeGGGI;
+    using SYBETRO.IppDms;
+    using SYBETRO.Forms;
     using MsclEngine;
     using MsclEngine.COM;
-    using D3D.Properties;
-    using Init = D3D.Base.Init;
-    using CustomProperties = D3D.PW.CustomProperties;
+    using SYBETRO.Properties;
+    using static SYBETRO.Base;
+    using CustomProperties = SYBETRO.PW.CustomProperties;
     using IMLib = IMPluginLib;
 
     public static class IntegratedCommands
@@ -61,18 +61,18 @@ namespace SyvoZo.COM_SDK
             IList<McrCommand> mscls;
             if (CPolyWorksBase.RalsaroPlugin)
             {
-                if (Directory.Exists(Init.D3D.RalsaroMacrosDir))
+                if (Directory.Exists(Init.SYBETRO.RalsaroMacrosDir))
                 {
                     // Copying is skipped when both settings name the same directory, because the
                     // copy would target the folder it reads from.
-                    if (!Init.D3D.RalsaroMacrosDir.Equals(Init.D3D.RuntimeMacrosDir, StringComparison.InvariantCultureIgnoreCase))
+                    if (!Init.SYBETRO.RalsaroMacrosDir.Equals(Init.SYBETRO.RuntimeMacrosDir, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var macros = Directory.GetFiles(Init.D3D.RuntimeMacrosDir); //Runtime Macros
-                        var dir = Path.Combine(Init.D3D.RalsaroMacrosDir, D3DConfig.Default.Ralsaro.RuntimeMacrosPlugInDir);
-                        D3DTools.CreateDirectoryIfNotExists(dir);
+                        var macros = Directory.GetFiles(Init.SYBETRO.RuntimeMacrosDir); //Runtime Macros
+                        var dir = Path.Combine(Init.SYBETRO.RalsaroMacrosDir, SYBETROConfig.Default.Ralsaro.RuntimeMacrosPlugInDir);
+                        SYBETROTools.CreateDirectoryIfNotExists(dir);
                         foreach (var macro in macros) //Copy Runtime Macros for convenience to Ralsaro-Macro folder to see all macros at a glance.
                         {
-                            var path = Path.Combine(dir, D3DTools.ExtractFileName(macro));
+                            var path = Path.Combine(dir, SYBETROTools.ExtractFileName(macro));
                             // Existing files are never overwritten, so a macro already present in
                             // the target folder keeps its current content.
                             if (!File.Exists(path))
@@ -91,11 +91,11 @@ namespace SyvoZo.COM_SDK
                         }
                     }
 
-                    mscls = Mscl.ParseCommands(Init.D3D.RalsaroMacrosDir, IntegratedCommand.XsdPath);
+                    mscls = Mscl.ParseCommands(Init.SYBETRO.RalsaroMacrosDir, IntegratedCommand.XsdPath);
                 }
                 else
                 {
-                    Log.Info("Ralsaro Runtime-Macro Directory not found! " + Init.D3D.RalsaroMacrosDir, nameof(GetRuntimeCommands));
+                    Log.Info("Ralsaro Runtime-Macro Directory not found! " + Init.SYBETRO.RalsaroMacrosDir, nameof(GetRuntimeCommands));
                     // When the Ralsaro macro directory is missing, the list is returned without
                     // adding anything, so no runtime commands are registered.
                     return _runtimeCommands; //No Commands found, because Directory doesn't exist.
@@ -103,7 +103,7 @@ namespace SyvoZo.COM_SDK
             }
             else
             {
-                mscls = Mscl.ParseCommands(Init.D3D.RuntimeMacrosDir, IntegratedCommand.XsdPath);
+                mscls = Mscl.ParseCommands(Init.SYBETRO.RuntimeMacrosDir, IntegratedCommand.XsdPath);
             }
 
             // Each parsed macro becomes one command, so a directory without macros yields an empty
@@ -120,7 +120,7 @@ namespace SyvoZo.COM_SDK
 
     #region --- RALSARO ---
 
-    public abstract class RegTestCommand : D3DCmdV2
+    public abstract class RegTestCommand : SYBETROCmdV2
     {
         /// <summary>
         /// Regression-test commands load only when regression-test mode is enabled.
@@ -131,17 +131,17 @@ namespace SyvoZo.COM_SDK
         {
         }
     }
-    public class CmdD3DToleranceWrite : RegTestCommand
+    public class CmdSYBETROToleranceWrite : RegTestCommand
     {
-        D3DCmdV2.StringParam OutputDirectory = new D3DCmdV2.StringParam("Output directory", IMLib.EParameterDirection.EPD_INPUT, "");
-        public CmdD3DToleranceWrite() : base("D3D TOLERANCE_NORMS WRITE", "Write all tolerance norms to files")
+        SYBETROCmdV2.StringParam OutputDirectory = new SYBETROCmdV2.StringParam("Output directory", IMLib.EParameterDirection.EPD_INPUT, "");
+        public CmdSYBETROToleranceWrite() : base("D3D TOLERANCE_NORMS WRITE", "Write all tolerance norms to files")
         {
             Parameters.Add(OutputDirectory);
         }
 
         protected override IMLib.ECommandReturnCodes OnExecute(IMLib.IIMCommandArgumentEnum argEnum)
         {
-            D3DTools.CreateDirectoryIfNotExists(OutputDirectory);
+            SYBETROTools.CreateDirectoryIfNotExists(OutputDirectory);
             var norms = ToleranceNorm.GetAllToleranceNorms(null);
             if (norms == null)
             {
@@ -165,10 +165,10 @@ namespace SyvoZo.COM_SDK
             return IMLib.ECommandReturnCodes.ECRC_OK;
         }
     }
-    public class CmdD3DGetRuntimeDir : RegTestCommand
+    public class CmdSYBETROGetRuntimeDir : RegTestCommand
     {
-        D3DCmdV2.StringParam Directory = new D3DCmdV2.StringParam("Output directory", IMLib.EParameterDirection.EPD_OUTPUT, null);
-        public CmdD3DGetRuntimeDir() : base("D3D RUNTIME_MACROS DIR GET", "Get directory of D3D++ runtime macros")
+        SYBETROCmdV2.StringParam Directory = new SYBETROCmdV2.StringParam("Output directory", IMLib.EParameterDirection.EPD_OUTPUT, null);
+        public CmdSYBETROGetRuntimeDir() : base("D3D RUNTIME_MACROS DIR GET", "Get directory of D3D++ runtime macros")
         {
             Parameters.Add(Directory);
         }
@@ -177,13 +177,13 @@ namespace SyvoZo.COM_SDK
         {
             // Only reports the configured runtime macro directory and does not check that it
             // exists.
-            Directory.Variable.Value = Init.D3D.RuntimeMacrosDir;
+            Directory.Variable.Value = Base.Init.SYBETRO.RuntimeMacrosDir;
             return IMLib.ECommandReturnCodes.ECRC_OK;
         }
     }
     #endregion
 
-    public class CmdD3DImportService : D3DCmd
+    public class CmdSYBETROImportService : SYBETROCmd
     {
         private static readonly DLog.Logger Log = DLog.LogManager.GetCurrentClassLogger();
 
@@ -229,12 +229,12 @@ namespace SyvoZo.COM_SDK
                 converter.Load(inspection, cd3DClass);
                 // Left, right and Y-zero objects are removed according to the import settings
                 // before anything is built, so excluded objects never reach the application.
-                cd3DClass.RemoveLeftOrRightObjects(D3DConfig.Default.ImportGeneral.DontCreateLeftObjects, D3DConfig.Default.ImportGeneral.DontCreateRightObjects, D3DConfig.Default.ImportGeneral.DontCreateObjectsInYZero);
+                cd3DClass.RemoveLeftOrRightObjects(SYBETROConfig.Default.ImportGeneral.DontCreateLeftObjects, SYBETROConfig.Default.ImportGeneral.DontCreateRightObjects, SYBETROConfig.Default.ImportGeneral.DontCreateObjectsInYZero);
 
                 var objectCreator = new CPWCreate(cd3DClass);
                 // The form lets the user decide how to handle objects that already exist,
                 // following the configured default action.
-                objectCreator.BuildObjectsWithinPw(new InteractiveSelectObjectActionsForm(), D3DConfig.Default.ImportGeneral.PwObjAlreadyExistsAction, D3DConfig.Default.Measurement.InspectionMode);
+                objectCreator.BuildObjectsWithinPw(new InteractiveSelectObjectActionsForm(), SYBETROConfig.Default.ImportGeneral.PwObjAlreadyExistsAction, SYBETROConfig.Default.Measurement.InspectionMode);
 
                 LogTransaction.EndTransaction(true);
             }
@@ -247,7 +247,7 @@ namespace SyvoZo.COM_SDK
         }
     }
 
-    public class CmdD3DImportInspectionService : D3DCmd
+    public class CmdSYBETROImportInspectionService : SYBETROCmd
     {
         private static readonly DLog.Logger Log = DLog.LogManager.GetCurrentClassLogger();
 
@@ -339,10 +339,10 @@ namespace SyvoZo.COM_SDK
 
                     var converter = new DmsConverter();
                     converter.Load(inspection, cd3DClass);
-                    cd3DClass.RemoveLeftOrRightObjects(D3DConfig.Default.ImportGeneral.DontCreateLeftObjects, D3DConfig.Default.ImportGeneral.DontCreateRightObjects, D3DConfig.Default.ImportGeneral.DontCreateObjectsInYZero);
+                    cd3DClass.RemoveLeftOrRightObjects(SYBETROConfig.Default.ImportGeneral.DontCreateLeftObjects, SYBETROConfig.Default.ImportGeneral.DontCreateRightObjects, SYBETROConfig.Default.ImportGeneral.DontCreateObjectsInYZero);
 
                     var objectCreator = new CPWCreate(cd3DClass);
-                    objectCreator.BuildObjectsWithinPw(new InteractiveSelectObjectActionsForm(), D3DConfig.Default.ImportGeneral.PwObjAlreadyExistsAction, D3DConfig.Default.Measurement.InspectionMode);
+                    objectCreator.BuildObjectsWithinPw(new InteractiveSelectObjectActionsForm(), SYBETROConfig.Default.ImportGeneral.PwObjAlreadyExistsAction, SYBETROConfig.Default.Measurement.InspectionMode);
                 }
             }
             catch (Exception ex)
@@ -356,7 +356,7 @@ namespace SyvoZo.COM_SDK
         }
     }
 
-    public class CmdD3DImportTegggiService : D3DCmd
+    public class CmdSYBETROImportTelvidexService : SYBETROCmd
     {
         private static readonly DLog.Logger Log = DLog.LogManager.GetCurrentClassLogger();
 

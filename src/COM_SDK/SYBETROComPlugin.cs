@@ -69,7 +69,7 @@ namespace SyvoZo.COM_SDK
 
                 // init remote server and macro
                 Base.InitRemoteMacro();
-                // PENDING Base.InitIppDmeServer();
+                Base.InitIppDmeServer();
                 Base.InitAutoStartMacroDelayed();
                 // The toolbar is only set up for the inspector host.
                 if (PluginMode == EPluginMode.INSPECTOR)

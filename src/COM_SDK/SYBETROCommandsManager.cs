@@ -105,8 +105,8 @@ namespace SyvoZo.COM_SDK
             _commands.Add(new CmdSYBETROTcpIpServerListenAccept());
             _commands.Add(new CmdSYBETROTcpIpClientExecMcr());
             _commands.Add(new CmdSYBETROShowLastCommands());
-            // PENDING _commands.Add(new CmdSYBETROToleranceWrite());
-            // PENDING _commands.Add(new CmdSYBETROGetRuntimeDir());
+            _commands.Add(new CmdSYBETROToleranceWrite());
+            _commands.Add(new CmdSYBETROGetRuntimeDir());
             _commands.Add(new CmdSYBETROProgressStart());
             _commands.Add(new CmdSYBETROProgressUpdate());
             _commands.Add(new CmdSYBETROProgressEnd());
@@ -125,10 +125,10 @@ namespace SyvoZo.COM_SDK
         private void InitInspectorCommands()
         {
             // Add inspector commands
-            // PENDING _commands.Add(new CmdSYBETROImport());
+            _commands.Add(new CmdSYBETROImport());
             _commands.Add(new CmdD3DRPSAlign());
             _commands.Add(new CmdSYBETROExtractMeas());
-            // PENDING _commands.Add(new CmdSYBETROExport());
+            _commands.Add(new CmdSYBETROExport());
             _commands.Add(new CmdSYBETROConfig());
             // PENDING _commands.Add(new CmdSYBETROSelDatFromRef());
             // PENDING _commands.Add(new CmdSYBETROSelDatFromRefRange());
@@ -145,7 +145,7 @@ namespace SyvoZo.COM_SDK
             MahrCommands.InitCommands(_commands);
             _commands.Add(new CmdSYBETROCalcMinDistOfTwoLines());
             _commands.Add(new CmdSYBETROCalcMinDistOfPointAndLine());
-            // PENDING _commands.Add(new CmdSYBETROExportQdas());
+            _commands.Add(new CmdSYBETROExportQdas());
             // JT import and export are only registered when the base layer enables JT.
             if (CPolyWorksBase.EnableJt)
             {
@@ -159,20 +159,20 @@ namespace SyvoZo.COM_SDK
             _commands.Add(new CmdSYBETROIxvivanCsvCheck());
             _commands.Add(new CmdSYBETROValviviaPMPAutomation());
             _commands.Add(new CmdSYBETROEnablePmpMeasure());
-            // PENDING _commands.Add(new CmdSYBETROImportService());
-            // PENDING _commands.Add(new CmdSYBETROImportInspectionService());
-            // PENDING _commands.Add(new CmdSYBETROImportTelvidexService());
-            // PENDING _commands.Add(new CmdSYBETROExportPiWeb());
+            _commands.Add(new CmdSYBETROImportService());
+            _commands.Add(new CmdSYBETROImportInspectionService());
+            _commands.Add(new CmdSYBETROImportTelvidexService());
+            _commands.Add(new CmdSYBETROExportPiWeb());
             _commands.Add(new CmdSYBETROLoadConfig());
 
             Stopwatch sw = Stopwatch.StartNew();
             // AddNotNull skips null entries, so a sequence without a host command adds nothing
             // here.
-            // PENDING _commands.AddNotNull(IntegratedCommands.BuildAndRuntimeCommands);
+            _commands.AddNotNull(IntegratedCommands.BuildAndRuntimeCommands);
             _commands.AddNotNull(SequenceManager.SequenceCommands.Select(e => e.HostCommmand));
             // Delegates rather than copies, so later readers see the lists as they are at call
             // time, including dispatchers appended in PostInit.
-            // PENDING Base.GetBuildAndRunTimeCommands = () => IntegratedCommands.BuildAndRuntimeCommands;
+            Base.GetBuildAndRunTimeCommands = () => IntegratedCommands.BuildAndRuntimeCommands;
             Base.GetSequenceCommands = () => SequenceManager.SequenceCommands;
             sw.Stop();
             Log.Debug($"Loading Integrated commands time: {sw.Elapsed}");
@@ -196,28 +196,28 @@ namespace SyvoZo.COM_SDK
             }
 
             // Remove commands overridden by RuntimeCommands
-            // PENDING foreach (CComCmd runtimeCommand in _commands.FindAll(cmd => cmd is McrCommands.RuntimeCommand))
-            // PENDING {
+            foreach (CComCmd runtimeCommand in _commands.FindAll(cmd => cmd is McrCommands.RuntimeCommand))
+            {
                 // A runtime command replaces any non-runtime command of the same name, compared
                 // case-insensitively; the runtime command itself always stays, and only the first
                 // match is removed per runtime command.
-                // PENDING CComCmd c = _commands.FirstOrDefault(m => m.CmdNameGet().Equals(runtimeCommand.CmdNameGet(), StringComparison.InvariantCultureIgnoreCase)
-                                                          // PENDING && !(m is McrCommands.RuntimeCommand));
-                // PENDING if (c != null)
-                // PENDING {
-                    // PENDING _commands.Remove(c);
-                // PENDING }
-            // PENDING }
+                CComCmd c = _commands.FirstOrDefault(m => m.CmdNameGet().Equals(runtimeCommand.CmdNameGet(), StringComparison.InvariantCultureIgnoreCase)
+                                                          && !(m is McrCommands.RuntimeCommand));
+                if (c != null)
+                {
+                    _commands.Remove(c);
+                }
+            }
 
             // Runs after Init so that Loaded is meaningful; only loaded integrated commands
             // flagged as sequences get a dispatcher.
-            // PENDING foreach (IntegratedCommand integratedCommand in IntegratedCommands.BuildAndRuntimeCommands)
-            // PENDING {
-                // PENDING if (integratedCommand.Loaded && integratedCommand.CommandInfo.IsSequence)
-                // PENDING {
-                    // PENDING SequenceManager.SequenceCommands.Add(new SequenceDispatcher(integratedCommand));
-                // PENDING }
-            // PENDING }
+            foreach (IntegratedCommand integratedCommand in IntegratedCommands.BuildAndRuntimeCommands)
+            {
+                if (integratedCommand.Loaded && integratedCommand.CommandInfo.IsSequence)
+                {
+                    SequenceManager.SequenceCommands.Add(new SequenceDispatcher(integratedCommand));
+                }
+            }
 
             // Renaming happens after the override and duplicate checks on names would otherwise
             // compare prefixed and unprefixed names inconsistently; here only the displayed name

@@ -6,7 +6,7 @@ using SyvoZo.COM_SDK;
 using SyvoZo.COM_SDK.McrCommands;
 using MsclEngine;
 
-namespace SyvoZo.ComSdkIntegration
+namespace SyvoZo.COM_SDK.McrCommands
 {
     [DebuggerDisplay("{DebuggerDisplay}")]
     public class RuntimeCommand : IntegratedCommand

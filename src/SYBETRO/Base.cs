@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -105,6 +106,11 @@ namespace SYBETRO
 
             public Version GetSYBETROVersion() => SYBETRO.Version;
 
+            public Version GetPolyWorksVersion() => PolyWorks.Version;
+
+            /// <summary>The colour scales of the PiWeb mesh model export, shipped with the plug-in.</summary>
+            public string MeshModelColorScalesDir => SYBETRO.AllUsersDir + "MeshModelColorScales" + Path.DirectorySeparatorChar;
+
             /// <summary>
             /// True while today (UTC, like the build date) lies between the release date and the end of
             /// the validity period. Without a release date the plug-in is not allowed.
@@ -167,6 +173,16 @@ namespace SYBETRO
 
             /// <summary>The folder of the running PolyWorks program.</summary>
             public string InstallDir { get; } = AsDir(AppDomain.CurrentDomain.BaseDirectory);
+
+            /// <summary>The file version (major.minor) of PolyWorks.exe in <see cref="InstallDir"/>.</summary>
+            public Version Version
+            {
+                get
+                {
+                    var info = FileVersionInfo.GetVersionInfo(InstallDir + "PolyWorks.exe");
+                    return new Version(info.FileMajorPart, info.FileMinorPart);
+                }
+            }
         }
 
         private static string AsDir(string path) => path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;

@@ -47,6 +47,12 @@ namespace SYBETRO
         public RemoteMacroSection RemoteMacro { get; set; } = new RemoteMacroSection();
         public ImportGeneralSection ImportGeneral { get; set; } = new ImportGeneralSection();
 
+        public ValviviaPmpSection ValviviaPmp { get; set; } = new ValviviaPmpSection();
+
+        public RalsaroSection Ralsaro { get; set; } = new RalsaroSection();
+
+        public IppDmeServerSection IppDmeServer { get; set; } = new IppDmeServerSection();
+
         public ExportGeneralSection ExportGeneral { get; set; } = new ExportGeneralSection();
 
         public AlignmentSection Alignment { get; set; } = new AlignmentSection();
@@ -172,6 +178,35 @@ namespace SYBETRO
             public bool NoAdditionalPlanesImport { get; set; }
 
             public double PlaneSize { get; set; }
+
+            /// <summary>Objects lying only left (Y &lt; 0), only right (Y &gt; 0) or on Y = 0 are not created.</summary>
+            public bool DontCreateLeftObjects { get; set; }
+
+            public bool DontCreateRightObjects { get; set; }
+
+            public bool DontCreateObjectsInYZero { get; set; }
+
+            public PwObjAlreadyExistsAction PwObjAlreadyExistsAction { get; set; } = PwObjAlreadyExistsAction.Ask;
+        }
+
+        public class ValviviaPmpSection
+        {
+            /// <summary>An import of Evlelix CSV files under the PMP automation asks about the inspection mode and copying.</summary>
+            public bool ShowPmpImportQuestion { get; set; } = true;
+        }
+
+        public class RalsaroSection
+        {
+            /// <summary>The sub-folder of the Ralsaro macros the runtime macros are copied into.</summary>
+            public string RuntimeMacrosPlugInDir { get; set; } = "SYBETRO++";
+        }
+
+        public class IppDmeServerSection
+        {
+            /// <summary>The I++ DME server is started with the plug-in.</summary>
+            public bool Active { get; set; }
+
+            public int Port { get; set; } = 1294;
         }
 
         public class ExportGeneralSection

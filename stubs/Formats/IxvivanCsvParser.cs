@@ -41,35 +41,18 @@ namespace SYBETRO.IO.Parsers
                 string[] v = line.Split(';');
                 string Text(int c) => v[col[c]].Trim();
                 double Num(int c) => double.Parse(Text(c), NumberStyles.Float, CultureInfo.InvariantCulture);
-                _storage.PwObjects.Add(new CsvObject
+                var o = new PwParsedObject
                 {
                     Name = Text(0),
                     Type = (EObject.TYPE)Enum.Parse(typeof(EObject.TYPE), Text(1), true),
-                    Set = Text(2),
                     Position = new PwValue<Vec3D>(new Vec3D(Num(3), Num(4), Num(5))),
                     Normal = new PwValue<Vec3D>(new Vec3D(Num(6), Num(7), Num(8))),
                     Height = new PwValue<double>(Num(9)),
                     Width = new PwValue<double>(Num(10)),
-                });
+                };
+                o.CustomProperties[ObjectCustomProperties.Set.Name] = Text(2);
+                _storage.PwObjects.Add(o);
             }
-        }
-
-        private sealed class CsvObject : IFlushGap
-        {
-            public string Name { get; set; }
-            public EObject.TYPE Type;
-            public string Set;
-            public bool IsSelected => false;
-            public PwValue<double> Height { get; set; }
-            public PwValue<double> Width { get; set; }
-            public PwValue<Vec3D> Position { get; set; }
-            public PwValue<Vec3D> Normal { get; set; }
-
-            public IEnumerable<double> GetNominalYPositioning() => new[] { Position.Nominal.y };
-
-            public string GetCPVal(ObjectCustomProperty property) => property == ObjectCustomProperties.Set ? Set : null;
-
-            public EObject.TYPE GetPwType() => Type;
         }
     }
 }

@@ -96,6 +96,21 @@ namespace SYBETRO.PW
         /// <summary>The IXVIVAN flush and gap menus are offered (a user setting).</summary>
         public static bool UseIxvivanFlushAndGap { get => Properties.Settings.Default.UseIxvivanFlushAndGap; set => Properties.Settings.Default.UseIxvivanFlushAndGap = value; }
 
+        /// <summary>I++ DMS files and the inspection-plan service can be imported (a user setting).</summary>
+        public static bool UseIxvivanIpp { get => Properties.Settings.Default.UseIxvivanIpp; set => Properties.Settings.Default.UseIxvivanIpp = value; }
+
+        /// <summary>The PiWeb mesh export is offered (a user setting).</summary>
+        public static bool EnablePiWeb { get => Properties.Settings.Default.EnablePiWeb; set => Properties.Settings.Default.EnablePiWeb = value; }
+
+        /// <summary>The VW measure methods are in use; then the PMP import asks nothing.</summary>
+        public static bool EnableVwMeasureMethods { get; set; }
+
+        /// <summary>The import dialogs are shown modeless (SYBETRO IMPORT's second argument).</summary>
+        public static bool ShowModelessDialogs { get; set; }
+
+        /// <summary>Imports create the measured values too (set by the PENO import).</summary>
+        public static bool ImportMeasured { get; set; }
+
         /// <summary>The regression-test commands are loaded (a user setting).</summary>
         public static bool EnableRegTestMode { get => Properties.Settings.Default.EnableRegTestMode; set => Properties.Settings.Default.EnableRegTestMode = value; }
     }

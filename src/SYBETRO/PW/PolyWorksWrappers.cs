@@ -11,6 +11,8 @@ namespace SYBETRO.PW
     /// </summary>
     public interface IVersionGetter
     {
+        /// <summary>The version of the running PolyWorks.</summary>
+        Version GetPolyWorksVersion();
     }
 
     /// <summary>Gives the plug-in's folders to the wrappers (<see cref="CPolyWorksBase.PathGetter"/>; Base.Init is it).</summary>

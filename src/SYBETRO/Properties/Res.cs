@@ -102,6 +102,52 @@ namespace SYBETRO.Properties
 
         public static string File => Get(nameof(File));
 
+        public static string plgPMPImport => Get(nameof(plgPMPImport));
+
+        public static string plgStrArrFileImport => Get(nameof(plgStrArrFileImport));
+
+        public static string plgMnuImport => Get(nameof(plgMnuImport));
+
+        public static string MsgPleaseCheckFormat => Get(nameof(MsgPleaseCheckFormat));
+
+        public static string InfoUseSYBETROAlign => Get(nameof(InfoUseSYBETROAlign));
+
+        public static string InfoUseSYBETROAlignForLocalAlignment => Get(nameof(InfoUseSYBETROAlignForLocalAlignment));
+
+        public static string WarnUseSYBETROAlignForLocalAlignment => Get(nameof(WarnUseSYBETROAlignForLocalAlignment));
+
+        public static string MsgPMPInstalledAndSet => Get(nameof(MsgPMPInstalledAndSet));
+
+        public static string MsgPMPInstalledAndNotSet => Get(nameof(MsgPMPInstalledAndNotSet));
+
+        public static string QstCopyPmpFiles => Get(nameof(QstCopyPmpFiles));
+
+        public static string Information => Get(nameof(Information));
+
+        public static string plgExportPMPFile => Get(nameof(plgExportPMPFile));
+
+        public static string plgExportFileName => Get(nameof(plgExportFileName));
+
+        public static string plgExportFormat => Get(nameof(plgExportFormat));
+
+        public static string plgShowHeaderDialog => Get(nameof(plgShowHeaderDialog));
+
+        public static string plgMnuExport => Get(nameof(plgMnuExport));
+
+        public static string plgExportPiWeb => Get(nameof(plgExportPiWeb));
+
+        public static string plgMnuplgExportPiWeb => Get(nameof(plgMnuplgExportPiWeb));
+
+        public static string PiWebExportProgress => Get(nameof(PiWebExportProgress));
+
+        public static string plgPMPImportService => Get(nameof(plgPMPImportService));
+
+        public static string plgMnuImportService => Get(nameof(plgMnuImportService));
+
+        public static string plgMnuImportServiceInspection => Get(nameof(plgMnuImportServiceInspection));
+
+        public static string importMeasQuestion => Get(nameof(importMeasQuestion));
+
         private static string Get(string name) => ResourceManager.GetString(name, Culture);
     }
 }

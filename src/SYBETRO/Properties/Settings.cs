@@ -51,11 +51,14 @@ namespace SYBETRO.Properties
         public string Last_Import_File { get; set; } = "";
         public int Last_Import_Index { get; set; } = 1;
         public string Last_Export_File { get; set; } = "";
+        public int Last_Export_Index { get; set; } = 1;
 
         /// <summary>Variants of the plug-in (CPolyWorksBase reads them); off unless the settings file turns them on.</summary>
         public bool UseIxvivanFlushAndGap { get; set; }
         public bool UseValviviaPmpAutomation { get; set; }
         public bool EnableRegTestMode { get; set; }
+        public bool UseIxvivanIpp { get; set; }
+        public bool EnablePiWeb { get; set; }
 
         private static string FilePath => Path.Combine(Base.Init.SYBETRO.UserDataDir, "UserSettings.xml");
 

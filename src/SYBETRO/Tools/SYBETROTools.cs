@@ -140,6 +140,33 @@ namespace SYBETRO.Tools
         /// <summary>Numbers as the possible values of an int parameter: 1, 2, 3.</summary>
         public static string ToPossibleValuesString(this int[] values) => string.Join(", ", values);
 
+        /// <summary>Creates the folder (and its parents) unless it exists; an empty path does nothing.</summary>
+        public static void CreateDirectoryIfNotExists(string path)
+        {
+            if (!string.IsNullOrEmpty(path) && !System.IO.Directory.Exists(path))
+                System.IO.Directory.CreateDirectory(path);
+        }
+
+        /// <summary>Copies the file into the folder under its own name; false (logged) when that fails.</summary>
+        public static bool TryCopyFileToDirectory(string file, string dir, bool overwrite)
+        {
+            try
+            {
+                CreateDirectoryIfNotExists(dir);
+                System.IO.File.Copy(file, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(file)), overwrite);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Log.Error($"Could not copy {file} to {dir}", ex);
+                return false;
+            }
+        }
+
+        /// <summary>The text with each character a file name can't hold replaced by <paramref name="replacement"/>.</summary>
+        public static string ToValidFileName(this string name, string replacement) =>
+            string.Join(replacement, name.Split(System.IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray()));
+
         /// <summary>The file name of a path, with or without its extension.</summary>
         public static string ExtractFileName(this string path, bool withExtension = true) =>
             withExtension ? System.IO.Path.GetFileName(path) : System.IO.Path.GetFileNameWithoutExtension(path);

@@ -19,5 +19,10 @@ namespace SYBETRO.PW.CustomProperties
 
         /// <summary>The set (group) an imported flush-and-gap object belongs to.</summary>
         public static readonly ObjectCustomProperty Set = new ObjectCustomProperty("SYBETRO.SET");
+
+        /// <summary>The I++ inspection plan and task (piece) an object was imported from.</summary>
+        public static readonly ObjectCustomProperty InspectionPlan = new ObjectCustomProperty("SYBETRO.INSPECTION_PLAN");
+
+        public static readonly ObjectCustomProperty InspectionTask = new ObjectCustomProperty("SYBETRO.INSPECTION_TASK");
     }
 }
