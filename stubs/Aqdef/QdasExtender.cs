@@ -26,7 +26,7 @@ namespace SYBETRO.Aqdef
             {
                 if ((part = TextPrompt.Ask("Q-DAS export", "Part number (K1001):", part)) == null)
                     return false;
-                Directory.CreateDirectory(userDataDir);
+                SYBETRO.Tools.SYBETROTools.CreateDirectoryIfNotExists(userDataDir);
                 File.WriteAllText(partFile, part);
             }
 

@@ -14,7 +14,7 @@ namespace SYBETRO.IO.PlmXml
         /// <summary>True when every file was copied and PolyWorks loaded them.</summary>
         public static bool ImportInto(IEnumerable<string> files, string dir)
         {
-            Directory.CreateDirectory(dir);
+            SYBETRO.Tools.SYBETROTools.CreateDirectoryIfNotExists(dir);
             var cmd = new Command();
             foreach (string file in files)
             {

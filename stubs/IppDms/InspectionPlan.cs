@@ -84,7 +84,7 @@ namespace SYBETRO.IppDms
 
         public void SaveToZipFile(string path)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            SYBETRO.Tools.SYBETROTools.CreateDirectoryIfNotExists(Path.GetDirectoryName(path));
             File.Delete(path);
             using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
                 foreach (var file in _files)
@@ -95,7 +95,7 @@ namespace SYBETRO.IppDms
         /// <summary>Writes the CAD files into <paramref name="dir"/>; their paths.</summary>
         public List<string> WriteCadFiles(string dir)
         {
-            Directory.CreateDirectory(dir);
+            SYBETRO.Tools.SYBETROTools.CreateDirectoryIfNotExists(dir);
             return Document.Root.Elements("Cad").Select(c =>
             {
                 string path = Path.Combine(dir, (string)c.Attribute("File"));

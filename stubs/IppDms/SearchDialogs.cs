@@ -10,7 +10,7 @@ namespace SYBETRO.IppDms
     public static class SearchInspectionPlan
     {
         /// <summary>The plan the user picks; null when cancelled.</summary>
-        public static InspectionPlan ShowImport() => PlanListForm.Pick("Import inspection plan", IppConnection.AllPlans(), false).FirstOrDefault();
+        public static InspectionPlan ShowImport() => PlanListForm.Pick("Import inspection plan", IppConnection.AllPlans(), false)?.FirstOrDefault();
     }
 
     public static class SearchInspection

@@ -21,7 +21,7 @@ namespace SYBETRO.IO.PiWeb
             FormProgressBar.SingleInstance.Start(progressText, points.Count, CPolyWorksBase.MainWindow);
             try
             {
-                Directory.CreateDirectory(userDataDir);
+                SYBETRO.Tools.SYBETROTools.CreateDirectoryIfNotExists(userDataDir);
                 string fileIn = Path.Combine(userDataDir, "piweb-points.txt"), fileOut = Path.Combine(userDataDir, "piweb-distances.txt");
                 File.WriteAllLines(fileIn, points.Select(p => string.Join(" ", MeasurementDocumentWriter.Values(p.Nominal))));
                 File.Delete(fileOut);

@@ -29,18 +29,29 @@ namespace PolyWorks
                 while ((line = input.ReadLine()) != null)
                 {
                     host.RunLine(line);
-                    // Like the real program's message loop: callbacks queued for this (UI) thread run now.
-                    System.Windows.Forms.Application.DoEvents();
-                    // What a user would see: each window that is left open, once.
-                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && windows.Add(f)).ToList())
-                        Console.WriteLine("[Window] " + form.Text);
+                    Pump(windows);
                 }
+            }
+            // Like a user closing the program a moment after the last line: timers that were due fire first.
+            for (int i = 0; i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(10);
+                Pump(windows);
             }
             host.Unload();
             Console.Out.Flush();
             // Like the real program closing: threads the plug-in left running end with the process.
             Environment.Exit(0);
             return 0;
+        }
+
+        private static void Pump(HashSet<System.Windows.Forms.Form> windows)
+        {
+            // Like the real program's message loop: callbacks queued for this (UI) thread run now.
+            System.Windows.Forms.Application.DoEvents();
+            // What a user would see: each window that is left open, once.
+            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && windows.Add(f)).ToList())
+                Console.WriteLine("[Window] " + form.Text);
         }
     }
 }

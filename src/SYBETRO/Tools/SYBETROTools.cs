@@ -140,11 +140,14 @@ namespace SYBETRO.Tools
         /// <summary>Numbers as the possible values of an int parameter: 1, 2, 3.</summary>
         public static string ToPossibleValuesString(this int[] values) => string.Join(", ", values);
 
-        /// <summary>Creates the folder (and its parents) unless it exists; an empty path does nothing.</summary>
+        /// <summary>
+        /// Creates the folder (and its parents) unless it exists; an empty path does nothing. "\\" in
+        /// the path separates folders on every platform (Mono would create one folder of that name).
+        /// </summary>
         public static void CreateDirectoryIfNotExists(string path)
         {
             if (!string.IsNullOrEmpty(path) && !System.IO.Directory.Exists(path))
-                System.IO.Directory.CreateDirectory(path);
+                System.IO.Directory.CreateDirectory(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
 
         /// <summary>Copies the file into the folder under its own name; false (logged) when that fails.</summary>
