@@ -188,6 +188,28 @@ namespace SYBETRO.Tests
         }
 
         [Fact]
+        public void ExportWithoutAFileAsksForFileAndFormatAndRemembersTheFormat()
+        {
+            host.Project.Objects.Add(new ProjectObject { Name = "P1", Nominal = new[] { 1.0, 2, 3 } });
+            var header = DialogCommandTests.Answer<TextPrompt>(f => true, f => DialogCommandTests.ButtonOf(f, "OK").PerformClick());
+            var save = DialogCommandTests.Answer<Form>(f => f.Text == "Save As", f =>
+            {
+                var boxes = f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
+                boxes.Single(c => c.Items.Count == 2).SelectedIndex = 1; // the master values
+                boxes.Single(c => c.Items.Count != 2).Text = Path.Combine(dir, "chosen.xls");
+                DialogCommandTests.ButtonOf(f, "Save").PerformClick();
+            });
+
+            string printed = host.Run("SYBETRO EXPORT ( \"\", \"DIALOG\", 0 )");
+
+            save.Wait();
+            header.Wait();
+            Assert.Contains("SYBETRO EXPORT -> ECRC_OK (0)", printed);
+            Assert.StartsWith("Name\tX", System.IO.File.ReadAllLines(Path.Combine(dir, "chosen.xls"))[1]);
+            Assert.Equal(2, SYBETRO.Properties.Settings.Default.Last_Export_Index);
+        }
+
+        [Fact]
         public void ExportAsksForTheHeaderWhenTold()
         {
             host.Project.Objects.Add(new ProjectObject { Name = "P1", Nominal = new[] { 1.0, 2, 3 } });
