@@ -1,13 +1,17 @@
 // Stand-in for PolyWorks' macro (MSCL) interpreter, not the real program: runs one line at a time —
 // DECLARE, calls of the loaded plug-in's commands (script lines only: inside a macro the plug-in
 // hands over, they would depend on its control flow), MACRO ECHO and a few host queries. Every other
-// line only counts as success. No control flow (IF, WHILE ...) is interpreted.
+// line only counts as success. No control flow (IF, WHILE ...) is interpreted. MACRO EXEC of an
+// existing file runs its lines the same way (SET assigns like DECLARE; "${name}" in a text is the
+// variable's value), $1, $2 ... standing for its arguments.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using IMPluginLib;
 
 namespace PolyWorks
@@ -103,10 +107,13 @@ namespace PolyWorks
             line = line.Trim();
             if (line.Length == 0 || line[0] == '#')
                 return;
-            if (line.StartsWith("DECLARE", StringComparison.OrdinalIgnoreCase) && (line.Length == 7 || char.IsWhiteSpace(line[7])))
+            foreach (string keyword in new[] { "DECLARE", "SET" })
             {
-                Declare(line.Substring(7));
-                return;
+                if (line.StartsWith(keyword, StringComparison.OrdinalIgnoreCase) && (line.Length == keyword.Length || char.IsWhiteSpace(line[keyword.Length])))
+                {
+                    Declare(line.Substring(keyword.Length));
+                    return;
+                }
             }
 
             int open = line.IndexOf('(');
@@ -117,11 +124,23 @@ namespace PolyWorks
                 argText = argText.Substring(0, close);
 
             var cmd = fromPlugin ? null : host.FindCommand(head);
-            if (cmd != null)
+            if (head == "MACRO EXEC")
+                RunFile(ParseArgs(argText));
+            else if (cmd != null)
                 Call(cmd, ParseArgs(argText));
             else if (HostCommands.TryGetValue(head, out var answer))
                 answer(host, ParseArgs(argText));
             // anything else was only received: success
+        }
+
+        /// <summary>The lines of the macro file (first argument), $1, $2 ... replaced by the other arguments: a value, or the caller's variable by name.</summary>
+        void RunFile(List<Arg> args)
+        {
+            string path = Value(args, 0);
+            if (path == null || !File.Exists(path))
+                return;
+            foreach (string line in File.ReadAllLines(path))
+                Execute(Regex.Replace(line, @"\$(\d+)", m => int.Parse(m.Groups[1].Value) is int i && i > 0 && i < args.Count ? args[i].Name ?? "\"" + Value(args, i) + "\"" : m.Value), true);
         }
 
         static Action<Host, List<Arg>> Answer(Func<Project, string> get) => (host, args) =>
@@ -142,7 +161,8 @@ namespace PolyWorks
                 return;
             var values = new List<string>();
             foreach (var token in Tokens(space < 0 ? "" : rest.Substring(space)))
-                values.AddRange(token.StartsWith("$") ? host.Variable(token) ?? new string[0] : new[] { token.Trim('"') });
+                values.AddRange(token.StartsWith("$") ? host.Variable(token) ?? new string[0]
+                    : new[] { Regex.Replace(token.Trim('"'), @"\$\{(\w+)\}", m => string.Join(", ", host.Variable(m.Groups[1].Value) ?? new string[0])) });
             host.SetVariable(name, values);
         }
 

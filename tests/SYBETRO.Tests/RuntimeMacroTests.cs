@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using IMPluginLib;
 using MsclEngine;
@@ -73,6 +75,48 @@ namespace SYBETRO.Tests
             Assert.Contains("TEST SEQUENCE LANGUAGE -> ECRC_OK (0)", printed);
             Assert.Contains("CONFIG LANGUAGE GET", host.Received.Single().Text);
             Assert.Equal(new[] { host.Project.Language }, host.Variable("seqLang"));
+        }
+
+        [Fact]
+        public void MacrosOfTheRuntimeFolderBecomeCommandsThatRunAndReplaceBuiltInOnes()
+        {
+            var host = Host.Start();
+            var builtIn = BuildtimeCommands.GetCommands().First(c => c.Init() && c.Loaded && c.CommandInfo.ParamEnumGet().ParamsGetNb() == 0);
+            // A copy of the installation, with macros of its own.
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", copy = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => Regex.IsMatch(f.Substring(bin.Length), @"^(SYBETRO\+\+|de)/|^[^/]+\.(dll|exe|config)$")))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(copy + "/" + file.Substring(bin.Length)));
+                File.Copy(file, copy + "/" + file.Substring(bin.Length));
+            }
+            string macros = Directory.CreateDirectory(Path.Combine(copy, "SYBETRO++", "RuntimeMacros")).FullName;
+            File.WriteAllText(Path.Combine(macros, "Twice.pwmacro"), "# <MsclCommandInfo>\n#  <Name>TEST TWICE</Name>\n#  <Arguments>\n#   <Arg desc=\"Text\" dir=\"IN\" type=\"STRING\" />\n" +
+                "#   <Arg desc=\"Twice\" dir=\"OUT\" type=\"STRING\" />\n#  </Arguments>\n# </MsclCommandInfo>\nDECLARE text $1\nSET $2 \"${text}${text}\"\n");
+            File.WriteAllText(Path.Combine(macros, "Replace.pwmacro"), $"# <MsclCommandInfo><Name>{builtIn.CmdNameGet().Substring(Mscl.CmdNamePrefix.Length)}</Name></MsclCommandInfo>\nMACRO ECHO ( \"replaced\" )\n");
+            File.WriteAllText(Path.Combine(macros, "Bad.pwmacro"), "# <MsclCommandInfo><Name>TEST BAD</Name><Arguments><Arg dir=\"IN\" type=\"FLOAT\"/></Arguments></MsclCommandInfo>\n");
+            File.WriteAllText(Path.Combine(copy, "run.mscl"), $"DECLARE twice\nSYBETRO MCR TEST TWICE ( \"ab\", twice )\n{builtIn.CmdNameGet()} ( )\nSYBETRO MCR TEST BAD ( 1 )\n");
+            var start = new ProcessStartInfo("mono", "PolyWorks.exe run.mscl") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = copy };
+            start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(copy, "data");
+            using (var polyWorks = Process.Start(start))
+            {
+                var output = polyWorks.StandardOutput.ReadToEndAsync();
+                Assert.True(polyWorks.WaitForExit(60000));
+                // one command more: the new one; the replacing one takes the built-in's place, the bad one is skipped
+                Assert.Contains($"{host.Commands.Count + 1} commands", output.Result);
+                Assert.Contains("SYBETRO MCR TEST TWICE -> ECRC_OK (0)\n  twice = abab", output.Result);
+                Assert.Contains("replaced", output.Result);
+                Assert.DoesNotContain("SYBETRO MCR TEST BAD ->", output.Result);
+            }
+        }
+
+        [Fact]
+        public void TheManagerGivesEachLoadedSequenceCommandADispatcher()
+        {
+            Host.Start();
+            var sequences = Base.GetBuildAndRunTimeCommands().Where(c => c.Loaded && c.CommandInfo.IsSequence).ToList();
+
+            Assert.NotEmpty(sequences);
+            Assert.Equal(sequences, Base.GetSequenceCommands().Select(d => d.Command));
         }
 
         [Fact]
