@@ -7,7 +7,6 @@ using SYBETRO.Properties;
 using SYBETRO.PW;
 using SyvoZo;
 using SYBETRO.Tools.LoggingSystem;
-//using DLog = SYBETRO.Tools.LoggingSystem.DLog;
 using SYBETRO.Tools;
 using IMPluginLib;
 using MsclEngine;

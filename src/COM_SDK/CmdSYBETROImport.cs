@@ -17,7 +17,6 @@ using SYBETRO.PW.CustomProperties;
 using System;
 using System.Linq;
 using SYBETRO.Tools.LoggingSystem;
-//using DLog = SYBETRO.Tools.LoggingSystem.DLog;
 
 namespace SyvoZo.COM_SDK
 {
