@@ -14,8 +14,8 @@ namespace SyvoZo.COM_SDK
         {
             CommandInfo = new CComCmdInfo("SYBETRO SELECT DATA_POINTS FROM_REFERENCE_SURFACES", "Selects surface data points from reference surfaces");
 
-            CComCmdParamInfo inpDat = CommandInfo.CreateParam("Data name(s)", EParameterDirection.INP, EParameterType.STRING);
-            CComCmdParamInfo inpRef = CommandInfo.CreateParam("Reference name(s)", EParameterDirection.INP, EParameterType.STRING);
+            CComCmdParamInfo inpDat = CommandInfo.CreateParam("Data name(s)", EParameterDirection.INP, EParameterType.STRING_ARRAY);
+            CComCmdParamInfo inpRef = CommandInfo.CreateParam("Reference name(s)", EParameterDirection.INP, EParameterType.STRING_ARRAY);
             // Distance 0 keeps the host's own value, -1 means 4 mm, and a positive value is used
             // as given. Angle follows the same scheme with 15°.
             CComCmdParamInfo inpDist = CommandInfo.CreateParam("Maximum Distance ([0 = PolyWorks Value], -1 = 4mm, pos. = user value)", EParameterDirection.INP, EParameterType.DOUBLE);
@@ -34,9 +34,6 @@ namespace SyvoZo.COM_SDK
             inpRef.ValuesSet("\"ALL\" or specific reference name(s)");
         }
 
-        /// <summary>
-        /// Name parameters are declared as plain strings here but read as string lists.
-        /// </summary>
         protected override ECommandReturnCodes ExecuteInternal(IIMCommandArgumentEnum iIMComArgEnum)
         {
             MStringList inpDat = ComIO.In<MStringList>(iIMComArgEnum, 0); //DATA PNTS

@@ -130,11 +130,11 @@ namespace SyvoZo.COM_SDK
             _commands.Add(new CmdSYBETROExtractMeas());
             _commands.Add(new CmdSYBETROExport());
             _commands.Add(new CmdSYBETROConfig());
-            // PENDING _commands.Add(new CmdSYBETROSelDatFromRef());
-            // PENDING _commands.Add(new CmdSYBETROSelDatFromRefRange());
-            // PENDING _commands.Add(new CmdSYBETROSelMask());
-            // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromRef());
-            // PENDING _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
+            _commands.Add(new CmdSYBETROSelDatFromRef());
+            _commands.Add(new CmdSYBETROSelDatFromRefRange());
+            _commands.Add(new CmdSYBETROSelMask());
+            _commands.Add(new CmdSYBETROSelPlgBndFromRef());
+            _commands.Add(new CmdSYBETROSelPlgBndFromPrim());
             _commands.Add(new CmdSYBETROLoadUserConfig());
             _commands.Add(new CmdSYBETROCompareNomMeas());
             _commands.Add(new CmdSYBETROCheckNamingConvention());

@@ -273,6 +273,8 @@ namespace PolyWorks
         public string Language { get; set; } = "English";
         /// <summary>"On" or "Off".</summary>
         public string AutoUpdate { get; set; } = "On";
+        /// <summary>How a selection marks elements: "Mark", "Unmark" or "Toggle".</summary>
+        public string MarkingType { get; set; } = "Mark";
         /// <summary>The current piece's standard properties, by name.</summary>
         public Dictionary<string, string> PieceProperties { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { ["Piece Name"] = "Piece" };
 

@@ -30,6 +30,10 @@ namespace PolyWorks
                 ["PROJECT PROPERTIES NAME GET"] = Answer(p => p.Name),
                 ["PROJECT PROPERTIES WORKSPACE_FILENAME GET"] = Answer(p => p.WorkspaceFileName),
                 ["PROJECT UPDATE AUTO_UPDATE GET"] = Answer(p => p.AutoUpdate),
+                ["SELECT ELEMENTS MODE MARKING_TYPE GET"] = Answer(p => p.MarkingType),
+                ["SELECT ELEMENTS MODE MARK"] = (host, args) => host.Project.MarkingType = "Mark",
+                ["SELECT ELEMENTS MODE UNMARK"] = (host, args) => host.Project.MarkingType = "Unmark",
+                ["SELECT ELEMENTS MODE TOGGLE"] = (host, args) => host.Project.MarkingType = "Toggle",
                 ["PIECE PROPERTIES STANDARD GET"] = (host, args) =>
                 {
                     if (args.Count < 3 || args[2].Name == null || args[1].Values.Count == 0)

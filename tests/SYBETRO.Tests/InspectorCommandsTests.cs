@@ -188,6 +188,84 @@ namespace SYBETRO.Tests
             Assert.Equal(new[] { "3", "0", "1", "1" }, new[] { "fx", "fy", "fz", "d" }.Select(v => host.Variable(v).Single()));
         }
 
+        [Fact]
+        public void SurfaceSelectionResolvesAllAndTheDefaultLimits()
+        {
+            Assert.Contains("SYBETRO SELECT DATA_POINTS FROM_REFERENCE_SURFACES -> ECRC_OK (0)", host.Run("SYBETRO SELECT DATA_POINTS FROM_REFERENCE_SURFACES ( )"));
+            Assert.Equal(new[]
+            {
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS DATA_OBJECTS ( \"All\" )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS REFERENCE_OBJECTS ( \"All\" )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS RESIZE ( 0 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES",
+            }, ReceivedLines());
+
+            host.Clear();
+            host.Run("SYBETRO SELECT DATA_POINTS FROM_REFERENCE_SURFACES ( { \"S1\", \"S2\" }, { \"CAD\" }, -1, -2, -1 )");
+            Assert.Equal(new[]
+            {
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS DATA_OBJECTS ( \"Specific\" )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS DATA_OBJECTS SPECIFIC ( { \"S1\", \"S2\" } )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS REFERENCE_OBJECTS ( \"Specific\" )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS REFERENCE_OBJECTS SPECIFIC ( { \"CAD\" } )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS MAX_DISTANCE ( 4 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS MAX_ANGLE ( 15 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES OPTIONS RESIZE ( -2 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES",
+            }, ReceivedLines());
+        }
+
+        [Fact]
+        public void SurfaceRangeIsOneMillimetreWideUnlessGiven()
+        {
+            host.Run("SYBETRO SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE ( , , 3, 0, 0.5, 20 )");
+
+            Assert.Equal(new[]
+            {
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE OPTIONS MAX_DISTANCE ( 3 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE OPTIONS MAX_ANGLE ( 20 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE OPTIONS RANGE_WIDTH ( 1 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE OPTIONS OFFSET ( 0.5 )",
+                "SELECT DATA_POINTS FROM_REFERENCE_SURFACES RANGE",
+            }, ReceivedLines("MAX_DISTANCE"));
+        }
+
+        [Fact]
+        public void MaskSelectsInTheMethodsMarkingModeAndSetsTheUsersModeBack()
+        {
+            host.Run("SELECT ELEMENTS MODE TOGGLE");
+
+            Assert.Contains("SYBETRO SELECT DATA_POINTS MASK -> ECRC_OK (0)", host.Run("SYBETRO SELECT DATA_POINTS MASK ( , { \"PLANE1\" }, \"SUB\", \"NEG\", 0, 0 )"));
+            Assert.Equal(new[]
+            {
+                "SELECT DATA_POINTS MASK OPTIONS KEEP_SIGN ( \"Negative\" )",
+                "SELECT ELEMENTS MODE UNMARK",
+                "SELECT DATA_POINTS MASK",
+                "SELECT ELEMENTS MODE TOGGLE",
+            }, ReceivedLines("KEEP_SIGN"));
+            Assert.Equal("Toggle", host.Project.MarkingType);
+
+            host.Clear();
+            Assert.Contains("SYBETRO SELECT DATA_POINTS MASK -> ECRC_GENERAL_EXECUTION_ERROR (1)", host.Run("SYBETRO SELECT DATA_POINTS MASK ( , { \"PLANE1\" }, \"XOR\", \"ALL\", 0, 0 )"));
+            Assert.DoesNotContain(ReceivedLines(), l => l.StartsWith("SELECT DATA_POINTS"));
+        }
+
+        [Theory]
+        [InlineData("FROM_REFERENCE_SURFACES", "REFERENCE_OBJECTS")]
+        [InlineData("FROM_PRIMITIVES", "PRIMITIVES")]
+        public void PolygonalBoundaryIsSelectedFromTheGivenObjects(string from, string objects)
+        {
+            Assert.Contains($"SYBETRO SELECT POLYGONAL_BOUNDARY {from} -> ECRC_OK (0)", host.Run($"SYBETRO SELECT POLYGONAL_BOUNDARY {from} ( , {{ \"A\" }}, 2, 0 )"));
+
+            Assert.Equal(new[]
+            {
+                $"SELECT POLYGONAL_BOUNDARY {from} OPTIONS {objects} ( \"Specific\" )",
+                $"SELECT POLYGONAL_BOUNDARY {from} OPTIONS {objects} SPECIFIC ( {{ \"A\" }} )",
+                $"SELECT POLYGONAL_BOUNDARY {from} OPTIONS MAX_DISTANCE ( 2 )",
+                $"SELECT POLYGONAL_BOUNDARY {from}",
+            }, ReceivedLines($"OPTIONS {objects}"));
+        }
+
         void Run(string line) => host.Run(line);
     }
 }
