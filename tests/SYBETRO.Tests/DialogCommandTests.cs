@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -75,6 +75,27 @@ namespace SYBETRO.Tests
             Assert.Equal(new[] { "ProbingEnd", "Warning" }, ((CComCmdParam)param).ParamInfo.PossibleValues.Split(',').OrderBy(n => n));
         }
 
+        /// <summary>SYBETRO INPUT TOLERANCE (WPF, not run here) returns an entry of the shipped tables as the ISO tolerance-zones macro V2 splits it.</summary>
+        [Fact]
+        public void ToleranceTableEntriesGiveTheCategoryPairsAndControlsTheIsoMacroSplits()
+        {
+            var entries = SYBETRO.Norms.ToleranceNorm.GetAllToleranceNorms(null).Values.SelectMany(n => n.Entries).ToDictionary(e => string.Join("|", e.Path));
+
+            // the category (1 lengths, 2 angles, 3 form and position), then nominal limit / tolerance pairs split at " "; the controls split at "."
+            Assert.StartsWith("1 0.5 0 3 0.1 ", entries["ISO 2768-1|Grenzabmaße für Längenmaße|-m (mittel)"].Values);
+            Assert.Contains("Diameter", entries["ISO 2768-1|Grenzabmaße für Längenmaße|-m (mittel)"].Controls.Split('.'));
+            Assert.Equal("2 10 3 50 2 120 1 400 0.5 4000 0.16666", entries["ISO 2768-1|Grenzabmaße für Winkelmaße|-v (sehr grob)"].Values);
+            Assert.Contains("X Angle", entries["ISO 2768-1|Grenzabmaße für Winkelmaße|-v (sehr grob)"].Controls.Split('.'));
+            Assert.StartsWith("3 10 0.02 ", entries["ISO 2768-2|Allgemeintoleranzen für Geradheit und Ebenheit|H"].Values);
+            Assert.Contains("Straightness 1", entries["ISO 2768-2|Allgemeintoleranzen für Geradheit und Ebenheit|H"].Controls.Split('.'));
+            // the macro takes at most 21 pairs, and keeps the path split at ","
+            Assert.All(entries, e => Assert.True(e.Value.Values.Split(' ').Length % 2 == 1 && e.Value.Values.Split(' ').Length <= 43 && !e.Key.Contains(","), e.Key));
+            var cmd = (CComCmd)Host.Start().Commands.First(c => c.CmdNameGet() == "SYBETRO INPUT TOLERANCE");
+            cmd.CommandInfo.ParamEnumGet().ParamGet(4, out var action);
+            // the dialog's outcomes, as the macro compares them
+            Assert.Equal("\"Cancel\", \"Apply\", \"ApplyAuto\"", ((CComCmdParam)action).ParamInfo.PossibleValues);
+        }
+
         [Fact]
         public void ProgressBarShowsUpdatesOnlyWhatIsGivenAndHides()
         {
@@ -95,6 +116,8 @@ namespace SYBETRO.Tests
             printed += host.Run("SYBETRO PROGRESSBAR END ( )");
             Assert.False(form.Visible);
             Assert.Equal(4, printed.Split('\n').Count(l => l.EndsWith("-> ECRC_OK (0)")));
+            // Mono's window belongs to the thread that made it: the next test makes its own
+            form.Dispose();
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -11,6 +11,7 @@ using SYBETRO.IO.Writers;
 using SYBETRO.IppDms;
 using SYBETRO.PW;
 using SYBETRO.Tools;
+using SYBETRO.Tools.Controls;
 using SyvoZo.COM_SDK;
 using Xunit;
 
@@ -278,6 +279,8 @@ namespace SYBETRO.Tests
             finally
             {
                 CPolyWorksBase.EnablePiWeb = false;
+                // Mono's window belongs to the thread that made it: the next test makes its own
+                FormProgressBar.SingleInstance.Dispose();
             }
         }
 
@@ -366,9 +369,12 @@ namespace SYBETRO.Tests
         {
             string printed = Run(new CmdSYBETROToleranceWrite(), $"\"{dir}/norms\"") + Run(new CmdSYBETROGetRuntimeDir(), "rt_dir");
 
-            var first = SYBETRO.Norms.ToleranceNorm.GetAllToleranceNorms(null).First();
-            first.Value.GetAllValuesAndControls(out var values, out var controls);
-            Assert.Equal(new[] { values.Count.ToString() }.Concat(values).Concat(controls), System.IO.File.ReadAllLines(Path.Combine(dir, "norms", first.Key.ToValidFileName("_"))));
+            // the number of entries, each entry's values, then each entry's controls, as the ISO macro's arguments 2 and 3 take them
+            var lines = System.IO.File.ReadAllLines(Path.Combine(dir, "norms", "ISO 2768-1"));
+            Assert.Equal(new[] { "12", "1 0.5 0 3 0.05 6 0.05 30 0.1 120 0.15 400 0.2 1000 0.3 2000 0.5" }, lines.Take(2));
+            Assert.Equal(25, lines.Length);
+            Assert.StartsWith("X.Y.Z.3D Distance.Diameter.Radius.", lines[13]);
+            Assert.StartsWith("X Angle.Y Angle.Z Angle.", lines[24]);
             Assert.Equal(Base.Init.SYBETRO.RuntimeMacrosDir, host.Variable("rt_dir").Single());
             Assert.Equal(2, printed.Split('\n').Count(l => l.Contains("ECRC_OK")));
         }

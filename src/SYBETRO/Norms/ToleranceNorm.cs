@@ -6,10 +6,12 @@ using System.Linq;
 namespace SYBETRO.Norms
 {
     /// <summary>
-    /// A tolerance norm (e.g. ISO 2768-1) as a table: each entry is a path within the norm (class,
-    /// nominal range ...), its tolerance values and the controls they apply to. The tables are read
-    /// from ToleranceNorms.csv in the plug-in's SYBETRO++ folder, one entry per line:
-    /// <c>norm|level|...;values;control,control</c>.
+    /// A tolerance norm (e.g. ISO 2768-1) as a table: each entry is a path within the norm (table,
+    /// class ...), its tolerance values and the controls they apply to, in the layouts that the ISO
+    /// tolerance-zones macro splits: the values are the category (1 lengths, 2 angles, 3 form and
+    /// position), then nominal limit and tolerance pairs, separated by " "; the controls are joined
+    /// by ".". The tables are read from ToleranceNorms.csv in the plug-in's SYBETRO++ folder, one
+    /// entry per line: <c>norm|level|...;values;controls</c>.
     /// </summary>
     public class ToleranceNorm
     {
@@ -18,7 +20,7 @@ namespace SYBETRO.Norms
             /// <summary>The norm's name, then the levels within it.</summary>
             public List<string> Path { get; set; }
             public string Values { get; set; }
-            public List<string> Controls { get; set; }
+            public string Controls { get; set; }
         }
 
         public string Name { get; private set; }
@@ -43,17 +45,17 @@ namespace SYBETRO.Norms
                     norms[path[0]] = norm = new ToleranceNorm { Name = path[0] };
                 }
 
-                norm.Entries.Add(new Entry { Path = path, Values = cells[1].Trim(), Controls = cells[2].Split(',').Select(s => s.Trim()).Where(s => s != "").ToList() });
+                norm.Entries.Add(new Entry { Path = path, Values = cells[1].Trim(), Controls = cells[2].Trim() });
             }
 
             return norms;
         }
 
-        /// <summary>The tolerance values of every entry, and every control the norm names once.</summary>
+        /// <summary>The tolerance values of every entry, and in the same order the controls of each.</summary>
         public void GetAllValuesAndControls(out List<string> values, out List<string> controls)
         {
             values = Entries.Select(e => e.Values).ToList();
-            controls = Entries.SelectMany(e => e.Controls).Distinct().ToList();
+            controls = Entries.Select(e => e.Controls).ToList();
         }
     }
 }
