@@ -268,8 +268,8 @@ namespace PolyWorks
         internal Project(Host host) => this.host = host;
 
         public string Name { get; set; } = "Project";
-        /// <summary>Empty while the workspace has never been saved.</summary>
-        public string WorkspaceFileName { get; set; } = "";
+        /// <summary>A workspace a user works in has a file: the stand-in's lies in the user's data folder (~/.local/share/PolyWorks/Project.pwk).</summary>
+        public string WorkspaceFileName { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PolyWorks", "Project.pwk");
         public string Language { get; set; } = "English";
         /// <summary>"On" or "Off".</summary>
         public string AutoUpdate { get; set; } = "On";

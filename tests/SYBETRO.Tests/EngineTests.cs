@@ -140,12 +140,11 @@ namespace SYBETRO.Tests
         public void WrappersAndBuildersWriteMsclAndReadOutputsBack()
         {
             var host = Started();
-            host.Project.WorkspaceFileName = "D:\\parts\\door.pwk";
 
             var get = Command.ProjectPropertiesWorkspace_FilenameGet(out MString file);
             Assert.Equal($"PROJECT PROPERTIES WORKSPACE_FILENAME GET ( {file.Name} )", get.ToString().Trim());
             Assert.True(get.Execute());
-            Assert.Equal("D:\\parts\\door.pwk", file.Value);
+            Assert.Equal(host.Project.WorkspaceFileName, file.Value);
 
             var built = new CommandBuilder<Command>().Hdr("FEATURE PRIMITIVE POINT CREATE ( ")
                 .Arg(1.5, ", ").Arg(2, ", ").Arg("p 1", ", ").Arg(out MDbl d, " ").End().cmd;

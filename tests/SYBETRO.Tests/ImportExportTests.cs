@@ -30,7 +30,6 @@ namespace SYBETRO.Tests
             Directory.CreateDirectory(dir);
             host.Clear();
             host.Project.Objects.Clear();
-            host.Project.WorkspaceFileName = Path.Combine(dir, "Project.pwk");
             SYBETROTools.EnableMessages = false;
             CPolyWorksBase.UseIxvivanIpp = true;
         }
@@ -42,7 +41,6 @@ namespace SYBETRO.Tests
             import.DontCreateLeftObjects = import.DontCreateRightObjects = import.DontCreateObjectsInYZero = false;
             import.PwObjAlreadyExistsAction = PwObjAlreadyExistsAction.Ask;
             host.Project.Objects.Clear();
-            host.Project.WorkspaceFileName = "";
             SYBETROTools.EnableMessages = true;
             host.Clear();
         }
@@ -54,7 +52,7 @@ namespace SYBETRO.Tests
             return path;
         }
 
-        string UserData => Path.Combine(dir, "Project_Files", "user-data");
+        string UserData => Path.Combine(Path.GetDirectoryName(host.Project.WorkspaceFileName), "Project_Files", "user-data");
 
         string[] Received(string start) => host.Received.SelectMany(r => r.Text.Split('\n')).Select(l => l.Trim()).Where(l => l.StartsWith(start)).ToArray();
 
