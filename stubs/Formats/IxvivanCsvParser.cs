@@ -2,7 +2,8 @@
 // format): plain text, ';'-separated, invariant-culture numbers. The first line is the header
 // "Name;Type;Set;X;Y;Z;I;J;K;Height;Width" (columns in any order, names without regard to case);
 // then one object a line: name, type (EObject.TYPE, e.g. FLUSH_AND_GAP), set, nominal position,
-// nominal normal, nominal height and width of the measurement zone.
+// nominal normal, nominal height and width of the measurement zone. Measured values (the .peno
+// import's source files) are the optional columns MX;MY;MZ, the measured position (empty: none).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,7 +36,8 @@ namespace SYBETRO.IO.Parsers
         public void LoadFile(string file)
         {
             string[] lines = File.ReadAllLines(file);
-            int[] col = TryParseHeaderLine(lines.FirstOrDefault(), out _) ?? throw new FormatException($"{file}: no IXVIVAN CSV header");
+            int[] col = TryParseHeaderLine(lines.FirstOrDefault(), out string[] names) ?? throw new FormatException($"{file}: no IXVIVAN CSV header");
+            int[] m = new[] { "MX", "MY", "MZ" }.Select(c => Array.FindIndex(names, n => n.Equals(c, StringComparison.OrdinalIgnoreCase))).ToArray();
             foreach (string line in lines.Skip(1).Where(l => l.Trim().Length > 0))
             {
                 string[] v = line.Split(';');
@@ -49,6 +51,7 @@ namespace SYBETRO.IO.Parsers
                     Normal = new PwValue<Vec3D>(new Vec3D(Num(6), Num(7), Num(8))),
                     Height = new PwValue<double>(Num(9)),
                     Width = new PwValue<double>(Num(10)),
+                    Measured = m.Contains(-1) || v[m[0]].Trim() == "" ? null : new Vec3D(v[m[0]], v[m[1]], v[m[2]]),
                 };
                 o.CustomProperties[ObjectCustomProperties.Set.Name] = Text(2);
                 _storage.PwObjects.Add(o);

@@ -131,7 +131,10 @@ namespace SYBETRO.IO.IppDms
 {
     using SYBETRO.IppDms;
 
-    /// <summary>Reads the features of an I++ plan into a storage, made by the storage's ObjectsFactory.</summary>
+    /// <summary>
+    /// Reads the features of an I++ plan into a storage: a feature the storage already holds (e.g. read
+    /// with its measured values before) takes the plan's nominal, the others are made by the storage's ObjectsFactory.
+    /// </summary>
     public class DmsConverter
     {
         public void LoadFile(string file, CD3DClass storage) => Load(InspectionPlan.Load(file), storage);
@@ -141,7 +144,7 @@ namespace SYBETRO.IO.IppDms
             foreach (var e in plan.Document.Root.Elements("Feature"))
             {
                 Vec3D Point(string a, string b, string c) => e.Attribute(a) == null ? null : new Vec3D((string)e.Attribute(a), (string)e.Attribute(b), (string)e.Attribute(c));
-                var o = storage.ObjectsFactory.Create((string)e.Attribute("Name"), e.Attribute("Type") == null ? EObject.TYPE.Feature : (EObject.TYPE)Enum.Parse(typeof(EObject.TYPE), (string)e.Attribute("Type"), true));
+                var o = storage.GetObject((string)e.Attribute("Name")) as PwParsedObject ?? storage.ObjectsFactory.Create((string)e.Attribute("Name"), e.Attribute("Type") == null ? EObject.TYPE.Feature : (EObject.TYPE)Enum.Parse(typeof(EObject.TYPE), (string)e.Attribute("Type"), true));
                 o.Position = new PwValue<Vec3D>(Point("X", "Y", "Z"));
                 o.Normal = Point("I", "J", "K") is Vec3D n ? new PwValue<Vec3D>(n) : null;
                 o.CustomProperties[ObjectCustomProperties.InspectionPlan.Name] = plan.Inspection.RefNumber;

@@ -66,13 +66,13 @@ namespace SYBETRO.Tests
         string Import(params string[] files) => host.Run($"SYBETRO IMPORT ( {{ {string.Join(", ", files.Select(f => "\"" + f + "\""))} }}, \"No\" )");
 
         string IppPlan(string name, string partId = "P-1") => File(name,
-            $"<InspectionPlan RefNumber=\"4711\" Version=\"1\" DrawingIndex=\"A\" Owner=\"qs\" PartID=\"{partId}\"><Feature Name=\"D1\" X=\"1\" Y=\"-1\" Z=\"0\"/><Cad File=\"part.igs\"/></InspectionPlan>");
+            $"<InspectionPlan RefNumber=\"4711\" Version=\"1\" DrawingIndex=\"A\" Owner=\"qs\" PartID=\"{partId}\"><Feature Name=\"T1\" X=\"1\" Y=\"-1\" Z=\"0\"/><Cad File=\"part.igs\"/></InspectionPlan>");
 
         [Fact]
         public void ImportReadsEachFileTypeByItsContent()
         {
             File("part.igs", "IGES");
-            File("measured.csv", "Name;Type;Set;X;Y;Z;I;J;K;Height;Width\nFG2;FLUSH_AND_GAP;S1;1;2;3;0;1;0;5;4\n");
+            File("measured.csv", "Name;Type;Set;X;Y;Z;I;J;K;Height;Width;MX;MY;MZ\nT1;Feature;S1;0;0;0;0;0;1;5;4;1.5;-1;0\n");
             string plan = IppPlan("plan.xml");
             Directory.CreateDirectory(IppConnection.ServiceDir);
             System.IO.File.Copy(plan, Path.Combine(IppConnection.ServiceDir, "plan.xml"), true);
@@ -92,9 +92,9 @@ namespace SYBETRO.Tests
                 (File("plan.sol", "Name;X;Y;Z\nS1;7;8;9\n"), "FEATURE PRIMITIVE POINT CREATE ( 7, 8, 9, \"Nominal\", \"S1\" )"),
                 (File("mdm.xml", "<MDMExport><Feature Name=\"M1\" X=\"1\" Y=\"2\" Z=\"3\"/></MDMExport>"), "FEATURE PRIMITIVE POINT CREATE ( 1, 2, 3, \"Nominal\", \"M1\" )"),
                 (File("plm.xml", "<PLMXML><ExternalFile location=\"part.igs\"/></PLMXML>"), "FILE IMPORT_REFERENCE NURBS IGES"),
-                (plan, "FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"D1\" )"),
-                (Path.Combine(dir, "plan.zip"), "FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"D1\" )"),
-                (File("job.peno", "importer.source = measured.csv;\nimporter.iplan.refnumber = 4711\nimporter.iplan.version = 1\nimporter.iplan.drawingindex = A\nimporter.mhead.owner = qs\n"), "FEATURE PRIMITIVE PLANE CREATE FROM_POINT_AND_NORMAL ( 1, 2, 3, 0, 1, 0, \"Nominal\", \"FG2\" )"),
+                (plan, "FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"T1\" )"),
+                (Path.Combine(dir, "plan.zip"), "FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"T1\" )"),
+                (File("job.peno", "importer.source = measured.csv;\nimporter.iplan.refnumber = 4711\nimporter.iplan.version = 1\nimporter.iplan.drawingindex = A\nimporter.mhead.owner = qs\n"), "FEATURE PRIMITIVE POINT CREATE ( 1.5, -1, 0, \"Measured\", \"T1\" )"),
             };
             try
             {
@@ -105,8 +105,8 @@ namespace SYBETRO.Tests
                     Assert.Contains(Received(created.Split('(')[0].Trim()), l => l.StartsWith(created));
                 }
 
-                // the PENO import also takes the plan's features from the service and its CAD
-                Assert.Single(Received("FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0"));
+                // the PENO import: T1 once, its nominal from the service's plan, its measured point from the CSV; and the plan's CAD
+                Assert.Equal(new[] { "FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"T1\" )", "FEATURE PRIMITIVE POINT CREATE ( 1.5, -1, 0, \"Measured\", \"T1\" )" }, Received("FEATURE PRIMITIVE"));
                 Assert.Single(Received("FILE IMPORT_REFERENCE"));
                 Assert.True(System.IO.File.Exists(Path.Combine(UserData, "part.igs")));
                 Assert.Equal(dir, SYBETRO.Properties.Settings.Default.Last_Import_File);
@@ -300,7 +300,7 @@ namespace SYBETRO.Tests
             });
             Assert.Contains("ECRC_OK", Run(new CmdSYBETROImportService(), ""));
             answer.Wait();
-            Assert.Single(Received("FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"D1\" )"));
+            Assert.Single(Received("FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"T1\" )"));
             Assert.True(System.IO.File.Exists(Path.Combine(UserData, "4711_1.zip")));
 
             // the inspections of the selected feature's plan, each into a new piece
@@ -315,7 +315,7 @@ namespace SYBETRO.Tests
             yes.Wait();
             answer.Wait();
             Assert.Single(Received("PIECE NEW ( \"P-1\" )"));
-            Assert.Single(Received("FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"D1\" )"));
+            Assert.Single(Received("FEATURE PRIMITIVE POINT CREATE ( 1, -1, 0, \"Nominal\", \"T1\" )"));
         }
 
         [Fact]
