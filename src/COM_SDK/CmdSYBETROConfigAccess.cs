@@ -10,8 +10,8 @@ using MsclEngine.COM;
 namespace SyvoZo.COM_SDK
 {
 	/// <summary>
-	/// Script command that writes one configuration value by name; it reports success regardless of
-	/// the outcome.
+	/// Script command that writes one configuration value by name; an unknown key or a text that does
+	/// not fit the key's type fails the command and changes nothing.
 	/// </summary>
 	public class CmdSYBETROConfigSetValue : SYBETROCmd
 	{
