@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using PolyWorks;
 using SYBETRO.Forms;
 using SYBETRO.PW;
-using SyvoZo.COM_SDK;
-using SyvoZo.COM_SDK.McrCommands;
 using Xunit;
 using static SYBETRO.Tests.DialogCommandTests;
 
@@ -170,19 +168,16 @@ namespace SYBETRO.Tests
         {
             var host = Host.Start();
             var previous = Base.GetBuildAndRunTimeCommands;
-            var commands = BuildtimeCommands.GetCommands().ToList<IntegratedCommand>();
-            commands.ForEach(c => c.Init());
             try
             {
-                Base.GetBuildAndRunTimeCommands = () => commands;
                 string printed = host.Run("SYBETRO LIBRARY\nSYBETRO RUNTIME_MACROS_INFO");
                 var form = Application.OpenForms.OfType<SYBETROLibraryForm>().Single(); // one window for both
                 var rows = form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text).ToList();
                 form.Close();
 
                 Assert.Equal(2, printed.Split('\n').Count(l => l.EndsWith("-> ECRC_OK (0)")));
-                Assert.Equal(commands.Count, rows.Count);
                 Assert.Contains("SYBETRO MCR PMP_BM| BM measure principle. ", rows);
+                Assert.Equal(previous().Count, rows.Count);
 
                 Base.GetBuildAndRunTimeCommands = null;
                 host.Run("SYBETRO LIBRARY");
