@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using IMPluginLib;
 using MsclEngine;
 using MsclEngine.COM;
@@ -29,6 +28,33 @@ namespace SYBETRO.Tests
 
             protected override Command PrepareMacroContent(IList<MsclArg> args) =>
                 Command.Custom("CONFIG LANGUAGE GET ( " + args[0].MsclVal.Name + " )", false);
+        }
+
+        /// <summary>
+        /// Runs the script in a copy of the installation with the files given (paths in the copy; its user
+        /// data folder is data/), as ./start.sh does, and returns what the stand-in PolyWorks printed.
+        /// </summary>
+        internal static string StartPolyWorks(string script, params (string Path, string Text)[] files)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", copy = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => Regex.IsMatch(f.Substring(bin.Length), @"^(SYBETRO\+\+|de)/|^[^/]+\.(dll|exe|config)$")))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(copy + "/" + file.Substring(bin.Length)));
+                File.Copy(file, copy + "/" + file.Substring(bin.Length));
+            }
+            foreach (var (path, text) in files.Append(("run.mscl", script)))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(copy, path)));
+                File.WriteAllText(Path.Combine(copy, path), text);
+            }
+            var start = new ProcessStartInfo("mono", "PolyWorks.exe run.mscl") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = copy };
+            start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(copy, "data");
+            using (var polyWorks = Process.Start(start))
+            {
+                var output = polyWorks.StandardOutput.ReadToEndAsync();
+                Assert.True(polyWorks.WaitForExit(60000));
+                return output.Result;
+            }
         }
 
         [Fact]
@@ -83,30 +109,17 @@ namespace SYBETRO.Tests
             var host = Host.Start();
             var builtIn = BuildtimeCommands.GetCommands().First(c => c.Init() && c.Loaded && c.CommandInfo.ParamEnumGet().ParamsGetNb() == 0);
             // A copy of the installation, with macros of its own.
-            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", copy = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories).Where(f => Regex.IsMatch(f.Substring(bin.Length), @"^(SYBETRO\+\+|de)/|^[^/]+\.(dll|exe|config)$")))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(copy + "/" + file.Substring(bin.Length)));
-                File.Copy(file, copy + "/" + file.Substring(bin.Length));
-            }
-            string macros = Directory.CreateDirectory(Path.Combine(copy, "SYBETRO++", "RuntimeMacros")).FullName;
-            File.WriteAllText(Path.Combine(macros, "Twice.pwmacro"), "# <MsclCommandInfo>\n#  <Name>TEST TWICE</Name>\n#  <Arguments>\n#   <Arg desc=\"Text\" dir=\"IN\" type=\"STRING\" />\n" +
-                "#   <Arg desc=\"Twice\" dir=\"OUT\" type=\"STRING\" />\n#  </Arguments>\n# </MsclCommandInfo>\nDECLARE text $1\nSET $2 \"${text}${text}\"\n");
-            File.WriteAllText(Path.Combine(macros, "Replace.pwmacro"), $"# <MsclCommandInfo><Name>{builtIn.CmdNameGet().Substring(Mscl.CmdNamePrefix.Length)}</Name></MsclCommandInfo>\nMACRO ECHO ( \"replaced\" )\n");
-            File.WriteAllText(Path.Combine(macros, "Bad.pwmacro"), "# <MsclCommandInfo><Name>TEST BAD</Name><Arguments><Arg dir=\"IN\" type=\"FLOAT\"/></Arguments></MsclCommandInfo>\n");
-            File.WriteAllText(Path.Combine(copy, "run.mscl"), $"DECLARE twice\nSYBETRO MCR TEST TWICE ( \"ab\", twice )\n{builtIn.CmdNameGet()} ( )\nSYBETRO MCR TEST BAD ( 1 )\n");
-            var start = new ProcessStartInfo("mono", "PolyWorks.exe run.mscl") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = copy };
-            start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(copy, "data");
-            using (var polyWorks = Process.Start(start))
-            {
-                var output = polyWorks.StandardOutput.ReadToEndAsync();
-                Assert.True(polyWorks.WaitForExit(60000));
-                // one command more: the new one; the replacing one takes the built-in's place, the bad one is skipped
-                Assert.Contains($"{host.Commands.Count + 1} commands", output.Result);
-                Assert.Contains("SYBETRO MCR TEST TWICE -> ECRC_OK (0)\n  twice = abab", output.Result);
-                Assert.Contains("replaced", output.Result);
-                Assert.DoesNotContain("SYBETRO MCR TEST BAD ->", output.Result);
-            }
+            string output = StartPolyWorks($"DECLARE twice\nSYBETRO MCR TEST TWICE ( \"ab\", twice )\n{builtIn.CmdNameGet()} ( )\nSYBETRO MCR TEST BAD ( 1 )\n",
+                ("SYBETRO++/RuntimeMacros/Twice.pwmacro", "# <MsclCommandInfo>\n#  <Name>TEST TWICE</Name>\n#  <Arguments>\n#   <Arg desc=\"Text\" dir=\"IN\" type=\"STRING\" />\n" +
+                    "#   <Arg desc=\"Twice\" dir=\"OUT\" type=\"STRING\" />\n#  </Arguments>\n# </MsclCommandInfo>\nDECLARE text $1\nSET $2 \"${text}${text}\"\n"),
+                ("SYBETRO++/RuntimeMacros/Replace.pwmacro", $"# <MsclCommandInfo><Name>{builtIn.CmdNameGet().Substring(Mscl.CmdNamePrefix.Length)}</Name></MsclCommandInfo>\nMACRO ECHO ( \"replaced\" )\n"),
+                ("SYBETRO++/RuntimeMacros/Bad.pwmacro", "# <MsclCommandInfo><Name>TEST BAD</Name><Arguments><Arg dir=\"IN\" type=\"FLOAT\"/></Arguments></MsclCommandInfo>\n"));
+
+            // one command more: the new one; the replacing one takes the built-in's place, the bad one is skipped
+            Assert.Contains($"{host.Commands.Count + 1} commands", output);
+            Assert.Contains("SYBETRO MCR TEST TWICE -> ECRC_OK (0)\n  twice = abab", output);
+            Assert.Contains("replaced", output);
+            Assert.DoesNotContain("SYBETRO MCR TEST BAD ->", output);
         }
 
         [Fact]
@@ -122,33 +135,14 @@ namespace SYBETRO.Tests
         [Fact]
         public void TheAutoStartMacroAndTheToolbarReachTheHostAfterLoading()
         {
-            var host = Host.Start();
-            host.Clear();
-            var config = SYBETROConfig.Default.AutoStart;
             string macro = Path.Combine(Path.GetTempPath(), "autostart.pwmacro");
-            config.MacroPath = macro;
-            config.Delay = 1;
-            File.WriteAllText(Base.ToolbarMacroPath, "# toolbar\n");
-            try
-            {
-                Base.InitAutoStartMacroDelayed();
-                Base.InitToolbarDelayed();
-                var expected = new[] { $"MACRO EXEC ( \"{macro}\" )", $"MACRO EXEC ( \"{Base.ToolbarMacroPath}\" )" };
-                Assert.Empty(host.Received.Select(r => r.Text.Trim()).Intersect(expected));
+            string output = StartPolyWorks("MACRO ECHO ( \"loaded\" )\n",
+                ("data/SYBETRO++/SYBETROConfig.xml", $"<SYBETROConfig><AutoStart><MacroPath>{macro}</MacroPath><Delay>1</Delay></AutoStart></SYBETROConfig>"),
+                ("SYBETRO++/Toolbar.pwmacro", "# toolbar\n"));
 
-                // They run once the host pumps its messages again.
-                var watch = Stopwatch.StartNew();
-                while (host.Received.Count < 2 && watch.ElapsedMilliseconds < 5000)
-                    Application.DoEvents();
-
-                Assert.Equal(expected.OrderBy(t => t), host.Received.Select(r => r.Text.Trim()).OrderBy(t => t));
-            }
-            finally
-            {
-                config.MacroPath = new SYBETROConfig.AutoStartSection().MacroPath;
-                config.Delay = new SYBETROConfig.AutoStartSection().Delay;
-                File.Delete(Base.ToolbarMacroPath);
-            }
+            // They run once the host pumps its messages again, after loading.
+            Assert.Matches($@"loaded\n(.*\n)*\[Inspector\] MACRO EXEC \( ""{Regex.Escape(macro)}"" \)", output);
+            Assert.Matches(@"loaded\n(.*\n)*\[Inspector\] MACRO EXEC \( "".*/SYBETRO\+\+/Toolbar\.pwmacro"" \)", output);
         }
     }
 }

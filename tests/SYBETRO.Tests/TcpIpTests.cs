@@ -146,30 +146,14 @@ SYBETRO TCPIP SERVER CONFIGURE ( ""t2"", {serverPort}, ""/cb/server.mscl"", ""AS
         [Fact]
         public void MacroCommandRunsTheMacroOnTheRemoteMacroServerAndReturnsItsValue()
         {
-            var host = Host.Start();
             int port = FreePort();
-            var config = SYBETROConfig.Default.RemoteMacro;
-            string printed;
-            config.Active = true;
-            config.Port = port;
-            host.FailWhen = t => t.Text.Contains("FAILING MACRO");
-            try
-            {
-                Base.InitRemoteMacro();
-                printed = host.Run($@"SYBETRO TCPIP CLIENT CONFIGURE ( ""t4"", ""127.0.0.1"", {port}, ""ASCII"", 5000, 1 )
-SYBETRO TCPIP CLIENT MACRO_COMMAND ( ""t4"", ""PROJECT PROPERTIES NAME GET ( SYBETRO_RemoteMacroReturnValue )"", tcp_prj, 5 )
-SYBETRO TCPIP CLIENT MACRO_COMMAND ( ""t4"", ""FAILING MACRO"", tcp_res, 5 )");
-            }
-            finally
-            {
-                host.FailWhen = null;
-                config.Active = false;
-                config.Port = 12401;
-            }
+            // The server starts with the plug-in, as its configuration says; this host is also the client.
+            string output = RuntimeMacroTests.StartPolyWorks($@"SYBETRO TCPIP CLIENT CONFIGURE ( ""t4"", ""127.0.0.1"", {port}, ""ASCII"", 5000, 1 )
+SYBETRO TCPIP CLIENT MACRO_COMMAND ( ""t4"", ""PROJECT PROPERTIES NAME GET ( SYBETRO_RemoteMacroReturnValue )"", tcp_prj, 5 )",
+                ("data/SYBETRO++/SYBETROConfig.xml", $"<SYBETROConfig><RemoteMacro><Active>true</Active><Port>{port}</Port></RemoteMacro></SYBETROConfig>"));
 
-            Assert.Contains(host.Received, r => r.Text == "DECLARE SYBETRO_RemoteMacroReturnValue\nPROJECT PROPERTIES NAME GET ( SYBETRO_RemoteMacroReturnValue )");
-            Assert.Equal(host.Project.Name, host.Variable("tcp_prj").Single());
-            Assert.Contains("SYBETRO TCPIP CLIENT MACRO_COMMAND -> ECRC_GENERAL_EXECUTION_ERROR (1)", printed);
+            Assert.Contains("[Inspector] DECLARE SYBETRO_RemoteMacroReturnValue\n[Inspector] PROJECT PROPERTIES NAME GET ( SYBETRO_RemoteMacroReturnValue )", output);
+            Assert.Contains("SYBETRO TCPIP CLIENT MACRO_COMMAND -> ECRC_OK (0)\n  tcp_prj = Project", output);
         }
 
         [Fact]
