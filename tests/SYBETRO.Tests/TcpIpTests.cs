@@ -157,6 +157,31 @@ SYBETRO TCPIP CLIENT MACRO_COMMAND ( ""t4"", ""PROJECT PROPERTIES NAME GET ( SYB
         }
 
         [Fact]
+        public void MacroCommandFailsWhenTheRemoteMacroFails()
+        {
+            var host = Host.Start();
+            int port = FreePort();
+            var config = SYBETROConfig.Default.RemoteMacro;
+            config.Active = true;
+            config.Port = port;
+            host.FailWhen = t => t.Text.Contains("FAILING MACRO");
+            try
+            {
+                Base.InitRemoteMacro();
+                string printed = host.Run($@"SYBETRO TCPIP CLIENT CONFIGURE ( ""t5"", ""127.0.0.1"", {port}, ""ASCII"", 5000, 1 )
+SYBETRO TCPIP CLIENT MACRO_COMMAND ( ""t5"", ""FAILING MACRO"", tcp_res, 5 )");
+
+                Assert.Contains("SYBETRO TCPIP CLIENT MACRO_COMMAND -> ECRC_GENERAL_EXECUTION_ERROR (1)", printed);
+            }
+            finally
+            {
+                host.FailWhen = null;
+                config.Active = false;
+                config.Port = 12401;
+            }
+        }
+
+        [Fact]
         public void ReceiveFailsAfterTheReadTimeout()
         {
             var host = Host.Start();
