@@ -59,7 +59,7 @@ namespace SyvoZo.COM_SDK
             catch (Exception e)
             {
                 Log.Error(e);
-
+                return ECommandReturnCodes.CCRC_eInvalidExecution;
             }
             return ECommandReturnCodes.CCRC_eOK;
         }
@@ -117,14 +117,15 @@ namespace SyvoZo.COM_SDK
 
                 SYBETRO.Tools.LoggingSystem.LogTransaction.EndTransaction(true);
 
-                // A false result gives InvalidExecution, but an exception is only logged and still
-                // returns OK.
+                // A false result gives InvalidExecution, and an exception is logged and also
+                // gives InvalidExecution.
                 if(!result)
                     return ECommandReturnCodes.CCRC_eInvalidExecution;
             }
             catch (Exception e)
             {
                 Log.Error(e);
+                return ECommandReturnCodes.CCRC_eInvalidExecution;
             }
             return ECommandReturnCodes.CCRC_eOK;
         }

@@ -244,6 +244,8 @@ namespace SYBETRO.Tests
             printed += host.Run($"SYBETRO EXPORT QDAS ( \"{dir}/part.dfq\", 2 )");
             Assert.Equal(new[] { "K0100 3", "K1001 4711", "K2001/1 P1 X", "K2101/1 1", "K0001/1 1.5" }, System.IO.File.ReadAllLines(Path.Combine(dir, "part.dfq")).Take(5));
             Assert.Equal(2, printed.Split('\n').Count(l => l.Contains("SYBETRO EXPORT QDAS -> ECRC_OK (0)")));
+            // A file that can't be written fails the command.
+            Assert.Contains("SYBETRO EXPORT QDAS -> ECRC_GENERAL_EXECUTION_ERROR", host.Run($"SYBETRO EXPORT QDAS ( \"{dir}/missing/part.dfq\", 2 )"));
 
             answer = DialogCommandTests.Answer<TextPrompt>(f => true, f => DialogCommandTests.ButtonOf(f, "Cancel").PerformClick());
             printed = host.Run($"SYBETRO EXPORT QDAS ( \"{dir}/cancelled.dfq\", 0 )");
