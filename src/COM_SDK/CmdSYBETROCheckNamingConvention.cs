@@ -151,6 +151,7 @@ namespace SyvoZo.COM_SDK
                                 {
                                     replacementName = GetLeftRightName(currRegex, obj, replacementName);
                                     status = true;
+                                    break;
                                 }
                             }
 
