@@ -418,9 +418,9 @@ namespace SyvoZo.COM_SDK
 					file_type = EImportType.GetTypeFromExtension(file_extension);
 				}
 
-				// A first Unknown file does not stop the loop, but the final check still rejects
-				// an Unknown result.
-				if ((import_file_type != EImportType.Type.Unknown) && (import_file_type != file_type))
+				// Every file after the first must resolve to the same type as the one before it;
+				// the final check still rejects an Unknown result.
+				if ((last_extension != string.Empty) && (import_file_type != file_type))
 				{
 					Log.Error("Choosen files to import are not the same type (type of file content differs).");
 

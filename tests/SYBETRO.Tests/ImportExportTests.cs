@@ -127,6 +127,7 @@ namespace SYBETRO.Tests
             Assert.Contains("SYBETRO IMPORT -> ECRC_CANCEL (2)", Import(evlelix, File("c.ins", "Name;X;Y;Z\n")));
             Assert.Contains("SYBETRO IMPORT -> ECRC_CANCEL (2)", Import(Path.Combine(dir, "missing.csv")));
             Assert.Contains("SYBETRO IMPORT -> ECRC_CANCEL (2)", Import(File("other.csv", "x;y\n1;2\n")));
+            Assert.Contains("SYBETRO IMPORT -> ECRC_CANCEL (2)", Import(File("u.csv", "Name;X;Y;Z\nU;1;2;3\n"), gom));
             Assert.Contains("SYBETRO IMPORT -> ECRC_CANCEL (2)", Import(File("a.txt", "")));
             Assert.Empty(Received("FEATURE"));
         }
