@@ -52,8 +52,8 @@ namespace SyvoZo.COM_SDK
 
         protected override ECommandReturnCodes ExecuteInternal(IIMCommandArgumentEnum argEnum)
         {
-            // All parameters are read before OnExecute and only in-out ones are written back
-            // afterwards, even when OnExecute returns a failure code.
+            // All parameters are read before OnExecute and only in-out and output ones are written
+            // back afterwards, even when OnExecute returns a failure code.
             foreach (var p in Parameters)
             {
                 p.ReadFromCom(argEnum);
@@ -63,7 +63,7 @@ namespace SyvoZo.COM_SDK
 
             foreach (var p in Parameters)
             {
-                if (p.GetParamInfo().Direction == EParameterDirection.edInOut)
+                if (p.GetParamInfo().Direction != EParameterDirection.edIn)
                 {
                     p.WriteToCom(argEnum);
                 }
