@@ -192,6 +192,7 @@ DECLARE NorB
 DECLARE SBName
 DECLARE ReportNB
 DECLARE stdAbw
+DECLARE SchnMaxAbw
 DECLARE MinAbw
 DECLARE SBstatus
 DECLARE BestFit
@@ -276,6 +277,7 @@ if $EBN[1] == ""0""
 ENDIF
 
 WHILE $j <= $count
+    SET Trigger 5
     #Anpassen SP &B
     TREEVIEW OBJECT SELECT NONE
     TREEVIEW OBJECT SELECT FROM_NAME_PATTERN($EBN[$j])
@@ -340,8 +342,8 @@ WHILE $j <= $count
             TREEVIEW OBJECT SELECT FROM_NAME_PATTERN($linkedsection)
             #Schnittvergleich
             TREEVIEW CROSS_SECTION PROPERTIES BEST_FIT ( ""Off"", )
+            MEASURE CROSS_SECTION OPTIONS BEST_FIT MAX_DISTANCE( $BestFit )
             ALIGN BEST_FIT DATA_USING_CROSS_SECTION CREATE (  )
-            MEASURE CROSS_SECTION OPTIONS BEST_FIT MAX_DISTANCE( 3.0 )
             TREEVIEW CROSS_SECTION PROPERTIES BEST_FIT
             
             ALIGN DATA_ALIGNMENT ACTIVE GET($NameAusrichG, NameAusriBest)
@@ -370,13 +372,13 @@ WHILE $j <= $count
             FILE EXPORT_REPORT TEXT_FILE (""$_TEMP_PATH\Section.txt"")
             #Einlesen der Vergleichsergebnisse aus der Reporttextdatei
             DATA_FILE READ LINE_FIELD (""$_TEMP_PATH\Section.txt"",9,7,stdAbw,""|"",""On"")
-            DATA_FILE READ LINE_FIELD (""$_TEMP_PATH\Section.txt"",9,5,MaxAbw,""|"",""On"")
+            DATA_FILE READ LINE_FIELD (""$_TEMP_PATH\Section.txt"",9,5,SchnMaxAbw,""|"",""On"")
             DATA_FILE READ LINE_FIELD (""$_TEMP_PATH\Section.txt"",9,4,MinAbw,""|"",""On"")
             
             
             #Umwandeln der Abweichungen in einen Betrag
             SET stdAbw expr (abs($stdAbw))
-            SET MaxAbw expr (abs($MaxAbw))
+            SET SchnMaxAbw expr (abs($SchnMaxAbw))
             SET MinAbw expr (abs($MinAbw))
             SET MaxMinAbw expr (abs($MaxMinAbw)) 
             
@@ -386,7 +388,7 @@ WHILE $j <= $count
                 SET Trigger 14
             ENDIF 
             
-            IF $MaxAbw > $MaxAbwS 
+            IF $SchnMaxAbw > $MaxAbwS 
                 SET Trigger 15
             ENDIF             
             
