@@ -146,6 +146,7 @@ IF $Safety != 0
 ENDIF
 
 SET AnzRPS SIZE ( NameRps )
+TREEVIEW DATA_ALIGNMENT COUNT GET(""1"" , AnzAusrb )
 
 SET i 1
 WHILE $i <= $AnzRPS
@@ -301,11 +302,11 @@ WHILE $i <= $AnzRPS
     TREEVIEW DATA_ALIGNMENT ALIGNMENT_GROUP SELECT ( ""1"", ""On"" )
     TREEVIEW DATA_ALIGNMENT ALIGNMENT_GROUP NAME GET ( ""1"", Ausrigr )
     TREEVIEW DATA_ALIGNMENT COUNT GET(""1"" , nb[$i] )
-    set AnzAusrb EXPR ( $i - 1 )
-    if $nb[$i] > $nb[$AnzAusrb]
+    if $nb[$i] > $AnzAusrb
+        set AnzAusrb $nb[$i]
         IF $Updatable != 0
             TREEVIEW DATA_ALIGNMENT SELECT NONE
-            TREEVIEW DATA_ALIGNMENT COUNT GET(, $nb[$i])
+            TREEVIEW DATA_ALIGNMENT COUNT GET(, nb[$i])
             TREEVIEW DATA_ALIGNMENT SELECT ( 1,  $nb[$i] )
             TREEVIEW DATA_ALIGNMENT PROPERTIES UPDATABLE ( ""Off"",  )
         ENDIF
