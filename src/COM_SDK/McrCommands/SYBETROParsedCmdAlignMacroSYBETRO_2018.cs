@@ -253,7 +253,7 @@ WHILE $i <= $AnzRPS
                 ENDIF
                 DECLARE len
                 MACRO STRING LENGTH GET ( $BoundObj, len )
-                MACRO STRING SUBSTRING ( $BoundObj, EXPR_I($len-3), , strEnd )
+                MACRO STRING SUBSTRING ( $BoundObj, EXPR_I($len-2), , strEnd )
                 IF $strEnd == ""_PT""
                     SET BndToPoint 1
                     SET strLength EXPR($len - 3)
