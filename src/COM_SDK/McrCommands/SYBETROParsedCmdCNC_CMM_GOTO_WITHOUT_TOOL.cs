@@ -155,7 +155,7 @@ IF $stepwidth == 0
     MACRO END ( ""No Error"" )
 ENDIF
 
-SET direction 0
+SET direction ""false""
 
 IF $distance[1] != 0
     IF $distance[2] == 0
