@@ -115,7 +115,7 @@ TREEVIEW OBJECT SELECT NONE
 TREEVIEW FORMATTED_REPORT COUNT GET ( formatedReport[1] )
 TREEVIEW REPORT_ITEM COUNT GET ( formatedReport[2] )
 IF $formatedReport[1] == 0 
-    IF $formatedReport[2] == 2 
+    IF $formatedReport[2] == 0 
         SYBETRO MESSAGE OBJECT ERROR ( $objectName, ""At least one ACTIV formated report or one Report Object has to exist in the Treeview. Cancel!"",""In der Baumnsicht muss mindesten ein formatierter Report oder ein Reportobjekt vorhanden sein. Abbruch!"")
         MAcro END ( ""Error"" )
     ENDIF
