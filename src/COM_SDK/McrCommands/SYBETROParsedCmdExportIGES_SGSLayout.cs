@@ -124,7 +124,8 @@ set SP $" + args[2].MsclVal.Name + @"
 
 MACRO ECHO (""${_QUOTES}$0${_QUOTES} ($#): ${_QUOTES}$" + args[0].MsclVal.Name + @"${_QUOTES}, ${_QUOTES}$" + args[1].MsclVal.Name + @"${_QUOTES}, ${_QUOTES}$" + args[2].MsclVal.Name + @"${_QUOTES}"")
 
-TREEVIEW GAUGE FLUSH_AND_GAP NAME SELECTED GET(AnzahlAuswahl)
+TREEVIEW GAUGE FLUSH_AND_GAP NAME SELECTED GET(Auswahl)
+set AnzahlAuswahl size (Auswahl)
 
 
 if $AnzahlAuswahl  == ""0""
