@@ -421,6 +421,7 @@ if $Angepasst != ""0""
     
     #Richtung bestimmen
     TREEVIEW OBJECT SELECT NONE
+    TREEVIEW OBJECT SELECT FROM_NAME_PATTERN($NameVA,)
     TREEVIEW OBJECT PROPERTIES DIMENSION MEASURED GET(""X"",WertVAX,)
     
     If $WertVAX >=   0
@@ -641,6 +642,7 @@ if $Angepasst != ""0""
     EndWhile
     
 else
+    TREEVIEW FEATURE COUNT GET(AnzahlA)
     
 endif
 
@@ -683,7 +685,9 @@ TREEVIEW OBJECT SELECT NONE
 TREEVIEW DATA SELECT ($DC)
 TREEVIEW FEATURE COUNT GET(AnzahlM)
 ++AnzahlA
-TREEVIEW FEATURE SELECT RANGE ($AnzahlA, $AnzahlM)
+if $AnzahlA <= $AnzahlM
+    TREEVIEW FEATURE SELECT RANGE ($AnzahlA, $AnzahlM)
+endif
 Edit OBJECT DELETE 
 MACRO EXEC REMOTE_COMMAND (""EDIT OBJECT DELETE"", ,,""Linienzug"")  
 
