@@ -132,7 +132,7 @@ WHILE $i <= $NumArcs
     
 ENDWHILE
 
-SET i EXPR ( $CountArcsSameName[$index] + 1 )
+SET i EXPR ( $j + 1 )
 DECLARE CSNom ""Schnitt (Bogen)""
 DECLARE CSNom_all ""${CSNom} ${i}""
 
