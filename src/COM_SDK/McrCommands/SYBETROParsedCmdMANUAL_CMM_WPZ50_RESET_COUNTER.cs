@@ -134,6 +134,10 @@ If $NbOfArgs <= 1
     DECLARE ContinueWithCounterReset
     MACRO INPUT QUESTION ( ContinueWithCounterReset, ""Möchten Sie den Zähler an der aktuellen Position nullen?"" )
     IF $ContinueWithCounterReset == 0
+        SYBETRO SERIAL_PORT WRITE ( 0, ""${_DOLLAR}R${CR}"" )
+        SYBETRO SERIAL_PORT READ TO ( 0, $CR, WpzAnswer )
+        SYBETRO SERIAL_PORT CLOSE ( 0 )
+        PROBE DEVICE CONNECT ( $ProbeDeviceConnection )
         MACRO END ( ""No Error"" )
     ENDIF
 ENDIF
