@@ -42,7 +42,7 @@ namespace SyvoZo.COM_SDK.McrCommands
         protected override Command PrepareMacroContent(IList<MsclArg> args)
         {
             
-            // The branches only cover deltaX > 0 or deltaX < 0. Both inputs equal to 0 end the
+            // The branches cover deltaX > 0, deltaX < 0 and deltaX = 0. Both inputs equal to 0 end the
             // macro early, before the branches run.
             _macroContent = $@"
 ############################# SYBETRO Header ##################################
@@ -74,16 +74,21 @@ DECLARE deltaX ${args[0].MsclVal.Name}
 DECLARE deltaY ${args[1].MsclVal.Name}
 
 IF $deltaX == ""0""
-    MACRO PAUSE ( ""Hinweis"", ""Makro kann nur als Befehl genutzt werden"" )
-    MACRO END ( ""No Error"" )
-ENDIF
-
-IF $deltaY == ""0""
-    MACRO PAUSE ( ""Hinweis"", ""Makro kann nur als Befehl genutzt werden"" )
-    MACRO END ( ""No Error"" )
+    IF $deltaY == ""0""
+        MACRO PAUSE ( ""Hinweis"", ""Makro kann nur als Befehl genutzt werden"" )
+        MACRO END ( ""No Error"" )
+    ENDIF
 ENDIF
 
 DECLARE Result
+
+IF $deltaX == 0
+    IF $deltaY > 0
+        SET Result EXPR ( 90 )
+    ELSE
+        SET Result EXPR ( 270 )
+    ENDIF
+ENDIF
 
 IF $deltaX > 0
     
@@ -105,7 +110,7 @@ ELSE
     
     IF $deltaX < 0
         
-        IF $deltaY > 0
+        IF $deltaY >= 0
             
             SET Result EXPR ( atan( $deltaY / $deltaX ) * 180/$_PI + 180 )
             
