@@ -124,6 +124,13 @@ IF $alignObjects
         SYBETRO STRING FIND IN_ARRAY ( isAlignmentInError, $objectsInError, $AlignmentName )
         IF $isAlignmentInError != -1
             SYBETRO MESSAGE OBJECT ERROR ( $objectName, ""The local alignment could not be created properly. Please validate the properties."", ""Die lokale Ausrichtung konnte nicht fehlerfrei erstellt werden. Bitte überprüfen Sie ihre Einstellungen."")
+            SET i 1
+            WHILE $i <= SIZE ( alignmentGroupNames )
+                ALIGN DATA_ALIGNMENT ACTIVE ($alignmentGroupNames[$i] , $activeAlignments[$i], ""Off"" )
+                EDIT OBJECT DELETE DATA_ALIGNMENT ($alignmentGroupNames[$i] , $AlignmentName )
+                ++i
+            ENDWHILE
+            MACRO INTERACTIVITY ( ""Off"" )
             MACRO END ( ""Error"" )
         ENDIF
     ENDIF
