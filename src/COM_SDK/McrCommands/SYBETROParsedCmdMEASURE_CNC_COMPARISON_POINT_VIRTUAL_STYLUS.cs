@@ -103,14 +103,14 @@ TREEVIEW OBJECT PROPERTIES TYPES GET ( , objectSubType, ,$objectName )
 DECLARE probeVector
 DECLARE MeasMethod
 IF $objectSubType == ""Surface""  
-    TREEVIEW COMPARISON_POINT PROPERTIES SURFACE_NORMAL GET ( probeVector[1], probeVector[2], probeVector[3], $ObjectName )
-    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $ObjectName )
+    TREEVIEW COMPARISON_POINT PROPERTIES SURFACE_NORMAL GET ( probeVector[1], probeVector[2], probeVector[3], $objectName )
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $objectName )
 ELSEIF $objectSubType == ""Trimmed Edge""  
-    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EDGE_VECTOR GET ( probeVector[1], probeVector[2], probeVector[3], $ObjectName )
-    TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $ObjectName )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES EDGE_VECTOR GET ( probeVector[1], probeVector[2], probeVector[3], $objectName )
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $objectName )
 ELSEIF $objectSubType == ""Hemmed Edge""  
-    TREEVIEW COMPARISON_POINT HEM PROPERTIES EDGE_VECTOR GET ( probeVector[1], probeVector[2], probeVector[3], $ObjectName )
-    TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $ObjectName )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES EDGE_VECTOR GET ( probeVector[1], probeVector[2], probeVector[3], $objectName )
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD GET ( MeasMethod, $objectName )
 ELSE
     SYBETRO MESSAGE OBJECT ERROR ( $objectName, ""The selected object measurement script is not valid for ${{objectSubType}}! Please validate the properties"", ""Die ausgewählte Messmethode ist nicht für Objekte vom Typ '${{objectSubType}}' zulässig! Bitte überprüfen Sie die Objekteigenschaften."")
     MACRO END ( ""Error"" )    
@@ -138,7 +138,7 @@ PROBE DEVICE AUDIO_FEEDBACK POINT_ACQUISITION (""Off"")
 MACRO INTERACTIVE_MODE SCRIPTED_MODE BEGIN
 #Change the virtual diameter
 PROBE DEVICE TOOL OVERRIDE_WITH_VIRTUAL_STYLUS BEGIN ( $probeDiameter )
-MEASURE COMPARISON_POINT PROBE2 (""Specific"", $ObjectName)
+MEASURE COMPARISON_POINT PROBE2 (""Specific"", $objectName)
 
 #inject the fake point
 PROBE ACQUISITION_SESSION POINT ADD ( $probePoint[1], $probePoint[2], $probePoint[3], $probeVector[1], $probeVector[2], $probeVector[3], ""Active Coordinate System"")
@@ -152,11 +152,11 @@ PROBE DEVICE AUDIO_FEEDBACK POINT_ACQUISITION ($ProbeSound)
 
 #switch back the measurement method
 IF $objectSubType == ""Surface""  
-    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $ObjectName)
+    TREEVIEW COMPARISON_POINT SURFACE PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $objectName)
 ELSEIF $objectSubType == ""Trimmed Edge""  
-    TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $ObjectName)
+    TREEVIEW COMPARISON_POINT TRIM PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $objectName)
 ELSEIF $objectSubType == ""Hemmed Edge""  
-    TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $ObjectName)
+    TREEVIEW COMPARISON_POINT HEM PROPERTIES MEASUREMENT_METHOD ( $MeasMethod, $objectName)
 ELSE
     SYBETRO MESSAGE OBJECT ERROR ( $objectName, ""The selected object measurement script is not valid for ${{objectSubType}}! Please validate the properties"", ""Die ausgewählte Messmethode ist nicht für Objekte vom Typ '${{objectSubType}}' zulässig! Bitte überprüfen Sie die Objekteigenschaften."")
     MACRO END ( ""Error"" )    
