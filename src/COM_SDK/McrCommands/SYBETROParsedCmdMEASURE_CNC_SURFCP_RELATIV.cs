@@ -20,8 +20,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             Resources.Add(new CultureInfo("de"), "paramDesc0", "Objekt Name");
             Resources.Add(new CultureInfo("de"), "paramDesc1", "Rel. Punkt");
             CommandInfo = new CComCmdInfo("SYBETRO MCR MEASURE_CNC_SURFCP_RELATIV", Resources.Description);
-            this.CommandInfo.CreateParam(Resources.GetParamDescription(0), EParameterDirection.EPD_Input, EParameterType.EPT_STRING);
-            this.CommandInfo.CreateParam(Resources.GetParamDescription(1), EParameterDirection.EPD_Input, EParameterType.EPT_STRING);
+            this.CommandInfo.CreateParam(Resources.GetParamDescription(0), EParameterDirection.epdIN, EParameterType.eptSTRING);
+            this.CommandInfo.CreateParam(Resources.GetParamDescription(1), EParameterDirection.epdIN, EParameterType.eptSTRING);
         }
 
         protected override Command PrepareMacroContent(IList<MsclArg> args)

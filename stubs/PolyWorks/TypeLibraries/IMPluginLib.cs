@@ -91,7 +91,7 @@ namespace IMPluginLib
         eParam_Input = 0, eParameterDirection_in = 0, ecp_in = 0, PARAM_DIRECTION_IN = 0, ED_IN = 0,
         EParameterDirection_In = 0, E_INPUT = 0, eParamInput = 0, epdIN = 0, PD_IN = 0, epInput = 0,
         IMPLUGIN_PARADIR_IN = 0, Parameter_In = 0, Const = 0, MSCL_DIR_IN = 0, EPD_INPUT = 0, E_GET_ARG = 0,
-        pdIn = 0, ParameterIn = 0, EParamDirIn = 0, EPD_Input = 0, EParameterDirection_IN = 0,
+        pdIn = 0, ParameterIn = 0, EParamDirIn = 0, EParameterDirection_IN = 0,
         MCR_PARAM_DIRECTION_IN = 0, PARAMETER_IN = 0, pmInput = 0, PARM_IN = 0, ParamIn = 0,
         // output: the host writes back in-out parameters, so every output spelling is edInOut
         edInOut = 1, Output = 1, ecp_out = 1, PARAM_DIRECTION_OUT = 1, OUT = 1, eOut = 1, EPD_OUT = 1,
