@@ -312,14 +312,14 @@ ELSEIF $createNew == 1
     WHILE $cnt <= $nb_trim_point
         TREEVIEW COMPARISON_POINT PROPERTIES TYPE GET ( cmptype,$name_trim_point[$cnt] )
         IF $cmptype == ""Boundary""
-            TREEVIEW COMPARISON_POINT TRIM PROPERTIES RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt] )
+            TREEVIEW COMPARISON_POINT TRIM PROPERTIES USE_RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt] )
         ELSEIF $cmptype == ""Surface""
-            TREEVIEW COMPARISON_POINT SURFACE PROPERTIES RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt])                        
+            TREEVIEW COMPARISON_POINT SURFACE PROPERTIES USE_RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt])                        
         ELSEIF $cmptype == ""Hemmed edge""
-            TREEVIEW COMPARISON_POINT HEM PROPERTIES RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt])                        
+            TREEVIEW COMPARISON_POINT HEM PROPERTIES USE_RELATIVE_TO_COMPARISON_POINT GET ( control,$name_trim_point[$cnt])                        
         ENDIF            
         
-        IF $control == ""0""
+        IF $control == ""On""
             MACRO ECHO ( ""point_already_linked"" )
         ELSE
             TREEVIEW COMPARISON_POINT PROPERTIES TYPE GET ( cmptype,$name_trim_point[$cnt] )
