@@ -553,7 +553,7 @@ IF $count_a <= $nb_object
                 IF $ResultCheckbox[$count_b] == ""On""
                     SET name_sel_control[$count_c] $name_control[$count_b]
                     IF $toleranzklasse[1] != ""1""
-                        SET AddNomAnalyze $ResultDropdown[$count_c]
+                        SET AddNomAnalyze $ResultDropdown[$count_b]
                         MACRO STRING SPLIT ( $AddNomAnalyze,"" "",AddNomAnalyze )
                         SET ADDNomRange SIZE ( AddNomAnalyze )
                         IF $ADDNomRange == 2 AND $AddNomAnalyze[1] == ""<""
@@ -1177,7 +1177,7 @@ IF $count_a <= $nb_object
             SET AddNom 0
             
             #Checkbox ist ON. Dieser Controlsname wird zum schreiben abgelegt
-            IF $ResultCheckbox[$count_b] == ""On""
+            IF $ResultCheckbox[$count_b] == ""On"" AND $NbValidControl == 1
                 IF $toleranzklasse[1] != ""1""
                     SET AddNomAnalyze $ResultDropdown[$count_c]
                     MACRO STRING SPLIT ( $AddNomAnalyze,"" "",AddNomAnalyze )
