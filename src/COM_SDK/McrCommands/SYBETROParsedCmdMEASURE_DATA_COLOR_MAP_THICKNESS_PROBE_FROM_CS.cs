@@ -34,8 +34,8 @@ namespace SyvoZo.COM_SDK.McrCommands
             // The command name must match the macro header name with the "SYBETRO MCR" prefix,
             // since other macros call commands by that name.
             base.CommandInfo = new MsclEngine.COM.CComCmdInfo("SYBETRO MCR MEASURE DATA_COLOR_MAP THICKNESS PROBE_FROM_CS", Resources.Description);
-            // The default text is passed through as the cross-section name; the macro only falls
-            // back to the selected cross-section when the value equals "0".
+            // The default text is passed through as the cross-section name; the macro falls back
+            // to the selected cross-section when the value equals "0" or this default text.
             base.CommandInfo.CreateParam(Resources.GetParamDescription(0), IMPluginLib.EParameterDirection.E_INPUT, IMPluginLib.EParameterType.E_STRING).StringDefaultValue = "Selected Cross-Section";
         }
         
@@ -121,6 +121,10 @@ IF $NameCS_Main == ""0""
     
     TREEVIEW CROSS_SECTION NAME SELECTED GET ( NameCS_Main )
     
+ENDIF
+
+IF $NameCS_Main == ""Selected Cross-Section""
+    TREEVIEW CROSS_SECTION NAME SELECTED GET ( NameCS_Main )
 ENDIF
 
 TREEVIEW CROSS_SECTION INDEX GET ( $NameCS_Main, IndCS_Main )
