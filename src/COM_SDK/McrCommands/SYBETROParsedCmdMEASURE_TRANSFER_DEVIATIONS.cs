@@ -309,8 +309,8 @@ ELSEIF $targetObjectType == ""Feature""
         
     ELSEIF $targetObjectSubType == ""Rectangle""
         # get missing data and create measured
-        TREEVIEW PRIMITIVE POLYGON PROPERTIES LENGTH_ORIENTATION GET ( nomLengthIJK[1], nomLengthIJK[2], nomLengthIJK[3] )
-        TREEVIEW PRIMITIVE POLYGON PROPERTIES AXIS_ORIENTATION GET ( nomAxisIJK[1], nomAxisIJK[2], nomAxisIJK[3] )
+        TREEVIEW PRIMITIVE RECTANGLE PROPERTIES LENGTH_ORIENTATION GET ( nomLengthIJK[1], nomLengthIJK[2], nomLengthIJK[3] )
+        TREEVIEW PRIMITIVE RECTANGLE PROPERTIES AXIS_ORIENTATION GET ( nomAxisIJK[1], nomAxisIJK[2], nomAxisIJK[3] )
         FEATURE PRIMITIVE RECTANGLE CREATE ( $measXYZ[1], $measXYZ[2], $measXYZ[3], $nomLengthIJK[1], $nomLengthIJK[2], $nomLengthIJK[3], $nomAxisIJK[1], $nomAxisIJK[2], $nomAxisIJK[3], $measRLWD[2], $measRLWD[3], , ""Measured"", $targetObject )
         
     ELSEIF $targetObjectSubType == ""Slot""   
