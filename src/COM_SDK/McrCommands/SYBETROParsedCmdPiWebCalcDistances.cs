@@ -123,6 +123,21 @@ TREEVIEW OBJECT SELECT NONE
 TREEVIEW OBJECT SELECT ({{$MP1, $MP2, $MP3, $MP4, $MP5, $MP6}} , ""On"" )
 
 WHILE $cnt1 <= $nbLines
+    IF $cnt2 > $nbLines
+        SET cnt2 $nbLines
+    ENDIF
+    IF $cnt3 > $nbLines
+        SET cnt3 $nbLines
+    ENDIF
+    IF $cnt4 > $nbLines
+        SET cnt4 $nbLines
+    ENDIF
+    IF $cnt5 > $nbLines
+        SET cnt5 $nbLines
+    ENDIF
+    IF $cnt6 > $nbLines
+        SET cnt6 $nbLines
+    ENDIF
     
     DATA_FILE READ LINE_FIELDS ( $filein,$cnt1,pt1,"","",""Off"")
     DATA_FILE READ LINE_FIELDS ( $filein,$cnt2,pt2,"","",""Off"")
