@@ -65,7 +65,7 @@ namespace SyvoZo.COM_SDK.McrCommands
 # </MsclCommandInfo>
 ##############################################################################
 
-DECLARE outObjectNames $" + args[0].MsclVal.Name + @"
+DECLARE outObjectNames
 DECLARE sequenceName $" + args[1].MsclVal.Name + @"
 DECLARE selectedIdxs $" + args[2].MsclVal.Name + @"
 DECLARE startIdx $" + args[3].MsclVal.Name + @"
