@@ -242,6 +242,7 @@ IF $visibility == ""Off""
     COMPARE VIEWING_OPTIONS COLOR_SCALE RANGE_LIMITS ( ""Automatic"", , )
     #  MACRO INPUT QUESTION ( question,""Sollen die Abweichungen überhöht dargestellt werden?"" )
     IF $question[3] == ""2""
+        TREEVIEW OBJECT SELECT PUSH
         TREEVIEW FEATURE SELECT NONE ( ""On"" )
         TREEVIEW FEATURE INDEX GET ( $name_feature[1],index_feature )
         TREEVIEW FEATURE SELECT ( $index_feature,""On"")
