@@ -702,7 +702,7 @@ ENDIF
 
 # Start Group per Treeview Object
 TREEVIEW REFERENCE NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Referenzgruppe"",""Reference Group""}
     TREEVIEW REFERENCE GROUP ( ""$WindowText3[$language2]"")
@@ -715,7 +715,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW DATA NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Datengruppe"",""Data Group""}
     TREEVIEW DATA GROUP ( ""$WindowText3[$language2]"" )
@@ -728,7 +728,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW FEATURE NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Merkmalesgruppe"",""Feature Group""}
     TREEVIEW FEATURE GROUP ( ""$WindowText3[$language2]"" )
@@ -741,7 +741,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW CROSS_SECTION NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Schnittgruppe"",""Cross-Section Group""}
     TREEVIEW CROSS_SECTION GROUP ( ""$WindowText3[$language2]"" )
@@ -754,7 +754,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW COMPARISON_POINT NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Vergleichspunktgruppe"",""Comparisopn Point Group""}
     TREEVIEW COMPARISON_POINT GROUP ( ""$WindowText3[$language2]"" )
@@ -767,7 +767,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW GAUGE CALIPER NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Schiebergruppe"",""Caliper Group""}
     TREEVIEW GAUGE CALIPER GROUP ( ""$WindowText3[$language2]"" )
@@ -780,7 +780,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW GAUGE AIRFOIL NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Turbinenschaufelgruppe"",""Airfoil Group""}
     TREEVIEW GAUGE AIRFOIL GROUP ( ""$WindowText3[$language2]"" )
@@ -793,7 +793,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW GAUGE FLUSH_AND_GAP NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Spalt-Bündigkeitsgruppe"",""Flush and Gap Group""}
     TREEVIEW GAUGE FLUSH_AND_GAP GROUP ( ""$WindowText3[$language2]"" )
@@ -806,7 +806,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW GAUGE PROFILE NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Profillehrengruppe"",""Profile Group""}
     TREEVIEW GAUGE PROFILE GROUP ( ""$WindowText3[$language2]"" )
@@ -819,7 +819,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW CUSTOM_MEASUREMENT NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Benutzerdefinierte Messungen- Gruppe"",""Custom Measurement Group""}
     TREEVIEW CUSTOM_MEASUREMENT GROUP ( ""$WindowText3[$language2]"" )
@@ -832,7 +832,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW INTERACTIVE_MEASUREMENT NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Interaktive Messungen- Gruppe"",""Interactive Measurement Group""}
     TREEVIEW INTERACTIVE_MEASUREMENT GROUP ( ""$WindowText3[$language2]"" )
@@ -845,7 +845,7 @@ IF $var1 != ""0""
 ENDIF
 
 TREEVIEW REFERENCE_TARGET NAME SELECTED GET ( var1 )
-IF $var1 != ""0""
+IF $var1 != """"
     SET status 2
     Set WindowText3 {""Referenzstellengruppe"",""Reference Target Group""}
     TREEVIEW REFERENCE_TARGET GROUP ( ""$WindowText3[$language2]"" )
