@@ -148,9 +148,9 @@ namespace SyvoZo.SYBETROCommands
         {
             XmlNodeList list = node.SelectNodes(this.XPath);
 
-            // SelectNodes gives an empty list, not null, when nothing matches, so ErrorWhenNoMatch
-            // rarely fires here and an empty id list comes back.
-            if (ErrorWhenNoMatch.ValueBool && list == null)
+            // SelectNodes gives an empty list, not null, when nothing matches, so an empty list
+            // also counts as no match for ErrorWhenNoMatch.
+            if (ErrorWhenNoMatch.ValueBool && (list == null || list.Count == 0))
             {
                 throw new Exception($"The XPath expression '{this.XPath.Variable.Value}' for node '{node.Name}' was not successful.");
             }

@@ -42,7 +42,7 @@ namespace SYBETRO.Tests
         [InlineData("SYBETRO XML NODE VALUE GET ( $d, \"i[2]\", r )", 0, "t2<s />")]
         [InlineData("SYBETRO XML NODE VALUE GET ( $d, \"zz\", r, \"Off\" )", 1, "")]
         [InlineData("SYBETRO XML NODE SELECT_ALL ( $d, \"i\", n )\nSYBETRO XML NODE INNER_TEXT GET ( $n, r )", 0, "t1")]
-        [InlineData("SYBETRO XML NODE SELECT_ALL ( $d, \"zz\", r )", 0, "")]
+        [InlineData("SYBETRO XML NODE SELECT_ALL ( $d, \"zz\", r )", 1, "")]
         [InlineData("SYBETRO XML NODE ATTRIBUTES GET ( $d, r, v )", 0, "a")]
         [InlineData("SYBETRO XML NODE ATTRIBUTES ( $d, { \"b\" }, { \"2\" } )\nSYBETRO XML NODE ATTRIBUTE GET ( $d, \"b\", r )", 0, "2")]
         [InlineData("SYBETRO XML NODE ATTRIBUTES ( $d, { \"b\", \"c\" }, { \"2\" } )", 1, "")]
