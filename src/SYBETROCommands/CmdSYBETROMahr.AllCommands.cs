@@ -130,7 +130,7 @@ namespace SyvoZo.SYBETROCommands
             MDbl lastReadout = ComIO.Out<MDbl>(iIMComArgEnum);
             // This assignment is reached only when HasValue is true, so the value written out
             // always comes from a stored readout.
-            lastReadout.Value = device.MahrDevice.LastReadout;
+            lastReadout.Value = device.MahrDevice.LastReadout.Value;
             lastReadout.Write(iIMComArgEnum, 1 /* Parameter index */);
 
             return ECommandReturnCodes.COMMAND_RESULT_OK;
