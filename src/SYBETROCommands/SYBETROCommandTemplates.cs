@@ -38,7 +38,7 @@ namespace SyvoZo.SYBETROCommands
             // this base class.
             OutputParameter.Variable.Value = length;
 
-            return ECommandReturnCodes.COMMAND_RESULT_OK;
+            return ECommandReturnCodes.ECRC_OK;
         }
     }
 
