@@ -63,6 +63,8 @@ namespace SYBETRO.Tests
         public void TipsShowOneTipAtATimeAndRememberShowAtStart()
         {
             var host = Host.Start();
+            System.Threading.Thread.Sleep(100);
+            Application.DoEvents(); // the start shows its tips window on a timer
             foreach (var open in Application.OpenForms.OfType<TipsForm>().ToList())
                 open.Close(); // e.g. the one of the plug-in's start
 
