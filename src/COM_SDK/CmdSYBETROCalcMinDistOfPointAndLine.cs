@@ -33,14 +33,14 @@ namespace SyvoZo.COM_SDK
 
         protected override ECommandReturnCodes ExecuteInternal(IIMCommandArgumentEnum iIMComArgEnum)
         {
-            string file = (string) ComIO.In<MString>(iIMComArgEnum, 0);
-            string posX = (string) ComIO.In<MString>(iIMComArgEnum, 1);
-            string posY = (string) ComIO.In<MString>(iIMComArgEnum, 2);
-            string posZ = (string) ComIO.In<MString>(iIMComArgEnum, 3);
+            string file = ComIO.In<MString>(iIMComArgEnum, 0);
+            string posX = ComIO.In<MString>(iIMComArgEnum, 1);
+            string posY = ComIO.In<MString>(iIMComArgEnum, 2);
+            string posZ = ComIO.In<MString>(iIMComArgEnum, 3);
 
-            string dirX = (string) ComIO.In<MString>(iIMComArgEnum, 4);
-            string dirY = (string) ComIO.In<MString>(iIMComArgEnum, 5);
-            string dirZ = (string) ComIO.In<MString>(iIMComArgEnum, 6);
+            string dirX = ComIO.In<MString>(iIMComArgEnum, 4);
+            string dirY = ComIO.In<MString>(iIMComArgEnum, 5);
+            string dirZ = ComIO.In<MString>(iIMComArgEnum, 6);
 
             MDbl out_x = ComIO.Out<MDbl>(iIMComArgEnum);
             MDbl out_y = ComIO.Out<MDbl>(iIMComArgEnum);

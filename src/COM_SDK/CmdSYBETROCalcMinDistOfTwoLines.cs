@@ -25,8 +25,8 @@ namespace SyvoZo.COM_SDK
 
         protected override ECommandReturnCodes ExecuteInternal(IIMCommandArgumentEnum iIMComArgEnum)
         {
-            string fileA = (string) In<MString>(iIMComArgEnum, 0);
-            string fileB = (string) In<MString>(iIMComArgEnum, 1);
+            string fileA = In<MString>(iIMComArgEnum, 0);
+            string fileB = In<MString>(iIMComArgEnum, 1);
 
             Vec3D lpA;
             Vec3D lpB;

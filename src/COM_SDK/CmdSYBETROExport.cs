@@ -106,9 +106,9 @@ namespace SyvoZo.COM_SDK
 
 		protected override ECommandReturnCodes ExecuteInternal(IIMCommandArgumentEnum iIMComArgEnum)
 		{
-			string export_file_name = (string)ComIO.In<MString>(iIMComArgEnum, 0);
+			string export_file_name = ComIO.In<MString>(iIMComArgEnum, 0);
 			MString export_type = ComIO.In<MString>(iIMComArgEnum, 1);
-			bool admin_part = (int)ComIO.In<MInt>(iIMComArgEnum, 2) != 0;
+			bool admin_part = ComIO.In<MInt>(iIMComArgEnum, 2) != 0;
 			bool batchMode = false;
 
 		    EExportType.Type exportFileType;

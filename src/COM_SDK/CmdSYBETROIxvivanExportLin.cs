@@ -61,8 +61,8 @@ namespace SyvoZo.COM_SDK
 
                 // An empty path opens a folder dialog seeded with the last export folder;
                 // cancelling it returns ABORT, not INPUTERROR.
-                if (!string.IsNullOrEmpty((string)inpFilePath))
-                    filePath = (string) inpFilePath;
+                if (!string.IsNullOrEmpty(inpFilePath))
+                    filePath = inpFilePath;
                 else
                 {
                     var dialog = new FolderBrowserDialog

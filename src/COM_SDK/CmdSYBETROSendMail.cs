@@ -46,12 +46,12 @@ namespace SyvoZo.COM_SDK
             List<string> bccList = ((MStringList) ComIO.In<MStringList>(argEnum, 4)).Value;
             List<string> attachmentList = ((MStringList) ComIO.In<MStringList>(argEnum, 5)).Value;
 
-            string SMTP = (string) ComIO.In<MString>(argEnum, 6);
-            int port = (int) ComIO.In<MInt>(argEnum, 7);
-            string user = (string) ComIO.In<MString>(argEnum, 8);
-            string password = (string) ComIO.In<MString>(argEnum, 9);
-            string domain = (string) ComIO.In<MString>(argEnum, 10);
-            string fromMail = (string) ComIO.In<MString>(argEnum, 11);
+            string SMTP = ComIO.In<MString>(argEnum, 6);
+            int port = ComIO.In<MInt>(argEnum, 7);
+            string user = ComIO.In<MString>(argEnum, 8);
+            string password = ComIO.In<MString>(argEnum, 9);
+            string domain = ComIO.In<MString>(argEnum, 10);
+            string fromMail = ComIO.In<MString>(argEnum, 11);
 
             recipientList.RemoveAll(string.IsNullOrWhiteSpace);
             ccList.RemoveAll(string.IsNullOrWhiteSpace);

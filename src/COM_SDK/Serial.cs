@@ -161,14 +161,14 @@ namespace SyvoZo.COM_SDK
             MInt intReadTimeout = ComIO.In<MInt>(iIMComArgEnum, 5);
 
             port.PortName = strPortName;
-            port.BaudRate = (int)intBaudRate;
+            port.BaudRate = intBaudRate;
             port.Parity = (Parity) Enum.Parse(typeof(Parity), strParity);
             port.Handshake = (Handshake)Enum.Parse(typeof(Handshake), strHandshake);
             // Zero or a negative value keeps the current timeout, so a timeout can't be reset back
             // to infinite through this command.
-            if ((int)intReadTimeout > 0)
+            if (intReadTimeout > 0)
             {
-                port.ReadTimeout = (int)intReadTimeout;
+                port.ReadTimeout = intReadTimeout;
             }
 
             return IMPluginLib.ECommandReturnCodes.RC_OK;

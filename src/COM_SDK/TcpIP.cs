@@ -179,7 +179,7 @@ namespace SyvoZo.COM_SDK
             ctrl.Show();
             ctrl.Hide();
 
-            server.ShowErrors = (int)intShowErrors != 0;
+            server.ShowErrors = intShowErrors != 0;
             // Encoding.GetEncoding throws on an unknown name, and that happens before the timeout
             // or macro is assigned.
             server.Init(intPort, Encoding.GetEncoding(strEncodeing), ctrl);
