@@ -165,16 +165,16 @@ namespace SyvoZo.COM_SDK
 
 							if (SYBETROConfig.Default.Measurement.InspectionMode == EInspectionMode.PMP_TTT)
 							{
-								var five_folder = SYBETROTools.GetPathWithoutExtension(Settings.ProjectFilesDir) + "_Files\\user-data\\";
+								var user_data_folder = SYBETROTools.GetPathWithoutExtension(Settings.ProjectFilesDir) + "_Files\\user-data\\";
 								// Copying is offered only if at least one file is missing in the
 								// project's user-data folder or differs from it in last write
 								// time, and the user answers Yes.
-								if (importFiles.Any(f => !File.Exists(Path.Combine(five_folder, SYBETROTools.ExtractFileName(f, true))) ||
-								                         new FileInfo(f).LastWriteTime != new FileInfo(Path.Combine(five_folder, SYBETROTools.ExtractFileName(f, true))).LastWriteTime) && SYBETROTools.ShowQstMsg(string.Format(Res.QstCopyPmpFiles, Settings.ProjectName), Res.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+								if (importFiles.Any(f => !File.Exists(Path.Combine(user_data_folder, SYBETROTools.ExtractFileName(f, true))) ||
+								                         new FileInfo(f).LastWriteTime != new FileInfo(Path.Combine(user_data_folder, SYBETROTools.ExtractFileName(f, true))).LastWriteTime) && SYBETROTools.ShowQstMsg(string.Format(Res.QstCopyPmpFiles, Settings.ProjectName), Res.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 								{
 									foreach (var s in list)
 									{
-										var v = Path.Combine(five_folder, SYBETROTools.ExtractFileName(s, true));
+										var v = Path.Combine(user_data_folder, SYBETROTools.ExtractFileName(s, true));
 										// A file already inside the target folder is skipped so it
 										// is never copied onto itself.
 										if (!v.Equals(s, System.StringComparison.InvariantCultureIgnoreCase))
