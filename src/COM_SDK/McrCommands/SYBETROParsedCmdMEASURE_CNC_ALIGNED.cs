@@ -166,8 +166,7 @@ ENDIF
 
             // The whole script runs as one custom command, so an early MACRO END inside it ends
             // just this script, after its error message has been posted against the object.
-            var result = MsclEngine.Command.Custom(_macroContent, false);
-            return result; 
+            return MsclEngine.Command.Custom(_macroContent, false);
         }
 
         protected override void InitInternal()

@@ -82,8 +82,7 @@ MEASURE MEASUREMENT_PARAMETERS SET_FROM_OBJECT ($ObjectName)
 
             // Passes the script to the engine as a custom command, using the same call as the
             // measurement command.
-            var result = MsclEngine.Command.Custom(_macroContent, false);
-            return result;
+            return MsclEngine.Command.Custom(_macroContent, false);
         }
 
         protected override void InitInternal()
