@@ -88,6 +88,12 @@ namespace SYBETRO.Tests
             Assert.Contains("X Angle", entries["ISO 2768-1|Grenzabmaße für Winkelmaße|-v (sehr grob)"].Controls.Split('.'));
             Assert.StartsWith("3 10 0.02 ", entries["ISO 2768-2|Allgemeintoleranzen für Geradheit und Ebenheit|H"].Values);
             Assert.Contains("Straightness 1", entries["ISO 2768-2|Allgemeintoleranzen für Geradheit und Ebenheit|H"].Controls.Split('.'));
+            // a casting grade's tolerance grows with the nominal size
+            Assert.All(entries.Where(e => e.Key.StartsWith("DIN ISO 8062|")), e =>
+            {
+                var tolerances = e.Value.Values.Split(' ').Skip(2).Where((v, i) => i % 2 == 0).Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                Assert.True(tolerances.Zip(tolerances.Skip(1), (a, b) => a <= b).All(grows => grows), e.Key);
+            });
             // the macro takes at most 21 pairs, and keeps the path split at ","
             Assert.All(entries, e => Assert.True(e.Value.Values.Split(' ').Length % 2 == 1 && e.Value.Values.Split(' ').Length <= 43 && !e.Key.Contains(","), e.Key));
             var cmd = (CComCmd)Host.Start().Commands.First(c => c.CmdNameGet() == "SYBETRO INPUT TOLERANCE");
