@@ -626,6 +626,7 @@ DECLARE name_sel_control
 DECLARE check_sel_control ""0""
 DECLARE check_add_nom_value ""0""
 DECLARE autorun_sel_control
+DECLARE control_row
 
 # Wenn kein Merkmal ausgewählt ist hat die variable nb_objekt den Wert 1. Er muss dann auf 0 gesetzt werden
 SET nb_object SIZE( name_feature )
@@ -790,13 +791,14 @@ IF $count_a <= $nb_object
                         DATA_FILE APPEND LINES (""$form_path"", ""			<tr><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}><input type=${_QUOTES}checkbox${_QUOTES} checked name=${_QUOTES}checkbox${_QUOTES} name=${_QUOTES}checkbox${_QUOTES} value=${_QUOTES}$count_b${_QUOTES} /></td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>$name_control[${count_b}]</td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>${nom_control}</td><td><select name=${_QUOTES}SelectValue${_QUOTES}><option value=${_QUOTES}9${_QUOTES} >bis 400</option><option value=${_QUOTES}549${_QUOTES} >über 400 bis 1000</option><option value=${_QUOTES}1510${_QUOTES} >über 1000</option></select></td></tr>"")   
                     ELSEIF $add_nom == 7
                         ++ count_d    
-                        DATA_FILE APPEND LINES (""$form_path"", ""			<tr><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}><input type=${_QUOTES}checkbox${_QUOTES} checked name=${_QUOTES}checkbox${_QUOTES} name=${_QUOTES}checkbox${_QUOTES} value=${_QUOTES}1${_QUOTES} /></td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>Flatness 1</td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>0.00</td><td><select name=${_QUOTES}SelectValue${_QUOTES}><option value=${_QUOTES}9${_QUOTES} >bis 30</option><option value=${_QUOTES}50${_QUOTES} >über 30 bis 120</option><option value=${_QUOTES}200${_QUOTES} >über 120 bis 400</option><option value=${_QUOTES}500${_QUOTES} >über 400 bis 1000</option><option value=${_QUOTES}1500${_QUOTES} >über 1000 bis 2000</option><option value=${_QUOTES}2500${_QUOTES} >über 2000 bis 4000</option><option value=${_QUOTES}5000${_QUOTES} >über 4000 bis 8000</option><option value=${_QUOTES}9500${_QUOTES} >über 8000 bis 12000</option><option value=${_QUOTES}15000${_QUOTES} >über 12000 bis 16000</option><option value=${_QUOTES}17000${_QUOTES} >über 16000 bis 20000</option><option value=${_QUOTES}21000${_QUOTES} >über 20000</option></select></td></tr>"")   
+                        DATA_FILE APPEND LINES (""$form_path"", ""			<tr><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}><input type=${_QUOTES}checkbox${_QUOTES} checked name=${_QUOTES}checkbox${_QUOTES} name=${_QUOTES}checkbox${_QUOTES} value=${_QUOTES}$count_b${_QUOTES} /></td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>$name_control[${count_b}]</td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>${nom_control}</td><td><select name=${_QUOTES}SelectValue${_QUOTES}><option value=${_QUOTES}9${_QUOTES} >bis 30</option><option value=${_QUOTES}50${_QUOTES} >über 30 bis 120</option><option value=${_QUOTES}200${_QUOTES} >über 120 bis 400</option><option value=${_QUOTES}500${_QUOTES} >über 400 bis 1000</option><option value=${_QUOTES}1500${_QUOTES} >über 1000 bis 2000</option><option value=${_QUOTES}2500${_QUOTES} >über 2000 bis 4000</option><option value=${_QUOTES}5000${_QUOTES} >über 4000 bis 8000</option><option value=${_QUOTES}9500${_QUOTES} >über 8000 bis 12000</option><option value=${_QUOTES}15000${_QUOTES} >über 12000 bis 16000</option><option value=${_QUOTES}17000${_QUOTES} >über 16000 bis 20000</option><option value=${_QUOTES}21000${_QUOTES} >über 20000</option></select></td></tr>"")   
                     ELSEIF $add_nom == 8
                         ++ count_d    
                         DATA_FILE APPEND LINES (""$form_path"", ""			<tr><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}><input type=${_QUOTES}checkbox${_QUOTES} checked name=${_QUOTES}checkbox${_QUOTES} name=${_QUOTES}checkbox${_QUOTES} value=${_QUOTES}$count_b${_QUOTES} /></td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>$name_control[${count_b}]</td><td colspan=${_QUOTES}1${_QUOTES} align=${_QUOTES}left${_QUOTES}>${nom_control}</td><td><select name=${_QUOTES}SelectValue${_QUOTES}><option value=${_QUOTES}4${_QUOTES} >bis 6</option><option value=${_QUOTES}8${_QUOTES} >über 6 bis 10</option><option value=${_QUOTES}13${_QUOTES} >über 10 bis 25</option><option value=${_QUOTES}39${_QUOTES} >über 25 bis 63</option><option value=${_QUOTES}71${_QUOTES} >über 63 bis 160</option><option value=${_QUOTES}200${_QUOTES} >über 160 bis 400</option><option value=${_QUOTES}410${_QUOTES} >über 400 bis 1000</option><option value=${_QUOTES}1140${_QUOTES} >über 1000 bis 2500</option></select></td></tr>"")   
                         SET autorun_sel_control[${count_d}] ${count_b}
                     ELSE
                     ENDIF                 
+                    SET control_row[${count_b}] ${count_d}
                 ENDIF
             ENDWHILE     
             SET count_c 1                
@@ -868,6 +870,7 @@ IF $count_a <= $nb_object
             ELSE
                 SET count_c $check_sel_control[${count_b}] 
                 SET name_sel_control[${count_b}] $name_control[${count_c}]
+                SET count_c $control_row[${count_c}]
                 SET check_add_nom_value[${count_b}] $add_nom_value[${count_c}]
                 ++ count_b
                 
@@ -889,7 +892,7 @@ IF $count_a <= $nb_object
                     ENDIF
                     
                 ELSE
-                    SET nom_control $add_nom_value[${count_b}]
+                    SET nom_control $check_add_nom_value[${count_b}]
                 ENDIF
                 
                 # Der Stufenabgleich geht nur mit positiven Nominalwerten. Wenn über die HTA Maske ein Nemmmaßbereich definiert wird, kommt dieser als String rein. Die ""EXPR * 1"" macht daraus einen Integer
