@@ -640,7 +640,6 @@ namespace SyvoZo.COM_SDK.McrCommands
  "    DATA_FILE CREATE (\"${SP}\\${EBNN}.sgs\",,\"Yes\")\r\n"+
  "    DATA_FILE APPEND LINE (\"${SP}\\${EBNN}.sgs\",$AnzahlG)\r\n"+
  "    \r\n"+
- "endif\r\n"+
  "\r\n"+
  "\r\n"+
  "set i 2\r\n"+
@@ -710,6 +709,7 @@ namespace SyvoZo.COM_SDK.McrCommands
  "TREEVIEW FEATURE SELECT RANGE ($AnzahlA, $AnzahlM)\r\n"+
  "Edit OBJECT DELETE \r\n"+
  "MACRO EXEC REMOTE_COMMAND (\"EDIT OBJECT DELETE\",,,\"Linienzug\")  \r\n"+
+ "endif\r\n"+
  "MACRO ECHO(\"$Ebn\")\r\n"+
  "MACRO ECHO($AnzahlP2)\r\n"+
  "MACRO ECHO($AnzahlP)\r\n"+
