@@ -46,7 +46,7 @@ namespace SyvoZo.COM_SDK.McrCommands
             // The argument is spliced in by variable name, not by value, so the macro reads it at
             // run time through a "$" reference. The device connection is switched off before the
             // port is opened and only restored at the end; an error between those points leaves
-            // the device disconnected. When the macro gets at most one argument it forces "XYZ"
+            // the device disconnected. Without an axis string, or with an empty one, it forces "XYZ"
             // and asks the user before resetting, so an explicit axis string skips the question.
             _macroContent = @"
 ############################# DISCLAIMER ################################
@@ -128,7 +128,7 @@ SYBETRO SERIAL_PORT READ TO ( 0, $CR, WpzAnswer )
 DECLARE NbOfArgs $#
 DECLARE AxisToReset $" + 
 args[0].MsclVal.Name + @"
-If $NbOfArgs <= 1
+If $NbOfArgs < 1 OR $AxisToReset == """"
     SET AxisToReset ""XYZ""
     # Ask user to continue?
     DECLARE ContinueWithCounterReset
