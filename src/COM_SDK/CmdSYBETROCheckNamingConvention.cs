@@ -35,12 +35,12 @@ namespace SyvoZo.COM_SDK
             {
                 if (Positionings.HasGtZero(obj.GetNominalYPositioning()))
                 {
-                    return replacementName.Replace("L", "R");
+                    return Regex.Replace(replacementName, @"\bL\b", "R");
                 }
 
                 if (Positionings.HasLtZero(obj.GetNominalYPositioning()))
                 {
-                    return replacementName.Replace("R", "L");
+                    return Regex.Replace(replacementName, @"\bR\b", "L");
                 }
             }
             else
@@ -155,7 +155,7 @@ namespace SyvoZo.COM_SDK
                                 }
                             }
 
-                            // if replacementname do not match any regex pattern, treat like without L/R in name as fallback
+                            // if replacementname do not match any regex pattern, only an L or R standing alone is a marker to replace as fallback
                             if (!status)
                             {
                                 replacementName = GetLeftRightName(null, obj, replacementName);

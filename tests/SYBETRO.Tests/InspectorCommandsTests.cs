@@ -109,6 +109,8 @@ namespace SYBETRO.Tests
             Add("SLOT3", true, new double[] { 0, 200, 0 }, null, "SYBETRO.MEASURE_STRATEGY", "InvDirection");
             Add("HOLE_R_7", true, new double[] { 0, 0, 0 });
             Add("SL_L_2", true, new double[] { 0, 500, 0 });
+            Add("HOLE7", true, new double[] { 0, 500, 0 });
+            Add("PT L 3", true, new double[] { 0, 500, 0 });
             Add("PT_L_02", false, new double[] { 0, 500, 0 });
 
             Assert.Contains("SYBETRO CHECK NAMING_CONVENTION -> ECRC_OK (0)", host.Run("SYBETRO CHECK NAMING_CONVENTION ( )"));
@@ -121,8 +123,9 @@ namespace SYBETRO.Tests
                 "TREEVIEW OBJECT PROPERTIES NAME ( \"L2\", \"R2 - mirror\" )",
                 "TREEVIEW OBJECT PROPERTIES NAME ( \"SLOT3R\", \"SLOT3\" )",
                 "TREEVIEW OBJECT PROPERTIES NAME ( \"SL_R_2\", \"SL_L_2\" )",
+                "TREEVIEW OBJECT PROPERTIES NAME ( \"PT R 3\", \"PT L 3\" )",
             }.OrderBy(l => l), renames.OrderBy(l => l));
-            Assert.Equal(new[] { "PT_R_01", "L2", "SLOT3R", "HOLE_R_7", "SL_R_2", "PT_L_02" }, host.Project.Objects.Select(o => o.Name));
+            Assert.Equal(new[] { "PT_R_01", "L2", "SLOT3R", "HOLE_R_7", "SL_R_2", "HOLE7", "PT R 3", "PT_L_02" }, host.Project.Objects.Select(o => o.Name));
         }
 
         [Fact]
